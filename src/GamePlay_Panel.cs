@@ -19,6 +19,7 @@ public class GamePlay_Panel : MonoBehaviour
     /// picking a sub-mode.
     /// </summary>
     public static int currentIndex;
+    public const int null_panel_index = 0;
 
     public GameObject gameInfoPanel;
 

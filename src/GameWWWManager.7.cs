@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 using BestHTTP.JSON;
 using BestHTTP.SocketIO;

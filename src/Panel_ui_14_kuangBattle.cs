@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using BestHTTP;
-using UnityEngine.UI;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 
@@ -584,7 +583,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 			//地图名字
 			mapNameStr = GameDataManager.gameData_getMap[mapId].name;
 			//点击的怪物
-			Guai curGuai = GameDataManager.gameData_getMap[mapId].guai[whichGuai];
+			GameData_getMap_guai curGuai = GameDataManager.gameData_getMap[mapId].guai[whichGuai];
 			//显示信息
 			mapName.text = "城市争夺战";
 		}
@@ -609,7 +608,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 			//地图名字
 			mapNameStr = GameDataManager.gameData_getMap[mapId].name;
 			//点击的怪物
-			Guai curGuai = GameDataManager.gameData_getMap[mapId].guai[whichGuai];
+			GameData_getMap_guai curGuai = GameDataManager.gameData_getMap[mapId].guai[whichGuai];
 			//显示信息
 			mapName.text = "城市争夺战";
 			obj_enemy_texture[0].SetActive(true);

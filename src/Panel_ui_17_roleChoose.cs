@@ -78,7 +78,7 @@ public class Panel_ui_17_roleChoose : MonoBehaviour {
 
     public void SetInfo() {
 
-        int accountID = GameDataManager.GetUserId();
+        string accountID = GameDataManager.GetUserId();
 
 
          SetScrollViewElements();

@@ -651,7 +651,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 				}
 			}
             Panel_ui_18_bossBattle.mapNameStr = GameDataManager.gameData_getMap[mapId_daguai].name;
-            GameData_getmap_guai gameData_getmap_guai = GameDataManager.gameData_getMap[mapId_daguai].guai[num];
+            GameData_getMap_guai gameData_getmap_guai = GameDataManager.gameData_getMap[mapId_daguai].guai[num];
             this.mapName.text = "boss挑战";
 		}
 		else
@@ -674,7 +674,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					}
 				}
                 Panel_ui_18_bossBattle.mapNameStr = GameDataManager.gameData_getMap[mapId_daguai2].name;
-                GameData_getmap_guai gameData_getmap_guai2 = GameDataManager.gameData_getMap[mapId_daguai2].guai[num2];
+                GameData_getMap_guai gameData_getmap_guai2 = GameDataManager.gameData_getMap[mapId_daguai2].guai[num2];
                 this.mapName.text = "boss挑战";
 				this.obj_enemy_texture [0].SetActive (true);
 				this.SetBattleInfo ();

@@ -1,0 +1,6 @@
+/// <summary>
+/// Account data from the web server; declared only, nothing fills it.
+/// </summary>
+public class WWWGameData
+{
+}

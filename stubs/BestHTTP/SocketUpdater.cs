@@ -1,0 +1,27 @@
+// Stand-in for BestHTTP's updater object: events received on the Socket.IO client's threads wait in a
+// queue and are handed to the callbacks at the start of each engine frame (EngineHost.BeforeUpdate).
+using System;
+using System.Collections.Concurrent;
+
+namespace BestHTTP
+{
+    public static class SocketUpdater
+    {
+        static readonly ConcurrentQueue<Action> queue = new ConcurrentQueue<Action>();
+        static bool hooked;
+
+        internal static void Hook()
+        {
+            if (hooked) return;
+            hooked = true;
+            UnityEngine.EngineHost.BeforeUpdate += Drain;
+        }
+
+        internal static void Post(Action action) { queue.Enqueue(action); }
+
+        internal static void Drain()
+        {
+            while (queue.TryDequeue(out Action action)) action();
+        }
+    }
+}
