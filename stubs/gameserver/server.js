@@ -4,6 +4,7 @@
 // State lives in memory and starts fresh with each process.
 'use strict';
 const http = require('http');
+const fs = require('fs');
 const { Server } = require('socket.io');
 
 const HOST = '127.0.0.1';
@@ -17,9 +18,10 @@ const SERVER_NAMES = ['青云', '昆仑', '蜀山', '天山', '峨眉', '武当'
 // Classes 1..N (0 = none chosen yet): base attributes at level 1. Must match GameTextManager.roleName.
 const CLASSES = {
   0: { wuli: 5, minjie: 5, dingli: 5, tizhi: 5 },
-  1: { wuli: 9, minjie: 5, dingli: 3, tizhi: 7, name: '剑客' },
-  2: { wuli: 4, minjie: 5, dingli: 9, tizhi: 5, name: '法师' },
-  3: { wuli: 6, minjie: 9, dingli: 4, tizhi: 5, name: '刺客' },
+  1: { wuli: 9, minjie: 5, dingli: 3, tizhi: 7, name: '剑修' },
+  2: { wuli: 6, minjie: 4, dingli: 3, tizhi: 9, name: '体修' },
+  3: { wuli: 4, minjie: 5, dingli: 9, tizhi: 5, name: '法修' },
+  4: { wuli: 5, minjie: 6, dingli: 7, tizhi: 6, name: '佛修' },
 };
 
 // Maps in list order; a monster's `map` is its map's ID (= index in the list, as GameDataManager.GetMapId_daguai indexes).
@@ -64,6 +66,9 @@ function stats(acc) {
   s.zhanli = s.gongji * 2 + s.fangyu * 2 + (s.qixue / 10 | 0) + s.shanbi + s.baoji + s.jianren + (s.fali / 10 | 0);
   return s;
 }
+
+const ioHttp = http.createServer();
+const io = new Server(ioHttp, { allowEIO3: true });
 
 // ---- replies ----
 const popup = (sock, msg) => sock.emit('popup', { data: { msg } });
@@ -127,13 +132,16 @@ http.createServer((req, res) => {
 }).listen(HTTP_PORT, HOST, () => console.log('server list on http://' + HOST + ':' + HTTP_PORT));
 
 // ---- Socket.IO ----
-const ioHttp = http.createServer();
-const io = new Server(ioHttp, { allowEIO3: true });
+// Each other .js file here adds the events of one part of the game: module.exports = (ctx) => { ctx.on(...) }.
+const ctx = { on, io, accounts, account, popup, roleInfo, stats, expNeed, MAPS, CLASSES };
+for (const f of fs.readdirSync(__dirname).sort()) {
+  if (f.endsWith('.js') && f !== 'server.js') require('./' + f)(ctx);
+}
 io.on('connection', (sock) => {
   for (const [event, h] of Object.entries(handlers)) {
     sock.on(event, (data) => {
       data = data || {};
-      console.log('<-', event, JSON.stringify(data));
+      console.log('<-', event, data.userid || '');
       const acc = account(data);
       if (!acc && !h.open) return popup(sock, '请先登录');
       h.fn(sock, acc, data);

@@ -1,0 +1,137 @@
+// Plays the game in tests as ./start does: the scene from example/, frames in real time, and the server stand-in
+// (started once for the whole run by ServerFixture). Accounts stay on the server for the run: use fresh names.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[CollectionDefinition("game")]
+public class GameCollection : ICollectionFixture<ServerFixture>
+{
+}
+
+public class ServerFixture : IDisposable
+{
+    readonly Process server;
+
+    public ServerFixture()
+    {
+        string dir = RepoDir();
+        var info = new ProcessStartInfo("node", "server.js")
+        {
+            WorkingDirectory = Path.Combine(dir, "stubs", "gameserver"),
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        server = Process.Start(info);
+        server.OutputDataReceived += (s, e) => { };
+        server.ErrorDataReceived += (s, e) => { if (e.Data != null) Console.Error.WriteLine("gameserver: " + e.Data); };
+        server.BeginOutputReadLine();
+        server.BeginErrorReadLine();
+        foreach (int port in new[] { 3003, 3001 })
+            for (int i = 0; !Open(port); i++)
+            {
+                if (server.HasExited || i > 150) throw new Exception("the server stand-in did not start on port " + port);
+                Thread.Sleep(100);
+            }
+        if (server.WaitForExit(300)) throw new Exception("the server stand-in stopped (ports 3003/3001 already in use?)");
+        Scene.Register();
+    }
+
+    // The repository: above the test binaries, or else above this source file.
+    static string RepoDir([System.Runtime.CompilerServices.CallerFilePath] string source = null)
+    {
+        string dir = AppContext.BaseDirectory;
+        while (dir != null && !File.Exists(Path.Combine(dir, "stubs", "gameserver", "server.js"))) dir = Path.GetDirectoryName(dir);
+        return dir ?? Path.GetDirectoryName(Path.GetDirectoryName(source));
+    }
+
+    static bool Open(int port)
+    {
+        try { using (new TcpClient("127.0.0.1", port)) return true; }
+        catch (SocketException) { return false; }
+    }
+
+    public void Dispose()
+    {
+        if (!server.HasExited) server.Kill(true);
+        server.Dispose();
+    }
+}
+
+public class Player
+{
+    const string Menu = "GameMenu_Panel/";
+
+    // A fresh scene; with freshPrefs (the default) also a new prefs file, else the saves of the last start stay.
+    public static Player Start(bool freshPrefs = true)
+    {
+        if (freshPrefs)
+            Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".prefs"));
+        EngineHost.Reset();
+        // What a new process starts with.
+        GameDataManager.gameData_serverName = null;
+        GameMenuManager.user_account = GameMenuManager.user_password = null;
+        GameMenuManager.mode = 1;
+        Scene.Build();
+        var p = new Player();
+        if (!p.WaitFor(() => GameDataManager.gameData_serverName != null && GameDataManager.gameData_serverName.Count > 0))
+            throw new Exception("the server list did not come");
+        return p;
+    }
+
+    public void Wait(double seconds)
+    {
+        WaitFor(() => false, seconds);
+    }
+
+    public bool WaitFor(Func<bool> cond, double timeout = 10)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        double last = 0;
+        while (!cond())
+        {
+            if (clock.Elapsed.TotalSeconds >= timeout) return false;
+            Thread.Sleep(15);
+            double now = clock.Elapsed.TotalSeconds;
+            EngineHost.Frame((float)(now - last));
+            last = now;
+        }
+        return true;
+    }
+
+    public List<string> Show() { return Commands.Show(); }
+
+    public string Label(string path)
+    {
+        GameObject g = Commands.Find(path) ?? throw new ArgumentException("nothing at " + path);
+        UIInput input = g.GetComponent<UIInput>();
+        return input != null ? input.value : g.GetComponent<UILabel>().text;
+    }
+
+    public bool Shows(string text) { return Show().Any(l => l.Contains(text)); }
+
+    public void Click(string path) { Commands.Click(path); }
+
+    public void Type(string path, string text) { Commands.Type(path, text); }
+
+    // Registers a new account on the first server, chooses the first class and waits for the battle screen.
+    public void Register(string name, string pass = "pw")
+    {
+        Type(Menu + "Obj_userInfo/account_Input", name);
+        Type(Menu + "Obj_userInfo/password_Input", pass);
+        Click(Menu + "Obj_userInfo/btn_Register");
+        Click(Menu + "Obj_serverInfo/server_1");
+        const string roles = "Panel_ui_17_roleChoose(Clone)";
+        Assert.True(WaitFor(() => Commands.Find(roles) != null), "no class choice");
+        Click(roles + "/scroll_prefab_parent/Panel_ui_17_roleChooseElement(Clone)/btn_choose");
+        Click(roles + "/btn_choose");
+        Assert.True(WaitFor(() => Commands.Find("Panel_ui_2_Battle(Clone)/label_level") != null
+            && Label("Panel_ui_2_Battle(Clone)/label_level") != ""), "no battle screen");
+    }
+}
