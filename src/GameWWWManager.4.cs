@@ -402,6 +402,10 @@ public partial class GameWWWManager : MonoBehaviour {
         {
             Dictionary<string, object> data = args[0] as Dictionary<string, object>;
             int success = Convert.ToInt32(data["success"]);
+            if (uiRoot.transform.Find("Panel_ui_1_tiejiangpu(Clone)") != null)
+            {
+                uiRoot.transform.Find("Panel_ui_1_tiejiangpu(Clone)").GetComponent<Panel_ui_1_tiejiangpu>().Res_chongchi(success == 1);
+            }
             if (success == 1)
             {
                 // These checks are independent ifs rather than an else-if chain, so every open

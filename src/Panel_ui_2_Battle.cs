@@ -294,9 +294,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 			if (GameDataManager.gameData_daguai.zhandou != null) {
 				isInBattle = true;
 				isSkipBtnClicked = false;
-				// enemy_name is still the previous monster's name at this point, because
-				// SetBattleInformation runs after this line.
-				ShowText (GameTextManager.white + GameDataManager.GetUserAccount () + "找到" + GameTextManager.red + enemy_name + GameTextManager.white + "了，准备战斗");
+				ShowText (GameTextManager.white + GameDataManager.GetUserAccount () + "找到" + GameTextManager.red + GameDataManager.gameData_daguai.init_guai_name + GameTextManager.white + "了，准备战斗");
 				obj_enemy.SetActive (true);
 				SetBattleInformation ();		
 				battleStatus = 0;

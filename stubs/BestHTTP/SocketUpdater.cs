@@ -21,7 +21,8 @@ namespace BestHTTP
 
         internal static void Drain()
         {
-            while (queue.TryDequeue(out Action action)) action();
+            // Only what was queued when the frame began: a reply to an emit made here waits for the next frame.
+            for (int n = queue.Count; n > 0 && queue.TryDequeue(out Action action); n--) action();
         }
     }
 }

@@ -30,7 +30,7 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)
         {
-            if (Alive(obj)) EngineHost.pendingDestroy.Add((obj, Time.time + t));
+            if (Alive(obj)) EngineHost.pendingDestroy.Add((obj, Time.now + t));
         }
 
         public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null, false); }
