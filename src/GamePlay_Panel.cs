@@ -70,7 +70,7 @@ public class GamePlay_Panel : MonoBehaviour
         uiPanelName[2] = "Panel_ui_3_package(Clone)";
         uiPanelName[3] = "Panel_ui_4_gear(Clone)";
         uiPanelName[4] = "Panel_ui_5_skill(Clone)";
-        uiPanelName[5] = "Panel_ui_6_shiLian(Clone)";
+        uiPanelName[5] = "Panel_ui_6_fuBen(Clone)";
         uiPanelName[6] = "Panel_ui_7_auction(Clone)";
         uiPanelName[7] = "Panel_ui_8_shop(Clone)";
         uiPanelName[8] = "Panel_ui_9_leaderboard(Clone)";
@@ -434,8 +434,6 @@ public class GamePlay_Panel : MonoBehaviour
             
             SetPanelActive(currentIndex); 
 
-            // This name does not match entry 5 of uiPanelName. A fuben clone is therefore found
-            // only through this lookup, and only if the clone really has this name.
             Transform transformInstance = uiRoot.transform.Find("Panel_ui_6_fuBen(Clone)");
             if (transformInstance != null)
             {

@@ -375,7 +375,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 	public void ClickBtn_playerDetail_weapon_1()
 	{
 		GameSoundManager.playBtn();
-		if (!string.IsNullOrEmpty (GameDataManager.gameData_rankpk.player [mIndex].zb [0].name)) 
+		if (!string.IsNullOrEmpty ((mType == 0 ? GameDataManager.gameData_rankpk : GameDataManager.gameData_ranklv).player [mIndex].zb [0].name)) 
 		{
 			obj_gearDetail.SetActive(true);
 			ShowWeaponDetail (0);
@@ -385,7 +385,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 	public void ClickBtn_playerDetail_weapon_2()
 	{
 		GameSoundManager.playBtn();
-		if (!string.IsNullOrEmpty (GameDataManager.gameData_rankpk.player [mIndex].zb [1].name)) 
+		if (!string.IsNullOrEmpty ((mType == 0 ? GameDataManager.gameData_rankpk : GameDataManager.gameData_ranklv).player [mIndex].zb [1].name)) 
 		{
 			obj_gearDetail.SetActive(true);
 			ShowWeaponDetail (1);
@@ -395,7 +395,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 	public void ClickBtn_playerDetail_weapon_3()
 	{
 		GameSoundManager.playBtn();
-		if (!string.IsNullOrEmpty (GameDataManager.gameData_rankpk.player [mIndex].zb [2].name)) 
+		if (!string.IsNullOrEmpty ((mType == 0 ? GameDataManager.gameData_rankpk : GameDataManager.gameData_ranklv).player [mIndex].zb [2].name)) 
 		{
 			obj_gearDetail.SetActive(true);
 			ShowWeaponDetail (2);
@@ -405,7 +405,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 	public void ClickBtn_playerDetail_weapon_4()
 	{
 		GameSoundManager.playBtn();
-		if (!string.IsNullOrEmpty (GameDataManager.gameData_rankpk.player [mIndex].zb [3].name)) 
+		if (!string.IsNullOrEmpty ((mType == 0 ? GameDataManager.gameData_rankpk : GameDataManager.gameData_ranklv).player [mIndex].zb [3].name)) 
 		{
 			obj_gearDetail.SetActive(true);
 			ShowWeaponDetail (3);
@@ -415,7 +415,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 	public void ClickBtn_playerDetail_weapon_5()
 	{
 		GameSoundManager.playBtn();
-		if (!string.IsNullOrEmpty (GameDataManager.gameData_rankpk.player [mIndex].zb [4].name)) 
+		if (!string.IsNullOrEmpty ((mType == 0 ? GameDataManager.gameData_rankpk : GameDataManager.gameData_ranklv).player [mIndex].zb [4].name)) 
 		{
 			obj_gearDetail.SetActive(true);
 			ShowWeaponDetail (4);
@@ -425,7 +425,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 	public void ClickBtn_playerDetail_weapon_6()
 	{
 		GameSoundManager.playBtn();
-		if (!string.IsNullOrEmpty (GameDataManager.gameData_rankpk.player [mIndex].zb [5].name)) 
+		if (!string.IsNullOrEmpty ((mType == 0 ? GameDataManager.gameData_rankpk : GameDataManager.gameData_ranklv).player [mIndex].zb [5].name)) 
 		{
 			obj_gearDetail.SetActive(true);
 			ShowWeaponDetail (5);

@@ -764,6 +764,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
                 {
                     info += ("\r\n");
                 }
+                index_zb++;
             }
             index++;
         }
@@ -785,9 +786,8 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
             }
         }
 
-        // index adds 1 if there was any gear at all, and index_daoju counts every item. For
-        // example, 3 pieces of gear and 2 items give 1 + 0 + 2 = 3.
-        int totalNum = index + index_zb + index_daoju;
+        // One per line: 3 pieces of gear and 2 items give 3 + 2 = 5.
+        int totalNum = index_zb + index_daoju;
         // With no gear and no items, no popup is shown.
         if (totalNum > 0)
         {

@@ -767,7 +767,7 @@ public class Panel_ui_4_gear : MonoBehaviour
     public void RefreshInfo_chosenGear_detail_1_duanzao()
     {
         obj_chosenGear_detail_1_duanzao.SetActive (false);
-        ShowPackageElementDetail (chosenGearIndex);
+        ShowPackageElementDetail (GameDataManager.gameData_getzb [chosenGearIndex].buwei - 1);
     }
     private void ClickBtn_chosenGear_detail_2_chongzhu_close()
     {
@@ -788,7 +788,7 @@ public class Panel_ui_4_gear : MonoBehaviour
     public void RefreshInfo_chosenGear_detail_2_chongzhu()
     {
         obj_chosenGear_detail_2_chongzhu.SetActive (false);
-        ShowPackageElementDetail (chosenGearIndex);
+        ShowPackageElementDetail (GameDataManager.gameData_getzb [chosenGearIndex].buwei - 1);
     }
     private void ClickBtn_chosenGear_detail_3_fumo_close()
     {
@@ -818,7 +818,7 @@ public class Panel_ui_4_gear : MonoBehaviour
     public void RefreshInfo_chosenGear_detail_3_fumo(int fumoType)
     {
         obj_chosenGear_detail_3_fumo.SetActive (false);
-        ShowPackageElementDetail (chosenGearIndex);
+        ShowPackageElementDetail (GameDataManager.gameData_getzb [chosenGearIndex].buwei - 1);
     }
     private void ClickBtn_chosenGear_detail_4_qianghua_close()
     {
@@ -839,7 +839,7 @@ public class Panel_ui_4_gear : MonoBehaviour
     public void RefreshInfo_chosenGear_detail_4_qianghua()
     {
         obj_chosenGear_detail_4_qianghua.SetActive (false);
-        ShowPackageElementDetail (chosenGearIndex);
+        ShowPackageElementDetail (GameDataManager.gameData_getzb [chosenGearIndex].buwei - 1);
     }
     private void ClickBtn_chosenGear_detail_close()
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Market. mType 0 lists every listing (gameData_getmarket_total) for sale, 1 the player's own
-/// listings (gameData_getmarket_me), which can be taken down.
+/// listings (gameData_getmarket_me), which can be taken down. Prices are in gold (points).
 /// </summary>
 public class Panel_ui_7_auction : MonoBehaviour
 {
@@ -27,9 +27,25 @@ public class Panel_ui_7_auction : MonoBehaviour
     public UIButton btn_yes_packageElementDetail;
     public UIButton btn_no_packageElementDetail;
 
+    public UIButton btn_chongzhi;
+    public GameObject panel_chongzhi;
+    public UIButton[] btn_chongzhi_num;
+    public UIButton btn_chongzhi_close;
+    static readonly int[] chongzhiNum = { 1000, 100, 50, 10 };
+
     private void Start()
     {
         EventDelegate eventOKTemp;
+        eventOKTemp = new EventDelegate(this, "ClickBtn_chongzhi");
+        btn_chongzhi.onClick.Add(eventOKTemp);
+        eventOKTemp = new EventDelegate(this, "ClickBtn_chongzhi_close");
+        btn_chongzhi_close.onClick.Add(eventOKTemp);
+        // Button i tops up chongzhiNum[i].
+        for (int i = 0; i < btn_chongzhi_num.Length; i++)
+        {
+            int num = chongzhiNum[i];
+            btn_chongzhi_num[i].onClick.Add(new EventDelegate(() => ClickBtn_chongzhi_num(num)));
+        }
         eventOKTemp = new EventDelegate(this, "ClickBtn_item_1");
         btn_item_1.onClick.Add(eventOKTemp);
         eventOKTemp = new EventDelegate(this, "ClickBtn_item_2");
@@ -73,7 +89,7 @@ public class Panel_ui_7_auction : MonoBehaviour
     public void RefreshRoleStatus()
     {
         label_title.text = mType == 0 ? "坊市" : "我的上架";
-        label_money.text = "拥有钻石: " + GameDataManager.gameData_getrolestatus.diamond + "  拥有金币: " + GameDataManager.gameData_getrolestatus.points;
+        label_money.text = "拥有金币: " + GameDataManager.gameData_getrolestatus.points;
     }
 
     void ClickBtn_item_1()
@@ -146,6 +162,24 @@ public class Panel_ui_7_auction : MonoBehaviour
     {
         GameSoundManager.playBtn();
         HidePackageElementDetail();
+    }
+
+    void ClickBtn_chongzhi()
+    {
+        GameSoundManager.playBtn();
+        panel_chongzhi.SetActive(true);
+    }
+
+    void ClickBtn_chongzhi_num(int num)
+    {
+        GameSoundManager.playBtn();
+        GameWWWManager.Order_chongzhi(GameDataManager.GetUserId(), num);
+    }
+
+    void ClickBtn_chongzhi_close()
+    {
+        GameSoundManager.playTab();
+        panel_chongzhi.SetActive(false);
     }
 
     /// <summary>

@@ -32,9 +32,25 @@ public class Panel_ui_8_shop : MonoBehaviour
     public UIButton btn_yes_packageElementDetail;
     public UIButton btn_no_packageElementDetail;
 
+    public UIButton btn_chongzhi;
+    public GameObject panel_chongzhi;
+    public UIButton[] btn_chongzhi_num;
+    public UIButton btn_chongzhi_close;
+    static readonly int[] chongzhiNum = { 1000, 100, 50, 10 };
+
     private void Start()
     {
         EventDelegate eventOKTemp;
+        eventOKTemp = new EventDelegate(this, "ClickBtn_chongzhi");
+        btn_chongzhi.onClick.Add(eventOKTemp);
+        eventOKTemp = new EventDelegate(this, "ClickBtn_chongzhi_close");
+        btn_chongzhi_close.onClick.Add(eventOKTemp);
+        // Button i tops up chongzhiNum[i].
+        for (int i = 0; i < btn_chongzhi_num.Length; i++)
+        {
+            int num = chongzhiNum[i];
+            btn_chongzhi_num[i].onClick.Add(new EventDelegate(() => ClickBtn_chongzhi_num(num)));
+        }
         eventOKTemp = new EventDelegate(this, "ClickBtn_item_1");
         btn_item_1.onClick.Add(eventOKTemp);
         eventOKTemp = new EventDelegate(this, "ClickBtn_item_2");
@@ -202,6 +218,24 @@ public class Panel_ui_8_shop : MonoBehaviour
     {
         GameSoundManager.playBtn();
         HidePackageElementDetail();
+    }
+
+    void ClickBtn_chongzhi()
+    {
+        GameSoundManager.playBtn();
+        panel_chongzhi.SetActive(true);
+    }
+
+    void ClickBtn_chongzhi_num(int num)
+    {
+        GameSoundManager.playBtn();
+        GameWWWManager.Order_chongzhi(GameDataManager.GetUserId(), num);
+    }
+
+    void ClickBtn_chongzhi_close()
+    {
+        GameSoundManager.playTab();
+        panel_chongzhi.SetActive(false);
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -68,16 +69,25 @@ public class Player
 {
     const string Menu = "GameMenu_Panel/";
 
+    // What a new process starts with: the game scripts' static fields as they were before any test ran.
+    static readonly List<(FieldInfo field, object value)> initialStatics = new List<(FieldInfo, object)>();
+
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void SaveInitialStatics()
+    {
+        foreach (Type t in typeof(GameDataManager).Assembly.GetTypes())
+            if (!t.ContainsGenericParameters)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (!f.IsLiteral && !f.IsInitOnly) initialStatics.Add((f, f.GetValue(null)));
+    }
+
     // A fresh scene; with freshPrefs (the default) also a new prefs file, else the saves of the last start stay.
     public static Player Start(bool freshPrefs = true)
     {
         if (freshPrefs)
             Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".prefs"));
         EngineHost.Reset();
-        // What a new process starts with.
-        GameDataManager.gameData_serverName = null;
-        GameMenuManager.user_account = GameMenuManager.user_password = null;
-        GameMenuManager.mode = 1;
+        foreach (var (field, value) in initialStatics) field.SetValue(null, value);
         Scene.Build();
         var p = new Player();
         if (!p.WaitFor(() => GameDataManager.gameData_serverName != null && GameDataManager.gameData_serverName.Count > 0))

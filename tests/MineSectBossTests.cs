@@ -1,0 +1,194 @@
+// Jobs J19, J21, J22, J23: the mines, the sects, the bosses and the cross-server fights, opened from the battle
+// screen (and the sect from the menu).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using UnityEngine;
+using Xunit;
+
+[Collection("game")]
+public class MineSectBossTests
+{
+    const string B = "Panel_ui_2_Battle(Clone)/", Dig = "Panel_ui_13_kuangDig(Clone)/", Sect = "Panel_ui_16_zongmen(Clone)/";
+    const string Boss = "Panel_ui_18_bossInfo(Clone)/scroll_prefab_parent/Panel_ui_18_bossInfoElement(Clone)/";
+    const string Kuaqu = "Panel_ui_19_kuaquBattle(Clone)/";
+
+    static string News { get { return Buluo_News_Label.GetText(); } }
+
+    static string Name() { return "m" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+    static Player Login(string name)
+    {
+        Player p = Player.Start();
+        p.Register(name);
+        return p;
+    }
+
+    static bool Pops(Player p, string text) { return p.WaitFor(() => p.Shows("PopUI/Panel_ui_popInfo(Clone)") && p.Shows(text)); }
+
+    [Fact]
+    public void J19_TheMinesShowADigPaysTheHolderAndAWonMineChangesHands()
+    {
+        string name = Name();
+        Player p = Login(name);
+        p.Click(B + "btn_kuang");
+        string mine = Dig + "scroll_prefab_parent/Panel_ui_13_kuangDigElement(Clone)";
+        Assert.True(p.WaitFor(() => Commands.Find(mine) != null), "no mine list");
+        Assert.StartsWith("青铜矿【无主】 x 10", p.Label(mine));
+        Assert.True(p.Shows("龙脉【无主】 x 100"));
+        p.Click(Dig + "btn_dig");
+        Assert.True(Pops(p, "你还没有占领矿洞"));
+        p.Wait(1);
+
+        p.Click(mine);
+        Assert.True(p.WaitFor(() => News.Contains("战斗结束：战斗胜利。成功占领该城市!"), 20), News);
+        Assert.Contains("遇到了玩家[ff0000]青铜矿守护者", News);
+        Assert.Contains("成功占领青铜矿", News);
+        Assert.True(p.WaitFor(() => Commands.Find(mine) != null && p.Label(mine).StartsWith("青铜矿【" + name + "】")), "holder");
+        p.Click(Dig + "btn_dig");
+        Assert.True(Pops(p, "挖矿获得铜矿石，折合10金币"));
+    }
+
+    // Row k of a sect list whose name label is `text`, or null.
+    static string SectRow(string text)
+    {
+        for (int k = 0; k < 50; k++)
+        {
+            string row = Sect + "scroll_prefab_parent/Panel_ui_16_zongmenElement(Clone)" + (k > 0 ? "#" + k : "") + "/";
+            GameObject g = Commands.Find(row + "label_group_name");
+            if (g == null) return null;
+            if (g.GetComponent<UILabel>().text == text) return row;
+        }
+        return null;
+    }
+
+    static void Found(Player p, string sect, string fee)
+    {
+        p.Click(Sect + "btn_createGroup");
+        p.Type(Sect + "obj_panel_createGroup/input_createGroup_name", sect);
+        p.Type(Sect + "obj_panel_createGroup/input_createGroup_price", fee);
+        p.Click(Sect + "obj_panel_createGroup/btn_createGroup_yes");
+    }
+
+    [Fact]
+    public void J21_ASectIsFoundedJoinedBuffedAndLeft()
+    {
+        string founder = Name(), sect = "宗" + founder;
+        Player p = Login(founder);
+        p.Click("GamePlay_Panel/btn_12_zongmen");
+        Assert.True(p.WaitFor(() => Commands.Find(Sect + "label_mygroup_groupName") != null), "no sect screen");
+        Assert.Equal("无", p.Label(Sect + "label_mygroup_groupName"));
+        Found(p, sect, "20");
+        Assert.True(Pops(p, "钻石不足，创建行会需要200钻石"));
+        Assert.True(p.WaitFor(() => !p.Shows(Sect + "obj_panel_createGroup/")), "the list is not rebuilt");
+        Assert.Null(SectRow(sect));
+        Found(p, sect, "5");
+        Assert.True(p.WaitFor(() => p.Label(Sect + "label_mygroup_groupName") == sect), "not founded");
+        Assert.Equal(founder, p.Label(Sect + "label_mygroup_groupCreator"));
+        Assert.Equal("5钻石", p.Label(SectRow(sect) + "label_group_price"));
+        p.Click(Sect + "btn_refreshBuff");
+        p.Click(Sect + "obj_panel_refreshBuff/btn_refreshBuff_yes");
+        Assert.True(Pops(p, "研究成功：行会增益Lv1：攻击+5%"));
+        Assert.True(p.WaitFor(() => p.Label(Sect + "label_mygroup_groupBuff") == "行会增益Lv1：攻击+5%"));
+
+        p = Login(Name());
+        p.Click("GamePlay_Panel/btn_12_zongmen");
+        Assert.True(p.WaitFor(() => SectRow(sect) != null), "sect not listed");
+        Assert.Equal(founder, p.Label(SectRow(sect) + "label_group_creator"));
+        p.Click(SectRow(sect) + "btn_join");
+        Assert.True(Pops(p, "成功加入行会【" + sect + "】"));
+        Assert.True(p.WaitFor(() => p.Label(Sect + "label_mygroup_groupName") == sect), "not joined");
+        Assert.Equal("行会增益Lv1：攻击+5%", p.Label(Sect + "label_mygroup_groupBuff"));
+        p.Click(Sect + "btn_refreshBuff");
+        p.Click(Sect + "obj_panel_refreshBuff/btn_refreshBuff_yes");
+        Assert.True(Pops(p, "只有行会创始人才可以研究行会增益"));
+        p.Click(Sect + "btn_quitGroup");
+        p.Click(Sect + "obj_panel_quitGroup/btn_quitGroup_yes");
+        Assert.True(Pops(p, "你离开了行会【" + sect + "】"));
+        Assert.True(p.WaitFor(() => p.Label(Sect + "label_mygroup_groupName") == "无"), "still in the sect");
+        Assert.NotNull(SectRow(sect));
+    }
+
+    [Fact]
+    public void J22_ABossFightPlaysToItsResultWithRewardsAndTheBossCountDrops()
+    {
+        Player p = Login(Name());
+        p.Click(B + "btn_boss");
+        Assert.True(p.WaitFor(() => Commands.Find(Boss + "label_name") != null), "no boss list");
+        string before = p.Label(Boss + "label_name");
+        Assert.StartsWith("山大王 x ", before);
+        Assert.Equal("掉落精良装备", p.Label(Boss + "label_reward"));
+        Assert.True(p.Shows("冰龙王 x 1"));
+        int n = int.Parse(before.Substring("山大王 x ".Length));
+        p.Click(Boss + "btn_choose");
+        Assert.True(p.WaitFor(() => News.Contains("战斗结束：战斗胜利!"), 25), News);
+        Assert.Contains("遇到了boss[ff0000]山大王", News);
+        Assert.Contains("(精良-", News);
+        Assert.Contains("获取经验：[ffffff]80点", News);
+        Assert.True(p.WaitFor(() => Commands.Find(Boss + "label_name") != null), "no return to the list");
+        Assert.Equal("山大王 x " + (n - 1), p.Label(Boss + "label_name"));
+    }
+
+    static string Card(int i) { return Kuaqu + "obj_enemyChoice[" + i + "]/"; }
+
+    // Opens the cross-server screen and waits until its nine cards are shown.
+    static void OpenKuaqu(Player p)
+    {
+        p.Click(B + "btn_Kuafu");
+        p.Click(B + "obj_Kuafu_enter/btn_Kuafu_enter");
+        Assert.True(p.WaitFor(() => p.Shows(Card(8))), "no enemy cards");
+        p.Wait(0.5);
+    }
+
+    [Fact]
+    public void J23_TheCrossServerEnemiesShowAndAFightPlaysToItsResult()
+    {
+        Player p = Login(Name());
+        OpenKuaqu(p);
+        Assert.Equal("二区·青云弟子", p.Label(Card(0) + "btn_enemyChoice_name"));
+        Assert.StartsWith("跨服 Lv.1 法修 战力", p.Label(Card(0) + "lable_enemyChoice_leibie"));
+        Assert.Equal("五区·蜀山掌门", p.Label(Card(2) + "btn_enemyChoice_name"));
+        p.Click(Card(0) + "btn_enemyChoice_name");
+        Assert.True(p.WaitFor(() => News.Contains("战斗结束：战斗胜利"), 25), News);
+        Assert.Contains("对阵[ff0000]二区·青云弟子", News);
+        Assert.Contains("跨服战利品·", News);
+        Assert.Contains("获取经验：[ffffff]30点", News);
+        Assert.True(p.WaitFor(() => News.Contains("新一轮的战斗，将在3秒钟后重新开始")), News);
+    }
+
+    static GameObject RewardPop()
+    {
+        foreach (Transform t in GameObject.Find("PopUI").transform)
+            if (t.name == "Panel_ui_popInfo(Clone)" && t.GetComponentInChildren<UILabel>().text.Contains("获取装备")) return t.gameObject;
+        return null;
+    }
+
+    static Dictionary<string, object> Gear(string name)
+    {
+        var zb = new Dictionary<string, object> { ["name"] = name, ["buwei"] = 1.0 };
+        for (int i = 1; i <= 13; i++) zb["ss" + i] = "";
+        return zb;
+    }
+
+    // A win with two pieces of gear: the reward pop-up stays half a second per line, as the map battle's does.
+    [Fact]
+    public void J23_TheRewardPopUpCountsEveryGearLine()
+    {
+        Player p = Login(Name());
+        OpenKuaqu(p);
+        var data = new Dictionary<string, object>
+        {
+            ["success"] = true, ["g_win"] = 1.0, ["note"] = "",
+            ["init"] = new List<object> { new Dictionary<string, object> { ["hp"] = 100.0 },
+                new Dictionary<string, object> { ["hp"] = 50.0, ["name"] = "对手" } },
+            ["zhandou"] = new List<object>(),
+            ["jiangli"] = new Dictionary<string, object> { ["earnExp"] = 5.0, ["daoju"] = new List<object>(),
+                ["zb"] = new List<object> { Gear("甲"), Gear("乙") } },
+        };
+        GameWWWManager.Res_kuaquRes(null, null, new Dictionary<string, object> { ["data"] = data });
+        Assert.True(p.WaitFor(() => RewardPop() != null), News);
+        Stopwatch shown = Stopwatch.StartNew();
+        Assert.True(p.WaitFor(() => RewardPop() == null));
+        Assert.InRange(shown.Elapsed.TotalSeconds, 2.8, 3.4);
+    }
+}
