@@ -34,7 +34,7 @@ public class GameSoundManager : MonoBehaviour
     //播放音效（音效开关为0时才播放，与GameMenuManager的图标一致）
     static void Play(AudioClip clip)
     {
-        if (instance == null || clip == null || GameDataManager.GetSoundStatus() != 0)
+        if (clip == null || GameDataManager.GetSoundStatus() != 0)
         {
             return;
         }

@@ -41,12 +41,6 @@ public class GameTextManager
     //技能名 -> 技能音效序号
     public static Dictionary<string, int> skillIndex;
 
-    // Tables are ready before any Start reads them.
-    static GameTextManager()
-    {
-        Set_AllData();
-    }
-
     public static void Set_AllData()
     {
         Set_roleName();

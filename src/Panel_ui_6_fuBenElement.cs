@@ -24,13 +24,13 @@ public class Panel_ui_6_fuBenElement : MonoBehaviour
 		this.label_name.text = GameDataManager.gameData_getFuben[i].name;
 		this.label_des.text = GameDataManager.gameData_getFuben[i].des;
 		this.label_level.text = GameDataManager.gameData_getFuben[i].level + "级开放";
-		// 第一个地宫默认选中，与 Panel_ui_6_fuBen.Start 的 currentFubenIndex = 1 一致
+		// The first dungeon starts chosen, as Panel_ui_6_fuBen.Start sets currentFubenIndex = 1.
 		this.RefreshUI (1);
 	}
 	private void ClickBtn_choose()
 	{
 		GameSoundManager.playBtn ();
-		// 两层之上是地宫列表
+		// Two levels up from the row is the dungeon list.
 		base.transform.parent.parent.GetComponent<Panel_ui_6_fuBen>().RefreshElementsUI (this.mIndex + 1);
 	}
 	public void RefreshUI(int currentFubenIndex)

@@ -5,7 +5,7 @@ using System.Collections.Concurrent;
 
 namespace BestHTTP
 {
-    public static class SocketUpdater
+    internal static class SocketUpdater
     {
         static readonly ConcurrentQueue<Action> queue = new ConcurrentQueue<Action>();
         static bool hooked;

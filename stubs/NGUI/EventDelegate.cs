@@ -7,9 +7,9 @@ public class EventDelegate
 {
     public delegate void Callback();
 
-    // Kept as target + name (as NGUI does), so a copied list can point at the copied component.
-    public MonoBehaviour target;
-    public string methodName;
+    // Instantiate remaps target (or the callback's target) to the copied component.
+    MonoBehaviour target;
+    string methodName;
     Callback callback;
 
     public EventDelegate(MonoBehaviour target, string methodName)
@@ -20,15 +20,7 @@ public class EventDelegate
 
     public EventDelegate(Callback call)
     {
-        if (call.Target is MonoBehaviour mb)
-        {
-            target = mb;
-            methodName = call.Method.Name;
-        }
-        else
-        {
-            callback = call;
-        }
+        callback = call;
     }
 
     public void Execute()

@@ -1,13 +1,12 @@
-// Stand-in for NGUI's tweens UITweener, TweenPosition, TweenAlpha and TweenRotation: while enabled, a tween advances
-// by Time.deltaTime over `duration` and sets its value; at the end it disables itself and runs onFinished once.
+// Stand-in for NGUI's tweens UITweener, TweenPosition, TweenAlpha and TweenRotation: while enabled, a tween runs for one
+// second (TweenPosition moves the object from `from` to `to`); at the end it disables itself and runs onFinished once.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
-    [SerializeField] float factor;
+    float factor;
 
     public void PlayForward()
     {
@@ -23,7 +22,7 @@ public abstract class UITweener : MonoBehaviour
     // protected (not private) so that reflection on the concrete tween type finds it.
     protected void Update()
     {
-        factor = duration > 0f ? System.Math.Min(1f, factor + Time.deltaTime / duration) : 1f;
+        factor = System.Math.Min(1f, factor + Time.deltaTime);
         Sample(factor);
         if (factor >= 1f)
         {
@@ -32,12 +31,7 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    protected abstract void Sample(float t);
-
-    protected static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-    {
-        return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-    }
+    protected virtual void Sample(float t) { }
 }
 
 public class TweenPosition : UITweener
@@ -47,31 +41,14 @@ public class TweenPosition : UITweener
 
     protected override void Sample(float t)
     {
-        transform.localPosition = Lerp(from, to, t);
+        transform.localPosition = new Vector3(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t, from.z + (to.z - from.z) * t);
     }
 }
 
 public class TweenAlpha : UITweener
 {
-    public float from = 1f;
-    public float to = 1f;
-    public float value = 1f;
-
-    protected override void Sample(float t)
-    {
-        value = from + (to - from) * t;
-    }
 }
 
-// Keeps the Euler angles in `value`; nothing in the scripts reads a rotation.
 public class TweenRotation : UITweener
 {
-    public Vector3 from;
-    public Vector3 to;
-    public Vector3 value;
-
-    protected override void Sample(float t)
-    {
-        value = Lerp(from, to, t);
-    }
 }

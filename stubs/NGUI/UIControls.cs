@@ -1,4 +1,4 @@
-// Stand-in for NGUI's input widgets UIButton, UIInput and UIPopupList: their event lists are List<EventDelegate>.
+// Stand-in for NGUI's input widgets UIButton and UIInput (their event lists are List<EventDelegate>) and UIPopupList.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,46 +16,26 @@ public class UIButton : MonoBehaviour
 public class UIInput : MonoBehaviour
 {
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    [SerializeField] string mValue = "";
+    string stored = "";
 
     // Changing the value runs onChange.
     public string value
     {
-        get { return mValue; }
+        get { return stored; }
         set
         {
             if (value == null) value = "";
-            if (mValue == value) return;
-            mValue = value;
+            if (stored == value) return;
+            stored = value;
             EventDelegate.Execute(onChange);
         }
     }
 
-    public string text
-    {
-        get { return value; }
-        set { this.value = value; }
-    }
+    public string text { set { this.value = value; } }
 }
 
 public class UIPopupList : MonoBehaviour
 {
     public static UIPopupList current;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
-    [SerializeField] string mValue = "";
-
-    // Changing the value runs onChange with current set to this list.
-    public string value
-    {
-        get { return mValue; }
-        set
-        {
-            if (mValue == value) return;
-            mValue = value;
-            UIPopupList before = current;
-            current = this;
-            EventDelegate.Execute(onChange);
-            current = before;
-        }
-    }
+    public string value;
 }

@@ -5,20 +5,19 @@ namespace UnityEngine
     {
         readonly string kind, className;
 
-        public AndroidJavaObject(string className, params object[] args) : this("AndroidJavaObject", className) { }
         internal AndroidJavaObject(string kind, string className) { this.kind = kind; this.className = className; }
 
-        T Log<T>(string what, string method, object[] args)
+        void Log(string what, string method, object[] args)
         {
             Debug.Log(kind + "(" + className + ")." + what + "(" + method + (args.Length > 0 ? ", " + string.Join(", ", args) : "") + ")");
-            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("AndroidJavaObject", className + "." + method);
-            return default(T);
         }
 
-        public void Call(string methodName, params object[] args) { Log<object>("Call", methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { return Log<T>("Call", methodName, args); }
-        public void CallStatic(string methodName, params object[] args) { Log<object>("CallStatic", methodName, args); }
-        public T GetStatic<T>(string fieldName) { return Log<T>("GetStatic", fieldName, new object[0]); }
+        public void CallStatic(string methodName, params object[] args) { Log("CallStatic", methodName, args); }
+        public T GetStatic<T>(string fieldName)
+        {
+            Log("GetStatic", fieldName, new object[0]);
+            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("AndroidJavaObject", className + "." + fieldName) : default(T);
+        }
         public override string ToString() { return kind + "(" + className + ")"; }
     }
 

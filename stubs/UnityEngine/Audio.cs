@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length { get; internal set; } = 60f;
+        public float length { get; } = 60f;
     }
 
     public class AudioSource : Behaviour
@@ -14,7 +14,7 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
 
-        // True from Play until the clip's length has passed (or Stop).
+        // True from Play until the clip's length has passed.
         public bool isPlaying
         {
             get { return playing && !(clip is null) && Time.now - startedAt < clip.length; }
@@ -25,7 +25,5 @@ namespace UnityEngine
             playing = true;
             startedAt = Time.now;
         }
-
-        public void Stop() { playing = false; }
     }
 }

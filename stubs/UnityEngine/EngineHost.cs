@@ -24,7 +24,7 @@ namespace UnityEngine
 
         internal static void LoadScene(string name) { pendingScene = name; }
 
-        // One frame: time, BeforeUpdate, pending Starts, Update, coroutines, invokes, LateUpdate, destroys, scene load.
+        // One frame: time, BeforeUpdate, pending Starts, Update, coroutines, invokes, destroys, scene load.
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
@@ -48,14 +48,13 @@ namespace UnityEngine
             foreach (InvokeEntry e in invokes.ToArray())
             {
                 if (!invokes.Contains(e) || Time.now < e.time) continue;
-                if (e.owner.destroyed) { invokes.Remove(e); continue; }
-                if (e.repeat > 0f) e.time += e.repeat; else invokes.Remove(e);
+                invokes.Remove(e);
+                if (e.owner.destroyed) continue;
                 MethodInfo m = FindMethod(e.owner.GetType(), e.method, 0);
-                if (m == null) Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
+                if (m == null) Debug.LogError("Invoke: no method " + e.owner.GetType().Name + "." + e.method);
                 else Call(e.owner, m, null);
             }
             RunStarts();
-            foreach (Component c in ActiveComponents()) if (c.onEnabled && c.started && !c.destroyed) Call(c, "LateUpdate");
             foreach (var d in pendingDestroy.ToArray())
             {
                 if (d.time > Time.now) continue;
@@ -161,11 +160,7 @@ namespace UnityEngine
 
         internal static void DisableComponent(Component c, bool objectInactive)
         {
-            if (c.onEnabled)
-            {
-                c.onEnabled = false;
-                Call(c, "OnDisable");
-            }
+            c.onEnabled = false;
             if (objectInactive && c is MonoBehaviour mb) mb.StopAllCoroutines();
         }
 
@@ -215,7 +210,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds _: return Time.now >= co.resumeAt;
                 case WWW w: return w.isDone;
-                case Coroutine c: return c.done;
                 default: return true;
             }
         }

@@ -12,7 +12,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool root)
@@ -29,7 +28,7 @@ namespace UnityEngine
         {
             get { return self && !destroyed && (transform.parentT is null || transform.parentT.go.activeInHierarchy); }
         }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        public bool active { get { return activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
@@ -83,7 +82,7 @@ namespace UnityEngine
                 received = true;
                 EngineHost.Call(c, m, null);
             }
-            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+            if (!received) Debug.LogError("SendMessage: no method " + methodName + " on " + name);
         }
 
         // Active objects only: by name anywhere, or by "a/b" path.

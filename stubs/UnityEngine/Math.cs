@@ -5,28 +5,24 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public static class Mathf
     {
         public static float Abs(float f) { return System.Math.Abs(f); }
-        public static int Abs(int i) { return System.Math.Abs(i); }
     }
 
     public static class Random
     {
         static readonly System.Random rng = new System.Random();
 
-        // int: max exclusive; float: max inclusive.
+        // max exclusive.
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
 }

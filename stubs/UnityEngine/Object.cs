@@ -25,7 +25,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return Alive(o); }
         public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)
@@ -33,19 +32,10 @@ namespace UnityEngine
             if (Alive(obj)) EngineHost.pendingDestroy.Add((obj, Time.now + t));
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
-
-        // Copies the whole GameObject (children, components, field values); references into the copy point at the copy.
+        // Copies a GameObject (children, components, field values); references into the copy point at the copy.
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src is null)
-            {
-                T o = (T)original.MemberwiseClone();
-                o.name = original.name + "(Clone)";
-                return o;
-            }
+            GameObject src = original as GameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CloneTree(src, map);
             foreach (var kv in map)

@@ -13,12 +13,9 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = new Vector3(1f, 1f, 1f);
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
-        public Transform parent { get { return parentT; } set { SetParent(value); } }
+        public Transform parent { get { return parentT; } }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (go.destroyed) return;

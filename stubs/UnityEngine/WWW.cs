@@ -12,7 +12,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             task = Get(url);
         }
 
@@ -33,7 +32,6 @@ namespace UnityEngine
             }
         }
 
-        public string url { get; }
         public bool isDone { get { return task.IsCompleted; } }
         public string text { get { return task.IsCompleted ? task.Result : ""; } }
         public string error { get { return task.IsCompleted ? failure : null; } }

@@ -1,5 +1,5 @@
-// Stand-in for BestHTTP's JSON decoder: JSON text or a JsonElement becomes Dictionary<string, object>,
-// List<object>, double, string, bool or null.
+// Stand-in for BestHTTP's JSON decoder: JSON text becomes Dictionary<string, object>, List<object>, double, string,
+// bool or null.
 using System.Collections.Generic;
 using System.Text.Json;
 
@@ -12,7 +12,7 @@ namespace BestHTTP.JSON
             using (JsonDocument doc = JsonDocument.Parse(json)) return Decode(doc.RootElement);
         }
 
-        public static object Decode(JsonElement e)
+        static object Decode(JsonElement e)
         {
             switch (e.ValueKind)
             {
