@@ -1,5 +1,4 @@
 // Jobs J10 and J11: forging a piece in the gear bag, and the worn gear (take off, wear forging, VIP page, top-up).
-using System;
 using System.Diagnostics;
 using UnityEngine;
 using Xunit;
@@ -12,17 +11,9 @@ public class GearTests
         P = Bag + "packageElementDetailUI_Zhuangbei/", Z = "label_packageElementDetailUI_Zhuangbei_",
         G = "Panel_ui_4_gear(Clone)/", D = G + "Panel_ui_4_gearDetail/";
 
-    static Player Login()
-    {
-        Player p = Player.Start();
-        p.Register("g" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        return p;
-    }
-
     static bool Has(Player p, string path, string text)
     {
-        GameObject g = Commands.Find(path);
-        return g != null && g.activeInHierarchy && p.Label(path).Contains(text);
+        return Player.Shown(path) && p.Label(path).Contains(text);
     }
 
     static void Until(Player p, string path, string text)
@@ -35,11 +26,8 @@ public class GearTests
     static void Tap(Player p, string path)
     {
         Settle(p);
-        Assert.True(p.WaitFor(() =>
-        {
-            GameObject g = Commands.Find(path);
-            return g != null && g.activeInHierarchy && g.GetComponent<UIButton>().onClick.Count > 0;
-        }), path + " is not there");
+        Assert.True(p.WaitFor(() => Player.Shown(path) && Commands.Find(path).GetComponent<UIButton>().onClick.Count > 0),
+            path + " is not there");
         p.Click(path);
     }
 
@@ -86,7 +74,7 @@ public class GearTests
     [Fact]
     public void J10_EachForgingOfABagPieceChangesItsDetail()
     {
-        Player p = Login();
+        Player p = Player.New();
         Buy(p, 0);
         OpenBagPiece(p);
         Until(p, P + Z + "name", "普通 [ffffff]铁剑 [00ccff]+0");
@@ -135,7 +123,7 @@ public class GearTests
     [Fact]
     public void J11_WornGearAndStatsShowAndTakingOffReturnsThePieceToTheBag()
     {
-        Player p = Login();
+        Player p = Player.New();
         Buy(p, 0);
         Wear(p);
         Until(p, G + "label_gearName[0]", "铁剑+0");
@@ -161,7 +149,7 @@ public class GearTests
     [Fact]
     public void J11_AWearForgingChangesTheWornPieceAndItsDetailStaysOnIt()
     {
-        Player p = Login();
+        Player p = Player.New();
         Buy(p, 0);
         Buy(p, 2);
         Wear(p, 1);
@@ -185,7 +173,7 @@ public class GearTests
     [Fact]
     public void J11_VipPageShowsTheLevelReachedAndTheNextStepAndATopUpIsRefused()
     {
-        Player p = Login();
+        Player p = Player.New();
         Tap(p, "GamePlay_Panel/btn_4_gear");
         Assert.True(p.WaitFor(() => Commands.Find(G) != null), "no gear screen");
         Assert.False(Commands.Find(G + "btn_vip").activeSelf);

@@ -130,18 +130,69 @@ public class Player
 
     public void Type(string path, string text) { Commands.Type(path, text); }
 
-    // Registers a new account on the first server, chooses the first class and waits for the battle screen.
-    public void Register(string name, string pass = "pw")
+    // A name no account has yet.
+    public static string NewName() { return "t" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+    // A fresh scene with a new account (a fresh name unless given) of class row cls, on the battle screen.
+    public static Player New(string name = null, int cls = 0)
+    {
+        Player p = Start();
+        p.Register(name ?? NewName(), "pw", cls);
+        return p;
+    }
+
+    // Registers a new account on the first server, chooses the class of row cls (0 剑修, 1 体修) and waits for the battle screen.
+    public void Register(string name, string pass = "pw", int cls = 0)
     {
         Type(Menu + "Obj_userInfo/account_Input", name);
         Type(Menu + "Obj_userInfo/password_Input", pass);
         Click(Menu + "Obj_userInfo/btn_Register");
         Click(Menu + "Obj_serverInfo/server_1");
-        const string roles = "Panel_ui_17_roleChoose(Clone)";
-        Assert.True(WaitFor(() => Commands.Find(roles) != null), "no class choice");
-        Click(roles + "/scroll_prefab_parent/Panel_ui_17_roleChooseElement(Clone)/btn_choose");
-        Click(roles + "/btn_choose");
-        Assert.True(WaitFor(() => Commands.Find("Panel_ui_2_Battle(Clone)/label_level") != null
-            && Label("Panel_ui_2_Battle(Clone)/label_level") != ""), "no battle screen");
+        const string roles = "Panel_ui_17_roleChoose(Clone)/";
+        Open(roles + "btn_choose");
+        Click(roles + "scroll_prefab_parent/Panel_ui_17_roleChooseElement(Clone)" + (cls > 0 ? "#" + cls : "") + "/btn_choose");
+        Click(roles + "btn_choose");
+        ReachBattle();
     }
+
+    // Logs an existing account in on the first server and waits for the battle screen.
+    public void Login(string name, string pass = "pw")
+    {
+        Type(Menu + "Obj_userInfo/account_Input", name);
+        Type(Menu + "Obj_userInfo/password_Input", pass);
+        Click(Menu + "Obj_userInfo/btn_Login");
+        Click(Menu + "Obj_serverInfo/server_1");
+        ReachBattle();
+    }
+
+    void ReachBattle()
+    {
+        const string level = "Panel_ui_2_Battle(Clone)/label_level";
+        Assert.True(WaitFor(() => Shown(level) && Label(level) != ""), "no battle screen");
+        Wait(0.2);
+    }
+
+    public static bool Shown(string path)
+    {
+        GameObject g = Commands.Find(path);
+        return g != null && g.activeInHierarchy;
+    }
+
+    // Waits until path is shown, then one more moment so that its Start has wired the buttons.
+    public void Open(string path)
+    {
+        Assert.True(WaitFor(() => Shown(path)), "not shown: " + path);
+        Wait(0.2);
+    }
+
+    // Waits until a pop-up's text holds text (with timeout 0: whether one holds it now).
+    public bool Popped(string text, double timeout = 10)
+    {
+        const string info = "/label_info = \"";
+        return WaitFor(() => Show().Any(l => l.StartsWith("PopUI/Panel_ui_popInfo(Clone)") && l.Contains(info)
+            && l.Substring(l.IndexOf(info)).Contains(text)), timeout);
+    }
+
+    // The battle news.
+    public static string News { get { return Buluo_News_Label.GetText(); } }
 }

@@ -5,22 +5,14 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Player;
 
 [Collection("game")]
 public class MapBattleTests
 {
     const string B = "Panel_ui_2_Battle(Clone)/", Pvp = "Panel_ui_11_PVP(Clone)/";
 
-    static string News { get { return Buluo_News_Label.GetText(); } }
-
     static int Count(string text) { return (News.Length - News.Replace(text, "").Length) / text.Length; }
-
-    static Player Login(string name = null)
-    {
-        Player p = Player.Start();
-        p.Register(name ?? "b" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        return p;
-    }
 
     static string Row(string picker, int i)
     {
@@ -49,7 +41,7 @@ public class MapBattleTests
     [Fact]
     public void J4_IdleFightsFollowOneAnotherAndAWinShowsItsRewards()
     {
-        Player p = Login();
+        Player p = Player.New();
         Assert.True(p.WaitFor(() => News.Contains("战斗结束：战斗胜利"), 15), News);
         Assert.True(p.WaitFor(() => News.Contains("获取经验：[ffffff]10点")), News);
         Assert.Contains("找到[ff0000]野狼", News);
@@ -61,7 +53,7 @@ public class MapBattleTests
     [Fact]
     public void J4_ALossAndTooManyRoundsGiveNoReward()
     {
-        Player p = Login();
+        Player p = Player.New();
         AutoBattle(p);
         Choose(p, 3, 1);
         Assert.True(p.WaitFor(() => News.Contains("战斗结束：战斗失败")), News);
@@ -75,7 +67,7 @@ public class MapBattleTests
     [Fact]
     public void J5_TheChosenMonsterIsFoughtAndThenHunted()
     {
-        Player p = Login();
+        Player p = Player.New();
         AutoBattle(p);
         Choose(p, 1, 0);
         Assert.True(p.WaitFor(() => News.Contains("找到[ff0000]树妖")), News);
@@ -88,7 +80,7 @@ public class MapBattleTests
     [Fact]
     public void J6_SettingsAreSavedAndShownAgainAndMusicOffMutes()
     {
-        Player p = Login();
+        Player p = Player.New();
         string s = B + "obj_setting/";
         p.Click(B + "btn_setting");
         Assert.True(p.Shows(s + "obj_setting_2_playMusic_check"));
@@ -123,9 +115,9 @@ public class MapBattleTests
     [Fact]
     public void J24_APvpFightPlaysOnThePvpScreenAndItsExpBarRefreshes()
     {
-        string rival = "r" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        Login(rival);
-        Player p = Login();
+        string rival = Player.NewName();
+        Player.New(rival);
+        Player p = Player.New();
         AutoBattle(p);
         p.Click(B + "btn_pvp");
         p.Click(B + "obj_pvp_enter/btn_pvp_enter");
@@ -145,7 +137,7 @@ public class MapBattleTests
     [Fact]
     public void J27_TheQqButtonShowsItsMessageAndCallsAndroid()
     {
-        Player p = Login();
+        Player p = Player.New();
         Assert.False(p.Shows(B + "btn_qq"));
         GameDataManager.gameData_getrolestatus.guizu = GameTextManager.ON;
         Commands.Find("Panel_ui_2_Battle(Clone)").GetComponent<Panel_ui_2_Battle>().RefreshRoleStatus();

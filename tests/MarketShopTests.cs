@@ -1,6 +1,5 @@
 // Jobs J14 and J15: the market (items listed from the bag, bought by another player for gold, or delisted) and
 // the shop (items for diamonds or gold); a top-up from these screens stays unpaid.
-using System;
 using System.Linq;
 using Xunit;
 
@@ -11,35 +10,12 @@ public class MarketShopTests
     const string Bag = "Panel_ui_3_package(Clone)/", Detail = Bag + "packageElementDetailUI_Daoju/";
     const string Sell = Detail + "obj_packageElementDetailUI_Daoju_auction/";
 
-    static string Fresh() { return "m" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-    static Player Login(string name)
-    {
-        Player p = Player.Start();
-        p.Type("GameMenu_Panel/Obj_userInfo/account_Input", name);
-        p.Type("GameMenu_Panel/Obj_userInfo/password_Input", "pw");
-        p.Click("GameMenu_Panel/Obj_userInfo/btn_Login");
-        p.Click("GameMenu_Panel/Obj_serverInfo/server_1");
-        Assert.True(p.WaitFor(() => Commands.Find("Panel_ui_2_Battle(Clone)") != null), "no battle screen");
-        return p;
-    }
-
     // Opens a screen from the menu and waits until it shows the money (its Start has run by then).
     static void Open(Player p, string button, string panel, string money)
     {
         p.Click("GamePlay_Panel/" + button);
         Assert.True(p.WaitFor(() => Commands.Find(panel + "label_money") != null && p.Label(panel + "label_money") == money),
             string.Join("\n", p.Show()));
-    }
-
-    static bool Popped(Player p, string text)
-    {
-        return p.Show().Any(l => l.StartsWith("PopUI/Panel_ui_popInfo(Clone)") && l.EndsWith("/label_info = \"" + text + "\""));
-    }
-
-    static void Pops(Player p, string text)
-    {
-        Assert.True(p.WaitFor(() => Popped(p, text)), string.Join("\n", p.Show()));
     }
 
     // Opens the bag unless it is open and waits until the slot of that item shows that count.
@@ -60,7 +36,7 @@ public class MarketShopTests
         p.Type(Sell + "numberInput", num.ToString());
         p.Type(Sell + "priceInput", price.ToString());
         p.Click(Sell + "btn_packageElementDetailUI_Daoju_auction_yes");
-        Pops(p, "上架成功");
+        Assert.True(p.Popped("上架成功"));
     }
 
     // The market row whose price label ends with that total (rows of other tests may be listed too).
@@ -79,27 +55,26 @@ public class MarketShopTests
     [Fact]
     public void J14_AnotherPlayerBuysAListing_TheItemMovesAndTheGoldFollows()
     {
-        string seller = Fresh();
+        string seller = Player.NewName();
         int price = new System.Random().Next(101, 400);
-        Player a = Player.Start();
-        a.Register(seller);
+        Player a = Player.New(seller);
         List(a, 1, 2, price);
         Assert.True(BagHas(a, "小还丹", "3"));
         List(a, 2, 1, 900);
         Assert.True(BagHas(a, "经验丹", "2"));
 
-        Player b = Player.Start();
-        b.Register(Fresh());
+        Player b = Player.New();
         Open(b, "btn_7_auction", M, "拥有金币: 500");
         Confirm(b, Row(b, 900));
-        Pops(b, "金币不足");
+        Assert.True(b.Popped("金币不足"));
         Confirm(b, Row(b, price));
-        Pops(b, "购买成功");
+        Assert.True(b.Popped("购买成功"));
         Assert.True(b.WaitFor(() => b.Label(M + "label_money") == "拥有金币: " + (500 - price)));
         Assert.Null(Row(b, price));
         Assert.True(BagHas(b, "小还丹", "7"));
 
-        a = Login(seller);
+        a = Player.Start();
+        a.Login(seller);
         Open(a, "btn_7_auction", M, "拥有金币: " + (500 + price));
         Assert.True(BagHas(a, "小还丹", "3"));
     }
@@ -107,21 +82,20 @@ public class MarketShopTests
     [Fact]
     public void J14_OwnListingCannotBeBoughtAndDelistingReturnsIt()
     {
-        Player p = Player.Start();
-        p.Register(Fresh());
+        Player p = Player.New();
         int price = new System.Random().Next(401, 499);
         List(p, 2, 2, price);
         Assert.True(BagHas(p, "经验丹", "1"));
 
         Open(p, "btn_7_auction", M, "拥有金币: 500");
         Confirm(p, Row(p, price));
-        Pops(p, "不能购买自己上架的物品");
+        Assert.True(p.Popped("不能购买自己上架的物品"));
 
         p.Click(M + "btn_item_2");
         Assert.True(p.WaitFor(() => p.Shows(M + "label_title = \"我的上架\"")));
         Assert.Single(p.Show(), l => l.StartsWith(M + "scrollViewUI/") && l.EndsWith("/label_name = \"经验丹\""));
         Confirm(p, Row(p, price));
-        Pops(p, "下架成功");
+        Assert.True(p.Popped("下架成功"));
         Assert.True(p.WaitFor(() => Row(p, price) == null && p.Shows(M + "label_title = \"我的上架\"")));
         Assert.True(BagHas(p, "经验丹", "3"));
     }
@@ -129,15 +103,14 @@ public class MarketShopTests
     [Fact]
     public void J15_TheShopSellsForGoldAndDiamondsAndRefusesTooLittleMoney()
     {
-        Player p = Player.Start();
-        p.Register(Fresh());
+        Player p = Player.New();
         // From the menu the shop opens on its gold tab.
         Open(p, "btn_8_shop", S, "拥有金币: 500");
         const string Row0 = S + "scrollViewUI/Panel_ui_8_shopElement(Clone)/", Buy = S + "packageElementDetailUI/";
         Assert.Equal("30 金币", p.Label(Row0 + "label_price"));
         p.Click(Row0 + "btn_buy");
         p.Click(Buy + "btn_yes_packageElementDetail");
-        Pops(p, "购买成功");
+        Assert.True(p.Popped("购买成功"));
         Assert.True(p.WaitFor(() => p.Label(S + "label_money") == "拥有金币: 470"), string.Join("\n", p.Show()));
 
         p.Click(S + "btn_item_1");
@@ -151,7 +124,7 @@ public class MarketShopTests
         p.Click(S + "scrollViewUI/Panel_ui_8_shopElement(Clone)#3/btn_buy");
         p.Type(Buy + "numberInput", "4");
         p.Click(Buy + "btn_yes_packageElementDetail");
-        Pops(p, "钻石不足");
+        Assert.True(p.Popped("钻石不足"));
         Assert.Equal("拥有钻石: 80", p.Label(S + "label_money"));
 
         Assert.True(BagHas(p, "小还丹", "6"));
@@ -162,17 +135,16 @@ public class MarketShopTests
     [Fact]
     public void TopUpFromTheMarketAndTheShopStaysUnpaid()
     {
-        Player p = Player.Start();
-        p.Register(Fresh());
+        Player p = Player.New();
         Open(p, "btn_7_auction", M, "拥有金币: 500");
         p.Click(M + "btn_chongzhi");
         p.Click(M + "panel_chongzhi/btn_chongzhi_num[0]");
-        Pops(p, "充值失败");
-        Assert.True(p.WaitFor(() => !Popped(p, "充值失败")));
+        Assert.True(p.Popped("充值失败"));
+        Assert.True(p.WaitFor(() => !p.Popped("充值失败", 0)));
         Open(p, "btn_8_shop", S, "拥有金币: 500");
         p.Click(S + "btn_chongzhi");
         p.Click(S + "panel_chongzhi/btn_chongzhi_num[3]");
-        Pops(p, "充值失败");
+        Assert.True(p.Popped("充值失败"));
         p.Click(S + "btn_item_1");
         Assert.True(p.WaitFor(() => p.Shows(S + "label_money = \"拥有钻石: 100\"")));
     }

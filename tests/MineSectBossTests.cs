@@ -1,10 +1,10 @@
 // Jobs J19, J21, J22, J23: the mines, the sects, the bosses and the cross-server fights, opened from the battle
 // screen (and the sect from the menu).
-using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using UnityEngine;
 using Xunit;
+using static Player;
 
 [Collection("game")]
 public class MineSectBossTests
@@ -13,31 +13,18 @@ public class MineSectBossTests
     const string Boss = "Panel_ui_18_bossInfo(Clone)/scroll_prefab_parent/Panel_ui_18_bossInfoElement(Clone)/";
     const string Kuaqu = "Panel_ui_19_kuaquBattle(Clone)/";
 
-    static string News { get { return Buluo_News_Label.GetText(); } }
-
-    static string Name() { return "m" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
-    static Player Login(string name)
-    {
-        Player p = Player.Start();
-        p.Register(name);
-        return p;
-    }
-
-    static bool Pops(Player p, string text) { return p.WaitFor(() => p.Shows("PopUI/Panel_ui_popInfo(Clone)") && p.Shows(text)); }
-
     [Fact]
     public void J19_TheMinesShowADigPaysTheHolderAndAWonMineChangesHands()
     {
-        string name = Name();
-        Player p = Login(name);
+        string name = Player.NewName();
+        Player p = Player.New(name);
         p.Click(B + "btn_kuang");
         string mine = Dig + "scroll_prefab_parent/Panel_ui_13_kuangDigElement(Clone)";
         Assert.True(p.WaitFor(() => Commands.Find(mine) != null), "no mine list");
         Assert.StartsWith("青铜矿【无主】 x 10", p.Label(mine));
         Assert.True(p.Shows("龙脉【无主】 x 100"));
         p.Click(Dig + "btn_dig");
-        Assert.True(Pops(p, "你还没有占领矿洞"));
+        Assert.True(p.Popped("你还没有占领矿洞"));
         p.Wait(1);
 
         p.Click(mine);
@@ -46,7 +33,7 @@ public class MineSectBossTests
         Assert.Contains("成功占领青铜矿", News);
         Assert.True(p.WaitFor(() => Commands.Find(mine) != null && p.Label(mine).StartsWith("青铜矿【" + name + "】")), "holder");
         p.Click(Dig + "btn_dig");
-        Assert.True(Pops(p, "挖矿获得铜矿石，折合10金币"));
+        Assert.True(p.Popped("挖矿获得铜矿石，折合10金币"));
     }
 
     // Row k of a sect list whose name label is `text`, or null.
@@ -73,13 +60,13 @@ public class MineSectBossTests
     [Fact]
     public void J21_ASectIsFoundedJoinedBuffedAndLeft()
     {
-        string founder = Name(), sect = "宗" + founder;
-        Player p = Login(founder);
+        string founder = Player.NewName(), sect = "宗" + founder;
+        Player p = Player.New(founder);
         p.Click("GamePlay_Panel/btn_12_zongmen");
         Assert.True(p.WaitFor(() => Commands.Find(Sect + "label_mygroup_groupName") != null), "no sect screen");
         Assert.Equal("无", p.Label(Sect + "label_mygroup_groupName"));
         Found(p, sect, "20");
-        Assert.True(Pops(p, "钻石不足，创建行会需要200钻石"));
+        Assert.True(p.Popped("钻石不足，创建行会需要200钻石"));
         Assert.True(p.WaitFor(() => !p.Shows(Sect + "obj_panel_createGroup/")), "the list is not rebuilt");
         Assert.Null(SectRow(sect));
         Found(p, sect, "5");
@@ -88,23 +75,23 @@ public class MineSectBossTests
         Assert.Equal("5钻石", p.Label(SectRow(sect) + "label_group_price"));
         p.Click(Sect + "btn_refreshBuff");
         p.Click(Sect + "obj_panel_refreshBuff/btn_refreshBuff_yes");
-        Assert.True(Pops(p, "研究成功：行会增益Lv1：攻击+5%"));
+        Assert.True(p.Popped("研究成功：行会增益Lv1：攻击+5%"));
         Assert.True(p.WaitFor(() => p.Label(Sect + "label_mygroup_groupBuff") == "行会增益Lv1：攻击+5%"));
 
-        p = Login(Name());
+        p = Player.New();
         p.Click("GamePlay_Panel/btn_12_zongmen");
         Assert.True(p.WaitFor(() => SectRow(sect) != null), "sect not listed");
         Assert.Equal(founder, p.Label(SectRow(sect) + "label_group_creator"));
         p.Click(SectRow(sect) + "btn_join");
-        Assert.True(Pops(p, "成功加入行会【" + sect + "】"));
+        Assert.True(p.Popped("成功加入行会【" + sect + "】"));
         Assert.True(p.WaitFor(() => p.Label(Sect + "label_mygroup_groupName") == sect), "not joined");
         Assert.Equal("行会增益Lv1：攻击+5%", p.Label(Sect + "label_mygroup_groupBuff"));
         p.Click(Sect + "btn_refreshBuff");
         p.Click(Sect + "obj_panel_refreshBuff/btn_refreshBuff_yes");
-        Assert.True(Pops(p, "只有行会创始人才可以研究行会增益"));
+        Assert.True(p.Popped("只有行会创始人才可以研究行会增益"));
         p.Click(Sect + "btn_quitGroup");
         p.Click(Sect + "obj_panel_quitGroup/btn_quitGroup_yes");
-        Assert.True(Pops(p, "你离开了行会【" + sect + "】"));
+        Assert.True(p.Popped("你离开了行会【" + sect + "】"));
         Assert.True(p.WaitFor(() => p.Label(Sect + "label_mygroup_groupName") == "无"), "still in the sect");
         Assert.NotNull(SectRow(sect));
     }
@@ -112,7 +99,7 @@ public class MineSectBossTests
     [Fact]
     public void J22_ABossFightPlaysToItsResultWithRewardsAndTheBossCountDrops()
     {
-        Player p = Login(Name());
+        Player p = Player.New();
         p.Click(B + "btn_boss");
         Assert.True(p.WaitFor(() => Commands.Find(Boss + "label_name") != null), "no boss list");
         string before = p.Label(Boss + "label_name");
@@ -143,7 +130,7 @@ public class MineSectBossTests
     [Fact]
     public void J23_TheCrossServerEnemiesShowAndAFightPlaysToItsResult()
     {
-        Player p = Login(Name());
+        Player p = Player.New();
         OpenKuaqu(p);
         Assert.Equal("二区·青云弟子", p.Label(Card(0) + "btn_enemyChoice_name"));
         Assert.StartsWith("跨服 Lv.1 法修 战力", p.Label(Card(0) + "lable_enemyChoice_leibie"));
@@ -174,7 +161,7 @@ public class MineSectBossTests
     [Fact]
     public void J23_TheRewardPopUpCountsEveryGearLine()
     {
-        Player p = Login(Name());
+        Player p = Player.New();
         OpenKuaqu(p);
         var data = new Dictionary<string, object>
         {

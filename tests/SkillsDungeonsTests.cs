@@ -1,5 +1,4 @@
 // Jobs J12, J13: equip and remove skills, challenge a dungeon.
-using System;
 using Xunit;
 
 [Collection("game")]
@@ -14,8 +13,7 @@ public class SkillsDungeonsTests
 
     static Player Open(string button, string panel)
     {
-        Player p = Player.Start();
-        p.Register("t" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        Player p = Player.New();
         p.Click("GamePlay_Panel/" + button);
         Assert.True(p.WaitFor(() => Commands.Find(panel) != null));
         return p;

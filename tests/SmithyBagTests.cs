@@ -11,13 +11,6 @@ public class SmithyBagTests
     const string D = P + "packageElementDetailUI_Zhuangbei/", Item = P + "packageElementDetailUI_Daoju/";
     const string Gear = "Panel_ui_4_gear(Clone)/";
 
-    static Player Login()
-    {
-        Player p = Player.Start();
-        p.Register("s" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        return p;
-    }
-
     // The path of the first shown row under prefix whose label_name reads name, or null.
     static string Row(Player p, string prefix, string name)
     {
@@ -71,7 +64,7 @@ public class SmithyBagTests
     [Fact]
     public void J7_APieceBoughtForPointsIsInTheGearBag_AndATopUpIsRefused()
     {
-        Player p = Login();
+        Player p = Player.New();
         OpenSmithy(p);
         int points = Money(p);
         p.Click(Row(p, S + "scrollViewUI/", "铁剑") + "/btn_buy");
@@ -95,7 +88,7 @@ public class SmithyBagTests
     [Fact]
     public void BuyingWithTooFewPointsIsRefused()
     {
-        Player p = Login();
+        Player p = Player.New();
         OpenSmithy(p);
         Buy(p, "青锋剑");
         int left = Money(p);
@@ -109,7 +102,7 @@ public class SmithyBagTests
     [Fact]
     public void J8_TheBagListsItems_UsingOneLowersItsCount_ListingOneTakesItFromTheBag()
     {
-        Player p = Login();
+        Player p = Player.New();
         p.Click("GamePlay_Panel/btn_3_package");
         Assert.True(p.WaitFor(() => Row(p, P + "Obj_daojuPanel/", "经验丹") != null), "no items in the bag");
         Func<string, int> count = (name) => int.Parse(p.Label(Row(p, P + "Obj_daojuPanel/", name) + "/label_number"));
@@ -135,7 +128,7 @@ public class SmithyBagTests
     [Fact]
     public void J9_SalvageGivesCoins_AndAWornPieceShowsOnTheGearScreen()
     {
-        Player p = Login();
+        Player p = Player.New();
         OpenSmithy(p);
         Buy(p, "铁剑");
         Buy(p, "布帽");
@@ -156,7 +149,7 @@ public class SmithyBagTests
     [Fact]
     public void ALockedPieceIsNotSalvagedUntilUnlocked()
     {
-        Player p = Login();
+        Player p = Player.New();
         OpenSmithy(p);
         Buy(p, "铁剑");
         p.Click(S + "btn_close");
@@ -177,7 +170,7 @@ public class SmithyBagTests
     [Fact]
     public void WearingAPieceSendsTheOneWornInThatSlotBackToTheBag()
     {
-        Player p = Login();
+        Player p = Player.New();
         OpenSmithy(p);
         Buy(p, "铁剑");
         Buy(p, "铁剑");

@@ -12,8 +12,6 @@ public class StartTests
     const string User = "GameMenu_Panel/Obj_userInfo/", Servers = "GameMenu_Panel/Obj_serverInfo/";
     const string Popup = "PopUI/Panel_ui_serverPopup";
 
-    static string Fresh() { return "t" + Guid.NewGuid().ToString("N").Substring(0, 8); }
-
     static int ServersShown(Player p) { return p.Show().Count(l => l.StartsWith(Servers + "server_")); }
 
     [Fact]
@@ -21,7 +19,7 @@ public class StartTests
     {
         Player p = Player.Start();
         List<GameData_serverName> list = GameDataManager.gameData_serverName;
-        p.Type(User + "account_Input", Fresh());
+        p.Type(User + "account_Input", Player.NewName());
         p.Type(User + "password_Input", "pw");
         p.Click(User + "btn_Login");
         Assert.Equal(10, ServersShown(p));
@@ -56,7 +54,7 @@ public class StartTests
         p.Wait(1.2);
         Assert.False(p.Shows("GameMenu_Panel/obj_popWarning"));
 
-        string name = Fresh();
+        string name = Player.NewName();
         p.Register(name);
         string id = GameDataManager.GetUserId();
         Assert.NotEqual("", id);
@@ -75,7 +73,7 @@ public class StartTests
     public void J3_ANewRoleChoosesAClassAndReachesTheBattleScreen()
     {
         Player p = Player.Start();
-        p.Type(User + "account_Input", Fresh());
+        p.Type(User + "account_Input", Player.NewName());
         p.Type(User + "password_Input", "pw");
         p.Click(User + "btn_Register");
         p.Click(Servers + "server_1");
@@ -95,8 +93,8 @@ public class StartTests
     [Fact]
     public void J25_ServerMessagesShowOnTheMenuAndInTheGame()
     {
-        string name = Fresh();
-        Player.Start().Register(name);
+        string name = Player.NewName();
+        Player.New(name);
 
         Player p = Player.Start();
         p.Type(User + "account_Input", name);
@@ -115,9 +113,8 @@ public class StartTests
         Assert.NotEqual(taken, p.Label(Popup + "/label_info"));
         Assert.False(Commands.Find("GamePlay_Panel").activeSelf);
 
-        p = Player.Start();
-        p.Register(Fresh());
-        string other = Fresh();
+        p = Player.New();
+        string other = Player.NewName();
         var socket = new BestHTTP.SocketIO.SocketManager(new Uri("http://gameserver.example:3001/socket.io/"));
         socket.Socket.Emit("reg", new Dictionary<string, object> { ["name"] = other, ["pass"] = "pw", ["iszhuce"] = 1 });
         Assert.True(p.WaitFor(() => p.Shows(other)));
@@ -136,9 +133,8 @@ public class StartTests
     [Fact]
     public void J26_CharacterSheetShowsTheRoleAndLogOutForgetsTheAccount()
     {
-        string name = Fresh();
-        Player p = Player.Start();
-        p.Register(name);
+        string name = Player.NewName();
+        Player p = Player.New(name);
         p.Click("GamePlay_Panel/btn_mainMenu");
         p.Wait(0.1);
         const string sheet = "Panel_ui_1_mainMenu(Clone)/";
