@@ -333,7 +333,8 @@ public class GamePlay_Panel : MonoBehaviour
     { 
         GameSoundManager.playTab();
         
-        // 获取装备信息
+        // 获取装备信息（在背包里也打开装备界面）
+        Panel_ui_3_package.getRoleStatusReason = 1;
         GameWWWManager.Order_getzb(GameDataManager.GetUserId());
     }
 

@@ -167,8 +167,7 @@ public partial class GameWWWManager : MonoBehaviour {
 
         // Indexes -1001 to -1005 mark a pending gear-detail refresh and must survive this reply.
         // Res_updateroleinfo reads them after the role status request below returns. Any other
-        // index becomes -99, which makes Res_updateroleinfo call ShowGear while the battle panel
-        // is open.
+        // index becomes -99, which makes Res_updateroleinfo call ShowGear.
         if (GamePlay_Panel.currentIndex != -1001 && GamePlay_Panel.currentIndex != -1002 && GamePlay_Panel.currentIndex != -1003 && GamePlay_Panel.currentIndex != -1004 && GamePlay_Panel.currentIndex != -1005)
         {
             GamePlay_Panel.currentIndex = -99;
@@ -323,6 +322,12 @@ public partial class GameWWWManager : MonoBehaviour {
             }
 
         }
+        // The gear button's mark opens the gear screen from whichever screen is open; the package
+        // decides by getRoleStatusReason, which its equipment tab sets to 0 and the gear button to 1.
+        else if (GamePlay_Panel.currentIndex == -99 && uiRoot.transform.Find("Panel_ui_3_package(Clone)") == null)
+        {
+            uiRoot.transform.Find("GamePlay_Panel").GetComponent<GamePlay_Panel>().ShowGear();
+        }
         else if (uiRoot.transform.Find("Panel_ui_7_auction(Clone)") != null)
         {
             uiRoot.transform.Find("Panel_ui_7_auction(Clone)").GetComponent<Panel_ui_7_auction>().RefreshRoleStatus();
@@ -352,10 +357,6 @@ public partial class GameWWWManager : MonoBehaviour {
         else if (uiRoot.transform.Find("Panel_ui_2_Battle(Clone)") != null)
         {
             uiRoot.transform.Find("Panel_ui_2_Battle(Clone)").GetComponent<Panel_ui_2_Battle>().RefreshRoleStatus();
-            if (GamePlay_Panel.currentIndex == -99)
-            {
-                uiRoot.transform.Find("GamePlay_Panel").GetComponent<GamePlay_Panel>().ShowGear();
-            }
 
         }
         else if (uiRoot.transform.Find("Panel_ui_6_fuBen_Battle(Clone)") != null)
@@ -382,6 +383,10 @@ public partial class GameWWWManager : MonoBehaviour {
         else if (uiRoot.transform.Find("Panel_ui_14_kuangBattle(Clone)") != null)
         {
             uiRoot.transform.Find("Panel_ui_14_kuangBattle(Clone)").GetComponent<Panel_ui_14_kuangBattle>().RefreshRoleStatus();
+        }
+        else if (uiRoot.transform.Find("Panel_ui_18_bossBattle(Clone)") != null)
+        {
+            uiRoot.transform.Find("Panel_ui_18_bossBattle(Clone)").GetComponent<Panel_ui_18_bossBattle>().RefreshRoleStatus();
         }
         else if (uiRoot.transform.Find("Panel_ui_19_kuaquBattle(Clone)") != null)
         {
@@ -727,6 +732,10 @@ public partial class GameWWWManager : MonoBehaviour {
             else if (uiRoot.transform.Find("Panel_ui_19_kuaquBattle(Clone)") != null)
             {
                 uiRoot.transform.Find("Panel_ui_19_kuaquBattle(Clone)").GetComponent<Panel_ui_19_kuaquBattle>().RefreshExpBar();
+            }
+            else if (uiRoot.transform.Find("Panel_ui_18_bossBattle(Clone)") != null)
+            {
+                uiRoot.transform.Find("Panel_ui_18_bossBattle(Clone)").GetComponent<Panel_ui_18_bossBattle>().RefreshExpBar();
             }
 
         }

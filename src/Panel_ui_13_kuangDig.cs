@@ -25,11 +25,6 @@ public class Panel_ui_13_kuangDig : MonoBehaviour
 	//按 gameData_getchengchis 重建城池列表
 	public void RefreshKuangInfoUI ()
 	{
-		if (rows != null) {
-			for (int i = 0; i < rows.Length; i++) {
-				Destroy (rows [i]);
-			}
-		}
 		int count = GameDataManager.gameData_getchengchis.Count;
 		rows = UIRootManager.GetInstance ().SetScrollViewElements (scroll_prefab, scroll_prefab_parent, gameObject, count, 90);
 		for (int i = 0; i < count; i++) {

@@ -618,6 +618,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	}
 	private void ClickBtn_quit()
 	{
+		this.ResetText ();
 	}
 	private void ClickBtn_choose()
 	{

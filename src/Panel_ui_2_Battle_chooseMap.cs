@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 类说明：选择地图界面(ChooseMap_Panel)。列出 gameData_getMap，每行是带 UILabel 的 UIButton；
-/// 选中后记下地图，打开选择怪物界面。
+/// 选中后把地图交给选择怪物界面并打开它。
 /// </summary>
 public class Panel_ui_2_Battle_chooseMap : MonoBehaviour
 {
@@ -23,11 +23,11 @@ public class Panel_ui_2_Battle_chooseMap : MonoBehaviour
 		}
 	}
 
-	//单击地图：记下地图，打开选择怪物界面
+	//单击地图：把地图交给选择怪物界面并打开它
 	private void ClickBtn_map (int index)
 	{
 		GameSoundManager.playBtn ();
-		GameDataManager.SetMapId_daguai (index);
+		Panel_ui_2_Battle_chooseMapMonster.mapId_chosen = index;
 		Transform battle = transform.parent.Find ("Panel_ui_2_Battle(Clone)");
 		if (battle != null) {
 			battle.GetComponent<Panel_ui_2_Battle> ().ShowMapMonster ();

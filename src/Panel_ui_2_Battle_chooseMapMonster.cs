@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 类说明：选择怪物界面。列出所选地图(GetMapId_daguai)的怪物，每行是带 UILabel 的 UIButton；
-/// 选中后发送打怪指令，成功时交给战斗界面并继续挂机打这个怪。
+/// 类说明：选择怪物界面。列出所选地图(mapId_chosen)的怪物，每行是带 UILabel 的 UIButton；
+/// 选中后发送打怪指令，成功时记下地图和怪物，交给战斗界面并继续挂机打这个怪。
 /// </summary>
 public class Panel_ui_2_Battle_chooseMapMonster : MonoBehaviour
 {
@@ -11,6 +11,7 @@ public class Panel_ui_2_Battle_chooseMapMonster : MonoBehaviour
 	public GameObject scroll_prefab;
 	public GameObject scroll_prefab_parent;
 
+	public static int mapId_chosen;    //选择地图界面选中的地图，选中怪物后才记下
 	private int guaiId_chosen;    //玩家选中的怪物编号
 
 	void Start ()
@@ -18,7 +19,7 @@ public class Panel_ui_2_Battle_chooseMapMonster : MonoBehaviour
 		EventDelegate ed = new EventDelegate (this, "ClickBtn_close");
 		btn_close.onClick.Add (ed);
 
-		GameData_getMap map = GameDataManager.gameData_getMap [GameDataManager.GetMapId_daguai ()];
+		GameData_getMap map = GameDataManager.gameData_getMap [mapId_chosen];
 		label_mapName.text = map.name;
 		GameObject[] rows = UIRootManager.GetInstance ().SetScrollViewElements (scroll_prefab, scroll_prefab_parent, gameObject, map.guai.Count, 90);
 		for (int i = 0; i < map.guai.Count; i++) {
@@ -32,7 +33,7 @@ public class Panel_ui_2_Battle_chooseMapMonster : MonoBehaviour
 	private void ClickBtn_guai (int index)
 	{
 		GameSoundManager.playBtn ();
-		guaiId_chosen = GameDataManager.gameData_getMap [GameDataManager.GetMapId_daguai ()].guai [index].id;
+		guaiId_chosen = GameDataManager.gameData_getMap [mapId_chosen].guai [index].id;
 		Panel_ui_2_Battle.isDaguaiOrderSendByPlayer = true;
 		Panel_ui_2_Battle.isChooseBtnClicked = true;
 		GameWWWManager.Order_daguai (GameDataManager.GetUserId (), guaiId_chosen);
@@ -41,6 +42,7 @@ public class Panel_ui_2_Battle_chooseMapMonster : MonoBehaviour
 	//找到怪物：战斗界面播放这场战斗，之后继续挂机打这个怪
 	public void RefreshMap_chooseMapMonster ()
 	{
+		GameDataManager.SetMapId_daguai (mapId_chosen);
 		GameDataManager.SetGuaiId_daguai (guaiId_chosen);
 		Transform battle = transform.parent.Find ("Panel_ui_2_Battle(Clone)");
 		if (battle != null) {

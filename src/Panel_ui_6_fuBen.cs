@@ -71,6 +71,7 @@ public class Panel_ui_6_fuBen : MonoBehaviour {
 		// Either way the list panel is removed; only a true result opens the battle screen.
 		if(!isShowFuben){
 			Destroy(this.gameObject);
+			GamePlay_Panel.currentIndex = -1;
 		}else{
 			if(isShowFuben){
 				Destroy(this.gameObject);

@@ -28,12 +28,19 @@ public class UIRootManager
     }
 
     /// <summary>
-    /// Adds count rows under parent, row i elementDeep*i below the template's position; old rows
-    /// are left to the caller. The scroll view on parent goes back to the top, and callers that
-    /// keep their place restore it afterwards. panelObject is not needed for that.
+    /// Replaces the rows made before from prefab under parent with count rows, row i elementDeep*i
+    /// below the template's position. The scroll view on parent goes back to the top, and callers
+    /// that keep their place restore it afterwards. panelObject is not needed for that.
     /// </summary>
     public GameObject[] SetScrollViewElements(GameObject prefab, GameObject parent, GameObject panelObject, int count, int elementDeep)
     {
+        foreach (Transform row in parent.transform)
+        {
+            if (row.name == prefab.name + "(Clone)")
+            {
+                Object.Destroy(row.gameObject);
+            }
+        }
         GameObject[] objs = new GameObject[count];
         Vector3 pos = prefab.transform.localPosition;
         for (int i = 0; i < count; i++)

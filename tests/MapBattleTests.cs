@@ -69,6 +69,16 @@ public class MapBattleTests
     {
         Player p = Player.New();
         AutoBattle(p);
+        // A map picked and the monster picker closed: the map and monster of before are still hunted.
+        p.Click(B + "btn_choose");
+        Assert.True(p.WaitFor(() => Commands.Find(Row("Panel_ui_2_Battle_chooseMap", 1)) != null), "no map picker");
+        p.Click(Row("Panel_ui_2_Battle_chooseMap", 1));
+        p.Open("Panel_ui_2_Battle_chooseMapMonster(Clone)/btn_close");
+        p.Click("Panel_ui_2_Battle_chooseMapMonster(Clone)/btn_close");
+        Buluo_News_Label.ClearText();
+        Assert.True(p.WaitFor(() => News.Contains("找到[ff0000]野狼"), 15), News);
+        Assert.Equal("青石村", p.Label(B + "mapName"));
+
         Choose(p, 1, 0);
         Assert.True(p.WaitFor(() => News.Contains("找到[ff0000]树妖")), News);
         Assert.Equal("黑风林", p.Label(B + "mapName"));

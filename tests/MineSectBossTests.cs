@@ -2,6 +2,7 @@
 // screen (and the sect from the menu).
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Player;
@@ -116,6 +117,33 @@ public class MineSectBossTests
         Assert.Equal("山大王 x " + (n - 1), p.Label(Boss + "label_name"));
     }
 
+    static string BossRow(int k) { return Boss.Replace("Element(Clone)/", "Element(Clone)#" + k + "/"); }
+
+    [Fact]
+    public void TheBossFightScreenShowsTheRoleAndQuitsToTheList_AWaitingBossRefillsTheListOnce()
+    {
+        const string F = "Panel_ui_18_bossBattle(Clone)/";
+        Player p = Player.New();
+        p.Click(B + "btn_boss");
+        p.Open(BossRow(2) + "btn_choose");
+        p.Click(BossRow(2) + "btn_choose");
+        Assert.True(p.WaitFor(() => Commands.Find(F + "label_level") != null && p.Label(F + "label_level") != ""), "no role");
+        Assert.Contains("等级1", p.Label(F + "label_level"));
+        Assert.Equal(GameDataManager.gameData_getrolestatus.points.ToString(), p.Label(F + "label_coinNum"));
+        Assert.Equal(GameDataManager.gameData_getrolestatus.diamond.ToString(), p.Label(F + "label_diamondNum"));
+        p.Click(F + "btn_quit");
+        Assert.True(p.WaitFor(() => Commands.Find(F) == null && Commands.Find(BossRow(2) + "btn_choose") != null), "no boss list");
+
+        var boss = new Dictionary<string, object> { ["guaiid"] = 101.0, ["name"] = "山大王", ["ziyuanname"] = "", ["num"] = 0.0 };
+        GameWWWManager.Res_getbossRes(null, null, new Dictionary<string, object> { ["data"] = new List<object> { boss } });
+        Assert.True(p.WaitFor(() => !p.Shows("冰龙王")), "the rows are not replaced");
+        p.Open(Boss + "btn_choose");
+        p.Click(Boss + "btn_choose");
+        Assert.True(p.Popped("请等待BOSS刷新"));
+        Assert.True(p.WaitFor(() => p.Shows("冰龙王")), "the list does not come again");
+        Assert.Equal(3, p.Show().Count(l => l.Contains("Panel_ui_18_bossInfoElement(Clone)") && l.EndsWith("btn_choose")));
+    }
+
     static string Card(int i) { return Kuaqu + "obj_enemyChoice[" + i + "]/"; }
 
     // Opens the cross-server screen and waits until its nine cards are shown.
@@ -141,6 +169,14 @@ public class MineSectBossTests
         Assert.Contains("跨服战利品·", News);
         Assert.Contains("获取经验：[ffffff]30点", News);
         Assert.True(p.WaitFor(() => News.Contains("新一轮的战斗，将在3秒钟后重新开始")), News);
+
+        // In the next round the last card, too, names an enemy that is fought.
+        GameObject panel = Commands.Find("Panel_ui_19_kuaquBattle(Clone)");
+        Assert.True(p.WaitFor(() => Commands.Find("Panel_ui_19_kuaquBattle(Clone)") != panel && p.Shows(Card(8))), "no next round");
+        p.Wait(0.5);
+        string last = p.Label(Card(8) + "btn_enemyChoice_name");
+        p.Click(Card(8) + "btn_enemyChoice_name");
+        Assert.True(p.WaitFor(() => News.Contains("对阵[ff0000]" + last + "[ffffff]，开始战斗")), News);
     }
 
     static GameObject RewardPop()

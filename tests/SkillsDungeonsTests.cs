@@ -86,7 +86,7 @@ public class SkillsDungeonsTests
     }
 
     [Fact]
-    public void DungeonAboveTheRoleLevelIsRefusedWithAMessage()
+    public void DungeonAboveTheRoleLevelIsRefusedWithAMessage_AndTheListOpensAgain()
     {
         Player p = Open("btn_6_shiLian", Fuben + "btn_update");
         p.Click(Row(Fuben, "Panel_ui_6_fuBenElement", 1) + "btn_choose");
@@ -94,6 +94,8 @@ public class SkillsDungeonsTests
         Assert.True(p.WaitFor(() => p.Shows("等级不足，" + GameDataManager.gameData_getFuben[1].name + "需要")));
         p.Wait(0.5);
         Assert.Null(Commands.Find(Battle + "btn_quit"));
+        p.Click("GamePlay_Panel/btn_6_shiLian");
+        Assert.True(p.WaitFor(() => Commands.Find(Fuben + "btn_update") != null), "the dungeon list does not open again");
     }
 
     [Fact]

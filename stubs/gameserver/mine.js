@@ -15,7 +15,10 @@ const BOSSES = [
 ].map((b) => ({ ...b, num: b.max, back: 0 }));
 const BOSS_RESPAWN = 60000;
 // Champions of other servers (leibie 2); roles of this server are leibie 1 with their account id.
-const CHAMPIONS = [['二区·青云弟子', 3, 1], ['三区·昆仑刀客', 2, 6], ['五区·蜀山掌门', 3, 15]]
+// The cross-server screen has nine cards (ClickBtn_enemyChoice_1.._9): the nearest roles, then champions fill them.
+const CARDS = 9;
+const CHAMPIONS = [['二区·青云弟子', 3, 1], ['三区·昆仑刀客', 2, 6], ['五区·蜀山掌门', 3, 15], ['六区·天山剑客', 1, 3],
+  ['七区·峨眉佛子', 4, 5], ['八区·武当道人', 3, 8], ['九区·少林武僧', 2, 10], ['十区·华山剑客', 1, 12], ['十一区·衡山掌门', 4, 20]]
   .map(([name, zhiye, lv], i) => ({ id: i + 1, name, zhiye, lv, useskills: [zhiye * 100 + 1, zhiye * 100 + 2] }));
 const SECT_BUFF = ['攻击+5%', '攻击+10%', '攻击+15%', '攻击+20%', '攻击+25%'];
 const BUFF_COST = 100, BAG_MAX = 30, RATE = ['普通', '精良', '混元', '神器'];
@@ -146,12 +149,15 @@ module.exports = (ctx) => {
 
   // ---- cross-server ----
   const rivals = (acc) => [...ctx.accounts.byUserid.values()].filter((o) => o !== acc && o.zhiye > 0)
-    .sort((a, b) => Math.abs(a.lv - acc.lv) - Math.abs(b.lv - acc.lv)).slice(0, 9 - CHAMPIONS.length);
+    .sort((a, b) => Math.abs(a.lv - acc.lv) - Math.abs(b.lv - acc.lv)).slice(0, CARDS - 3);
   const des = (o, where) => where + ' Lv.' + o.lv + ' ' + ctx.CLASSES[o.zhiye].name + ' 战力' + ctx.stats(o).zhanli;
-  ctx.on('getkuaqu', (sock, acc) => sock.emit('getkuaquRes', {
-    data: CHAMPIONS.map((c) => ({ guaiid: c.id, name: c.name, leibie: 2, des: des(c, '跨服') }))
-      .concat(rivals(acc).map((o) => ({ guaiid: o.id, name: o.name, leibie: 1, des: des(o, '本服') }))),
-  }));
+  ctx.on('getkuaqu', (sock, acc) => {
+    const r = rivals(acc);
+    sock.emit('getkuaquRes', {
+      data: CHAMPIONS.slice(0, CARDS - r.length).map((c) => ({ guaiid: c.id, name: c.name, leibie: 2, des: des(c, '跨服') }))
+        .concat(r.map((o) => ({ guaiid: o.id, name: o.name, leibie: 1, des: des(o, '本服') }))),
+    });
+  });
 
   // ---- the fights: daguai ids this module owns ----
   ctx.onDaguai((sock, acc, data) => {
