@@ -1,5 +1,5 @@
 // The player's side of the screen: reads what is shown under "UI Root" and clicks and types by path.
-// A path is made of object names from "UI Root"; the k-th (k >= 1) of same-named siblings is "name#k".
+// A path is made of object names from "UI Root"; of same-named siblings the first is "name", the one after k others "name#k".
 using System;
 using System.Collections.Generic;
 using UnityEngine;

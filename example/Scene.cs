@@ -1,6 +1,8 @@
 // The game's scene and prefabs, which are not in the repository, built in code: the objects, names, prefab
 // fields, array sizes and event wiring the scripts need. Everything else is a blank placeholder (EngineHost).
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scene
@@ -86,7 +88,7 @@ public static partial class Scene
                 UIRootManager.InstantiateUI(sheet, root, new Vector3(380, -50, 0)).GetComponent<Panel_ui_1_mainMenu>().SetInfo();
         }));
 
-        play.panel_ui[0] = BattlePrefab();
+        play.panel_ui[0] = BattleScreen<Panel_ui_2_Battle>("Panel_ui_2_Battle");
         play.panel_ui[16] = Prefab<Panel_ui_17_roleChoose>("Panel_ui_17_roleChoose");
         play.panel_ui[16].GetComponent<Panel_ui_17_roleChoose>().scroll_prefab = Prefab<Panel_ui_17_roleChooseElement>("Panel_ui_17_roleChooseElement");
 
@@ -109,33 +111,27 @@ public static partial class Scene
     static partial void BuildRanksMissionsLotteryMail(GamePlay_Panel play);
     static partial void BuildMineSectBossCrossServer(GamePlay_Panel play);
 
-    // The idle battle screen: its enemy picture slot and its tweens, whose ends call the handlers left for them.
-    static GameObject BattlePrefab()
+    // A fight screen: one enemy picture slot, and its tweens, whose ends call the handlers left for them.
+    static GameObject BattleScreen<T>(string name) where T : MonoBehaviour
     {
-        GameObject go = Prefab<Panel_ui_2_Battle>("Panel_ui_2_Battle");
-        Panel_ui_2_Battle b = go.GetComponent<Panel_ui_2_Battle>();
-        b.obj_enemy_texture = new GameObject[1];
-        b.me_healthTween = Tween<TweenPosition>(b, "me_healthTween", "meHealthTweenEnd");
-        b.enemy_healthTween = Tween<TweenPosition>(b, "enemy_healthTween", "enemyHealthTweenEnd_1");
-        b.me_hitEffect = Tween<TweenAlpha>(b, "me_hitEffect", "hitEffectTweenEnd");
-        b.enemy_hitEffect = Tween<TweenAlpha>(b, "enemy_hitEffect", "hitEffectTweenEnd");
-        b.me_baojiEffect = Tween<TweenAlpha>(b, "me_baojiEffect", "baojiEffectTweenEnd");
-        b.enemy_baojiEffect = Tween<TweenAlpha>(b, "enemy_baojiEffect", "baojiEffectTweenEnd");
-        b.me_shanbiEffect = Tween<TweenAlpha>(b, "me_shanbiEffect", "shanbiEffectTweenEnd");
-        b.enemy_shanbiEffect = Tween<TweenAlpha>(b, "enemy_shanbiEffect", "shanbiEffectTweenEnd");
-        b.label_jinengUseEffect_me = Tween<TweenAlpha>(b, "label_jinengUseEffect_me", "jineng_me_EffectTweenEnd");
-        b.label_jinengUseEffect_enmey = Tween<TweenAlpha>(b, "label_jinengUseEffect_enmey", "jineng_enemy_EffectTweenEnd");
-        b.lable_jinengDesEffect = Tween<TweenAlpha>(b, "lable_jinengDesEffect", "jinengDes_EffectTweenEnd");
-        return go;
-    }
-
-    // A tween child that waits for PlayForward and calls owner.handler when it ends.
-    public static T Tween<T>(MonoBehaviour owner, string name, string handler) where T : UITweener
-    {
-        T t = Add<T>(owner.gameObject, name);
-        t.enabled = false;
-        Wire(t.onFinished, owner, handler);
-        return t;
+        GameObject g = Prefab<T>(name);
+        T b = g.GetComponent<T>();
+        string[] tweens = { "me_healthTween", "meHealthTweenEnd", "enemy_healthTween", "enemyHealthTweenEnd_1",
+            "me_hitEffect", "hitEffectTweenEnd", "enemy_hitEffect", "hitEffectTweenEnd",
+            "me_baojiEffect", "baojiEffectTweenEnd", "enemy_baojiEffect", "baojiEffectTweenEnd",
+            "me_shanbiEffect", "shanbiEffectTweenEnd", "enemy_shanbiEffect", "shanbiEffectTweenEnd",
+            "label_jinengUseEffect_me", "jineng_me_EffectTweenEnd", "label_jinengUseEffect_enmey", "jineng_enemy_EffectTweenEnd",
+            "lable_jinengDesEffect", "jinengDes_EffectTweenEnd" };
+        for (int i = 0; i < tweens.Length; i += 2)
+        {
+            var f = typeof(T).GetField(tweens[i]);
+            var t = (UITweener)Child(g, tweens[i]).AddComponent(f.FieldType);
+            t.enabled = false;
+            Wire(t.onFinished, b, tweens[i + 1]);
+            f.SetValue(b, t);
+        }
+        typeof(T).GetField("obj_enemy_texture").SetValue(b, new GameObject[1]);
+        return g;
     }
 
     public static GameObject Prefab<T>(string name) where T : Component
@@ -150,6 +146,42 @@ public static partial class Scene
         GameObject g = new GameObject(name);
         g.transform.SetParent(parent.transform, false);
         return g;
+    }
+
+    static GameObject Hidden(GameObject parent, string name)
+    {
+        GameObject g = Child(parent, name);
+        g.SetActive(false);
+        return g;
+    }
+
+    // Puts each still-empty widget field of c whose name contains one of the keys under parent, as a child named
+    // after the field, so that hiding parent hides it: the empty slots of a sized array, or of the six gear slots
+    // (the 13 skill lines) when unsized; a check mark carries a "√" label so that it shows when set.
+    static void Under(MonoBehaviour c, GameObject parent, params string[] keys)
+    {
+        foreach (FieldInfo f in c.GetType().GetFields())
+        {
+            Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+            if (!Array.Exists(keys, k => f.Name.Contains(k)) || t.Assembly != typeof(GameObject).Assembly
+                || (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))) continue;
+            if (!f.FieldType.IsArray)
+            {
+                if (f.GetValue(c) == null) f.SetValue(c, Widget(parent, f.Name, t));
+                continue;
+            }
+            Array a = (Array)f.GetValue(c) ?? Array.CreateInstance(t, f.Name.EndsWith("_skill") ? 13 : 6);
+            for (int i = 0; i < a.Length; i++)
+                if (a.GetValue(i) == null) a.SetValue(Widget(parent, f.Name + "[" + i + "]", t), i);
+            f.SetValue(c, a);
+        }
+    }
+
+    static object Widget(GameObject parent, string name, Type t)
+    {
+        GameObject g = Child(parent, name);
+        if (t == typeof(GameObject) && name.Contains("_check")) g.AddComponent<UILabel>().text = "√";
+        return t == typeof(GameObject) ? g : g.AddComponent(t);
     }
 
     public static T Add<T>(GameObject parent, string name) where T : Component

@@ -1,6 +1,5 @@
 // The battle screen's map and monster pickers with their rows, its overlays (settings, PVP, cross-server, ads)
 // holding their own buttons and check marks, and the PVP screen (panel_ui[10]).
-using System.Reflection;
 using UnityEngine;
 
 public static partial class Scene
@@ -20,10 +19,10 @@ public static partial class Scene
         g.scroll_prefab = PickerRow("Panel_ui_2_Battle_chooseMapMonsterElement");
         g.scroll_prefab_parent = Add<UIPanel>(guai, "scrollViewUI").gameObject;
 
-        b.obj_setting = BattleOverlay(b, "obj_setting", "btn_setting_", "obj_setting_", "label_setting_");
-        b.obj_pvp_enter = BattleOverlay(b, "obj_pvp_enter", "btn_pvp_");
-        b.obj_Kuafu_enter = BattleOverlay(b, "obj_Kuafu_enter", "btn_Kuafu_");
-        b.obj_ads = BattleOverlay(b, "obj_ads", "btn_ads_");
+        Under(b, b.obj_setting = Hidden(battle, "obj_setting"), "btn_setting_", "obj_setting_", "label_setting_");
+        Under(b, b.obj_pvp_enter = Hidden(battle, "obj_pvp_enter"), "btn_pvp_");
+        Under(b, b.obj_Kuafu_enter = Hidden(battle, "obj_Kuafu_enter"), "btn_Kuafu_");
+        Under(b, b.obj_ads = Hidden(battle, "obj_ads"), "btn_ads_");
 
         play.panel_ui[10] = Prefab<Panel_ui_11_PVP>("Panel_ui_11_PVP");
     }
@@ -34,22 +33,5 @@ public static partial class Scene
         GameObject row = Prefab<UIButton>(name);
         Add<UILabel>(row, "Label");
         return row;
-    }
-
-    // An overlay of the battle screen, hidden until opened, holding the fields whose names start with one of the
-    // prefixes; a check mark carries a "√" label so that it shows when set.
-    static GameObject BattleOverlay(Panel_ui_2_Battle b, string name, params string[] prefixes)
-    {
-        GameObject o = Child(b.gameObject, name);
-        o.SetActive(false);
-        foreach (FieldInfo f in typeof(Panel_ui_2_Battle).GetFields())
-            foreach (string p in prefixes)
-                if (f.Name.StartsWith(p))
-                {
-                    GameObject c = Child(o, f.Name);
-                    if (f.Name.EndsWith("_check")) c.AddComponent<UILabel>().text = "√";
-                    f.SetValue(b, f.FieldType == typeof(GameObject) ? c : c.AddComponent(f.FieldType));
-                }
-        return o;
     }
 }

@@ -11,10 +11,10 @@ public static partial class Scene
         a.scroll_prefab = Prefab<Panel_ui_7_auctionElement>("Panel_ui_7_auctionElement");
         a.scroll_prefab_parent = Add<UIPanel>(go, "scrollViewUI").gameObject;
         a.packageElementDetailUI = Hidden(go, "packageElementDetailUI");
-        SmithyUnder(a, a.packageElementDetailUI, "packageElementDetail");
+        Under(a, a.packageElementDetailUI, "packageElementDetail");
         a.panel_chongzhi = Hidden(go, "panel_chongzhi");
         a.btn_chongzhi_num = new UIButton[4];
-        SmithyUnder(a, a.panel_chongzhi, "chongzhi_");
+        Under(a, a.panel_chongzhi, "chongzhi_");
         play.panel_ui[6] = go;
 
         go = Prefab<Panel_ui_8_shop>("Panel_ui_8_shop");
@@ -23,10 +23,10 @@ public static partial class Scene
         s.scroll_prefab_parent = Add<UIPanel>(go, "scrollViewUI").gameObject;
         s.panel_chongzhi = Hidden(go, "panel_chongzhi");
         s.btn_chongzhi_num = new UIButton[4];
-        SmithyUnder(s, s.panel_chongzhi, "chongzhi_");
+        Under(s, s.panel_chongzhi, "chongzhi_");
         s.packageElementDetailUI = Hidden(go, "packageElementDetailUI");
         foreach (string key in new[] { "packageElementDetail", "_num", "totalPrice", "numberInput" })
-            SmithyUnder(s, s.packageElementDetailUI, key);
+            Under(s, s.packageElementDetailUI, key);
         play.panel_ui[7] = go;
     }
 }

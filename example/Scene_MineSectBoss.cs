@@ -64,27 +64,4 @@ public static partial class Scene
         }
         play.panel_ui[19] = g;
     }
-
-    // A fight screen: one enemy picture slot, and its tweens, whose ends call the handlers left for them.
-    static GameObject BattleScreen<T>(string name) where T : MonoBehaviour
-    {
-        GameObject g = Prefab<T>(name);
-        T b = g.GetComponent<T>();
-        string[] tweens = { "me_healthTween", "meHealthTweenEnd", "enemy_healthTween", "enemyHealthTweenEnd_1",
-            "me_hitEffect", "hitEffectTweenEnd", "enemy_hitEffect", "hitEffectTweenEnd",
-            "me_baojiEffect", "baojiEffectTweenEnd", "enemy_baojiEffect", "baojiEffectTweenEnd",
-            "me_shanbiEffect", "shanbiEffectTweenEnd", "enemy_shanbiEffect", "shanbiEffectTweenEnd",
-            "label_jinengUseEffect_me", "jineng_me_EffectTweenEnd", "label_jinengUseEffect_enmey", "jineng_enemy_EffectTweenEnd",
-            "lable_jinengDesEffect", "jinengDes_EffectTweenEnd" };
-        for (int i = 0; i < tweens.Length; i += 2)
-        {
-            var f = typeof(T).GetField(tweens[i]);
-            var t = (UITweener)Child(g, tweens[i]).AddComponent(f.FieldType);
-            t.enabled = false;
-            Wire(t.onFinished, b, tweens[i + 1]);
-            f.SetValue(b, t);
-        }
-        typeof(T).GetField("obj_enemy_texture").SetValue(b, new GameObject[1]);
-        return g;
-    }
 }

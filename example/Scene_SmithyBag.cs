@@ -1,7 +1,5 @@
 // The smithy (panel_ui[1]) and bag (panel_ui[2]) prefabs with their rows: the arrays they index, the
 // parents their rows walk up, the named children they find, and each dialog's widgets inside that dialog.
-using System;
-using System.Reflection;
 using UnityEngine;
 
 public static partial class Scene
@@ -22,9 +20,9 @@ public static partial class Scene
         s.btn_item = new UIButton[2];   // diamond and gold tabs; a third would open type 2, which has no list
         s.label_packageElementDetailUI_skill = new UILabel[13];
         s.packageElementDetailUI = Hidden(go, "packageElementDetailUI");
-        SmithyUnder(s, s.packageElementDetailUI, "packageElementDetail");
+        Under(s, s.packageElementDetailUI, "packageElementDetail");
         s.panel_chongzhi = Hidden(go, "panel_chongzhi");
-        SmithyUnder(s, s.panel_chongzhi, "chongzhi_");
+        Under(s, s.panel_chongzhi, "chongzhi_");
         return go;
     }
 
@@ -44,7 +42,7 @@ public static partial class Scene
         p.btn_group = new UIButton[3];
         p.obj_group_green = new GameObject[3];
         p.obj_group_white = new GameObject[3];
-        SmithyUnder(p, p.Obj_daojuPanel, "btn_group");
+        Under(p, p.Obj_daojuPanel, "btn_group");
         p.label_noDaoju = Add<UILabel>(p.Obj_daojuPanel, "label_noDaoju");
         p.label_noDaoju.text = "背包里没有道具";
 
@@ -55,12 +53,12 @@ public static partial class Scene
         p.priceInput = Add<UIInput>(p.obj_packageElementDetailUI_Daoju_auction, "priceInput");
         Wire(p.numberInput.onChange, p, "OnInputVauleChanged_number");
         Wire(p.priceInput.onChange, p, "OnInputVauleChanged_price");
-        SmithyUnder(p, p.obj_packageElementDetailUI_Daoju_auction, "Daoju_auction_");
+        Under(p, p.obj_packageElementDetailUI_Daoju_auction, "Daoju_auction_");
         p.obj_packageElementDetailUI_Daoju_use = Hidden(p.packageElementDetailUI_Daoju, "obj_packageElementDetailUI_Daoju_use");
         p.numberInput_use = Add<UIInput>(p.obj_packageElementDetailUI_Daoju_use, "numberInput_use");
         Wire(p.numberInput_use.onChange, p, "OnInputVauleChanged_number_use");
-        SmithyUnder(p, p.obj_packageElementDetailUI_Daoju_use, "Daoju_use_");
-        SmithyUnder(p, p.packageElementDetailUI_Daoju, "Daoju");
+        Under(p, p.obj_packageElementDetailUI_Daoju_use, "Daoju_use_");
+        Under(p, p.packageElementDetailUI_Daoju, "Daoju");
 
         // Gear of one slot: named "Obj_zhuangbei" (the bag reply looks for it); rows three levels under the panel.
         p.Obj_zhuangbeiPanel = Hidden(go, "Obj_zhuangbei");
@@ -71,7 +69,7 @@ public static partial class Scene
         p.btn_packageElementDetailUI_Zhuangbei_table = new UIButton[6];
         p.obj_packageElementDetailUI_Zhuangbei_table_green = new GameObject[6];
         p.obj_packageElementDetailUI_Zhuangbei_table_white = new GameObject[6];
-        SmithyUnder(p, p.Obj_zhuangbeiPanel, "Zhuangbei_table");
+        Under(p, p.Obj_zhuangbeiPanel, "Zhuangbei_table");
         p.label_noZhuangbei = Add<UILabel>(p.Obj_zhuangbeiPanel, "label_noZhuangbei");
 
         // Gear detail with its gem picker (rows five levels under the panel) and its six action dialogs.
@@ -81,46 +79,20 @@ public static partial class Scene
         p.obj_packageElementDetailUI_Zhuangbei_gem_scroll_scrollView_parent = Child(gem, "gemScrollView");
         p.obj_packageElementDetailUI_Zhuangbei_gem_scroll_prefab_parent =
             Add<UIPanel>(p.obj_packageElementDetailUI_Zhuangbei_gem_scroll_scrollView_parent, "gemGrid").gameObject;
-        SmithyUnder(p, gem, "Zhuangbei_gem_");
-        SmithyUnder(p, gem, "Zhuangbei_infoHas");
+        Under(p, gem, "Zhuangbei_gem_");
+        Under(p, gem, "Zhuangbei_infoHas");
         string[] dialogs = { "_1_duanzao", "_2_chongzhu", "_3_fumo", "_4_fenjie", "_5_chuandai", "_6_qianghua" };
         foreach (string d in dialogs)
         {
             GameObject dialog = Hidden(detail, "obj_packageElementDetailUI_Zhuangbei" + d);
             typeof(Panel_ui_3_package).GetField("obj_packageElementDetailUI_Zhuangbei" + d).SetValue(p, dialog);
-            SmithyUnder(p, dialog, "Zhuangbei" + d + "_");
+            Under(p, dialog, "Zhuangbei" + d + "_");
         }
         p.label_packageElementDetailUI_Zhuangbei_skill = new UILabel[13];
-        SmithyUnder(p, detail, "DetailUI_Zhuangbei");
+        Under(p, detail, "DetailUI_Zhuangbei");
         p.btn_packageElementDetailUI_Zhuangbei_compare_close.gameObject.SetActive(false);
         p.label_packageElementDetailUI_Zhuangbei_compare_info.gameObject.SetActive(false);
         p.label_packageElementDetailUI_Zhuangbei_compare_info.text = "当前穿戴的装备";
         return go;
-    }
-
-    static GameObject Hidden(GameObject parent, string name)
-    {
-        GameObject g = Child(parent, name);
-        g.SetActive(false);
-        return g;
-    }
-
-    // Puts each still-unset widget field of c whose name contains key (or the empty slots of such a sized
-    // array) under parent, as a child named after the field.
-    static void SmithyUnder(MonoBehaviour c, GameObject parent, string key)
-    {
-        foreach (FieldInfo f in c.GetType().GetFields())
-        {
-            Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-            if (!f.Name.Contains(key) || !typeof(Component).IsAssignableFrom(t) || t.Assembly != typeof(UILabel).Assembly) continue;
-            if (!f.FieldType.IsArray)
-            {
-                if (f.GetValue(c) == null) f.SetValue(c, Child(parent, f.Name).AddComponent(t));
-                continue;
-            }
-            Array a = (Array)f.GetValue(c);
-            for (int i = 0; a != null && i < a.Length; i++)
-                if (a.GetValue(i) == null) a.SetValue(Child(parent, f.Name + "[" + i + "]").AddComponent(t), i);
-        }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using UnityEngine;
 
 // The leaderboard, mission, lottery and mail screens (panel_ui[8], [9], [11], [14]) with their rows.
@@ -40,26 +38,5 @@ public static partial class Scene
         Wire(mail.nameInput.onChange, mail, "OnInputVauleChanged_name");
         mail.obj_createTeam.SetActive(false);
         play.panel_ui[14] = g;
-    }
-
-    // Puts the still-empty widget fields whose names start with one of the prefixes under parent (arrays: the
-    // six gear slots, or the 13 skill lines), so that hiding parent hides them.
-    static void Under(MonoBehaviour c, GameObject parent, params string[] prefixes)
-    {
-        foreach (FieldInfo f in c.GetType().GetFields())
-        {
-            if (f.GetValue(c) != null || !Array.Exists(prefixes, p => f.Name.StartsWith(p))) continue;
-            Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-            if (!f.FieldType.IsArray) { f.SetValue(c, Widget(parent, f.Name, t)); continue; }
-            Array a = Array.CreateInstance(t, f.Name == "label_gearDetail_skill" ? 13 : 6);
-            for (int i = 0; i < a.Length; i++) a.SetValue(Widget(parent, f.Name + "[" + i + "]", t), i);
-            f.SetValue(c, a);
-        }
-    }
-
-    static object Widget(GameObject parent, string name, Type t)
-    {
-        GameObject g = Child(parent, name);
-        return t == typeof(GameObject) ? g : g.AddComponent(t);
     }
 }

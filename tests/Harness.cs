@@ -11,6 +11,8 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 [CollectionDefinition("game")]
 public class GameCollection : ICollectionFixture<ServerFixture>
 {

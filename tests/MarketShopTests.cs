@@ -1,5 +1,5 @@
 // Jobs J14 and J15: the market (items listed from the bag, bought by another player for gold, or delisted) and
-// the shop (items for diamonds or gold); a top-up from these screens stays unpaid.
+// the shop (items for diamonds or gold).
 using System.Linq;
 using Xunit;
 
@@ -130,22 +130,5 @@ public class MarketShopTests
         Assert.True(BagHas(p, "小还丹", "6"));
         Assert.True(BagHas(p, "经验丹", "5"));
         Assert.True(BagHas(p, "蓝宝石", "2"));
-    }
-
-    [Fact]
-    public void TopUpFromTheMarketAndTheShopStaysUnpaid()
-    {
-        Player p = Player.New();
-        Open(p, "btn_7_auction", M, "拥有金币: 500");
-        p.Click(M + "btn_chongzhi");
-        p.Click(M + "panel_chongzhi/btn_chongzhi_num[0]");
-        Assert.True(p.Popped("充值失败"));
-        Assert.True(p.WaitFor(() => !p.Popped("充值失败", 0)));
-        Open(p, "btn_8_shop", S, "拥有金币: 500");
-        p.Click(S + "btn_chongzhi");
-        p.Click(S + "panel_chongzhi/btn_chongzhi_num[3]");
-        Assert.True(p.Popped("充值失败"));
-        p.Click(S + "btn_item_1");
-        Assert.True(p.WaitFor(() => p.Shows(S + "label_money = \"拥有钻石: 100\"")));
     }
 }

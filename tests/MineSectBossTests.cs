@@ -1,7 +1,6 @@
 // Jobs J19, J21, J22, J23: the mines, the sects, the bosses and the cross-server fights, opened from the battle
 // screen (and the sect from the menu).
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -210,8 +209,10 @@ public class MineSectBossTests
         };
         GameWWWManager.Res_kuaquRes(null, null, new Dictionary<string, object> { ["data"] = data });
         Assert.True(p.WaitFor(() => RewardPop() != null), News);
-        Stopwatch shown = Stopwatch.StartNew();
-        Assert.True(p.WaitFor(() => RewardPop() == null));
-        Assert.InRange(shown.Elapsed.TotalSeconds, 2.8, 3.4);
+        // Counted in the engine's time from the frame that showed it: 2 s and half a second for each of two lines.
+        EngineHost.Frame(2.8f);
+        Assert.NotNull(RewardPop());
+        EngineHost.Frame(0.4f);
+        Assert.Null(RewardPop());
     }
 }

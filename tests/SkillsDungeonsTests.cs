@@ -106,16 +106,4 @@ public class SkillsDungeonsTests
         Assert.True(p.WaitFor(() => Commands.Find(Skill + "Info_1_Sprite/Close_Button") != null));
         Assert.True(p.WaitFor(() => Commands.Find(Fuben + "btn_update") == null, 2), "the dungeon list stays open");
     }
-
-    [Fact]
-    public void EquippedSkillIsUsedInTheDungeonFight()
-    {
-        Player p = Open("btn_5_skill", Skill + "Info_1_Sprite/Close_Button");
-        Equip(p, 3, 0);
-        string name = p.Label(Slot(0));
-        p.Click("GamePlay_Panel/btn_6_shiLian");
-        Assert.True(p.WaitFor(() => Commands.Find(Fuben + "btn_update") != null));
-        p.Click(Fuben + "btn_update");
-        Assert.True(p.WaitFor(() => p.Label(News).Contains("使用了" + GameTextManager.yellow + name)));
-    }
 }

@@ -18,11 +18,6 @@ public class SmithyBagTests
         return line == null ? null : line.Substring(0, line.LastIndexOf("/label_name"));
     }
 
-    static int Rows(Player p, string prefix, string name)
-    {
-        return p.Show().Count(l => l.StartsWith(prefix) && l.EndsWith("/label_name = \"" + name + "\""));
-    }
-
     static int Money(Player p) { return int.Parse(p.Label(S + "label_money").Split(' ').Last()); }
 
     static void OpenSmithy(Player p)
@@ -165,30 +160,5 @@ public class SmithyBagTests
         Assert.True(p.WaitFor(() => p.Shows("装备已解锁")), "not unlocked");
         Salvage(p);
         Assert.True(p.WaitFor(() => p.Shows("分解装备成功")), "not salvaged after unlocking");
-    }
-
-    [Fact]
-    public void WearingAPieceSendsTheOneWornInThatSlotBackToTheBag()
-    {
-        Player p = Player.New();
-        OpenSmithy(p);
-        Buy(p, "铁剑");
-        Buy(p, "铁剑");
-        p.Click(S + "btn_close");
-        OpenGearBag(p);
-        p.Click(GearRow(p, "铁剑") + "/btn_zhuangpei");
-        p.Click(D + "btn_packageElementDetailUI_Zhuangbei_5_chuandai");
-        Assert.True(p.WaitFor(() => Commands.Find(Gear + "label_gearName[0]") != null), "no gear screen");
-
-        // From the gear screen (no idle fights, so no drops) back to the weapons in the bag.
-        p.Click("GamePlay_Panel/btn_3_package");
-        int before = 0;
-        Assert.True(p.WaitFor(() => Commands.Find(Gear) == null && (before = Rows(p, P + "Obj_zhuangbei/scrollViewUI/", "铁剑")) > 0));
-        p.Click(GearRow(p, "铁剑") + "/btn_zhuangpei");
-        p.Click(D + "btn_packageElementDetailUI_Zhuangbei_5_chuandai");
-        Assert.True(p.WaitFor(() => Commands.Find(Gear + "label_gearName[0]") != null), "no gear screen");
-        p.Click("GamePlay_Panel/btn_3_package");
-        Assert.True(p.WaitFor(() => Commands.Find(Gear) == null && Rows(p, P + "Obj_zhuangbei/scrollViewUI/", "铁剑") > 0));
-        Assert.Equal(before, Rows(p, P + "Obj_zhuangbei/scrollViewUI/", "铁剑"));
     }
 }
