@@ -10,7 +10,6 @@ public class Panel_ui_13_kuangDig : MonoBehaviour
 	public GameObject scroll_prefab;
 	public GameObject scroll_prefab_parent;
 
-	private GameObject[] rows;       //当前的城池行
 	private bool isDigging = false;  //挖矿指令已发出，等待回复
 
 	void Start ()
@@ -26,7 +25,7 @@ public class Panel_ui_13_kuangDig : MonoBehaviour
 	public void RefreshKuangInfoUI ()
 	{
 		int count = GameDataManager.gameData_getchengchis.Count;
-		rows = UIRootManager.GetInstance ().SetScrollViewElements (scroll_prefab, scroll_prefab_parent, gameObject, count, 90);
+		GameObject[] rows = UIRootManager.GetInstance ().SetScrollViewElements (scroll_prefab, scroll_prefab_parent, gameObject, count, 90);
 		for (int i = 0; i < count; i++) {
 			int k = i;
 			GameData_getchengchis chengchi = GameDataManager.gameData_getchengchis [i];

@@ -75,14 +75,13 @@ public class GearTests
     public void TheGearButtonOpensTheGearScreenFromTheSmithyTheBagAndTheMarket()
     {
         Player p = Player.New();
-        foreach (string screen in new[] { "btn_2_info " + S, "btn_3_package " + Bag, "btn_7_auction Panel_ui_7_auction(Clone)/" })
+        foreach (var (button, screen) in new[] { ("btn_2_info", S), ("btn_3_package", Bag), ("btn_7_auction", "Panel_ui_7_auction(Clone)/") })
         {
-            string[] button = screen.Split(' ');
-            Tap(p, "GamePlay_Panel/" + button[0]);
-            Assert.True(p.WaitFor(() => Commands.Find(button[1]) != null), "no " + button[1]);
+            Tap(p, "GamePlay_Panel/" + button);
+            Assert.True(p.WaitFor(() => Commands.Find(screen) != null), "no " + screen);
             Tap(p, "GamePlay_Panel/btn_4_gear");
             Until(p, G + "label_level", "等级 1");
-            Assert.True(p.WaitFor(() => Commands.Find(button[1]) == null), button[1] + " stays");
+            Assert.True(p.WaitFor(() => Commands.Find(screen) == null), screen + " stays");
         }
     }
 
