@@ -26,14 +26,6 @@ public class Buluo_News_Label : MonoBehaviour
 
     public static void AddText(string text)
     {
-        // News is only kept while one of the battle panels is showing it. Otherwise the label is
-        // wiped and the new line is dropped.
-        if (Panel_ui_2_Battle.isShowBattleNews == false && Panel_ui_11_PVP.isShowBattleNews == false && Panel_ui_14_kuangBattle.isShowBattleNews == false && Panel_ui_18_bossBattle.isShowBattleNews == false && Panel_ui_19_kuaquBattle.isShowBattleNews == false)
-        {
-            ClearText();
-            return;
-        }
-
         // Looks the label up again in case this runs before Start has cached it.
         if (newsLabel == null)
         {
@@ -42,6 +34,14 @@ public class Buluo_News_Label : MonoBehaviour
 
         if (newsLabel == null)
         {
+            return;
+        }
+
+        // News is only kept while one of the battle panels is showing it. Otherwise the label is
+        // wiped and the new line is dropped.
+        if (Panel_ui_2_Battle.isShowBattleNews == false && Panel_ui_11_PVP.isShowBattleNews == false && Panel_ui_14_kuangBattle.isShowBattleNews == false && Panel_ui_18_bossBattle.isShowBattleNews == false && Panel_ui_19_kuaquBattle.isShowBattleNews == false)
+        {
+            ClearText();
             return;
         }
             

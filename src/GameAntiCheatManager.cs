@@ -17,6 +17,7 @@ public class GameAntiCheatManager : MonoBehaviour
     /// </summary>
     void Awake()
     {
+        Instance = this;
         ObscuredPrefs.CryptoKey = prefsEncryptionKey;
     }
 

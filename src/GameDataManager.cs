@@ -161,7 +161,6 @@ public class GameDataManager : MonoBehaviour
         // Picks up the inspector reference so static code can reach the main UI.
         mainUI = mMainUI;
 
-        SaveGameData(false, "isFirstTime");
         if (GetGameData<bool>("isFirstTime") == false)
         {
             SaveGameData(true, "isFirstTime");

@@ -62,6 +62,7 @@ public class GameMusicManager : MonoBehaviour
         {
             interval = 3;
             musicEndMark = true;
+            time_previous = Time.time;
         }
         if (interval > 0)
         {

@@ -62,9 +62,7 @@ public class GamePlay_Panel : MonoBehaviour
     void Start ()
     {
         uiRoot = GameObject.Find("UI Root");
-        // Only 17 names are listed. For indices 17 to 19, SetPanelActive finds no matching entry
-        // and closes every listed screen.
-        uiPanelName = new string[17];
+        uiPanelName = new string[20];
         uiPanelName[0] = "Panel_ui_2_Battle(Clone)";
         uiPanelName[1] = "Panel_ui_1_tiejiangpu(Clone)";
         uiPanelName[2] = "Panel_ui_3_package(Clone)";
@@ -82,6 +80,9 @@ public class GamePlay_Panel : MonoBehaviour
         uiPanelName[14] = "Panel_ui_15_mail(Clone)";
         uiPanelName[15] = "Panel_ui_16_zongmen(Clone)";
         uiPanelName[16] = "Panel_ui_17_roleChoose(Clone)";
+        uiPanelName[17] = "Panel_ui_18_bossInfo(Clone)";
+        uiPanelName[18] = "Panel_ui_18_bossBattle(Clone)";
+        uiPanelName[19] = "Panel_ui_19_kuaquBattle(Clone)";
         EventDelegate ed;
 
 
@@ -214,9 +215,10 @@ public class GamePlay_Panel : MonoBehaviour
         // The info panel is shown only with the battle screen. Every other Show method hides it.
         gameInfoPanel.SetActive(true);
 
-        // Only one screen may push battle news at a time. The other one's flag is cleared here.
+        // Only one screen may push battle news at a time. The others' flags are cleared here.
         Panel_ui_2_Battle.isShowBattleNews = true;
         Panel_ui_11_PVP.isShowBattleNews = false;
+        Panel_ui_19_kuaquBattle.isShowBattleNews = false;
 
         // element isElementBtnClicked 刷新
         Panel_ui_1_tiejiangpuElement.isElementBtnClicked = false;
@@ -957,8 +959,7 @@ public class GamePlay_Panel : MonoBehaviour
     }
 
     /// <summary>
-    /// Index 17 has no name in uiPanelName, so SetPanelActive closes all 17 listed screens. Only
-    /// this boss clone is cleared by name.
+    /// SetPanelActive closes every other listed screen; the boss clone itself is cleared by name.
     /// </summary>
     public void ShowBoss()
     {
@@ -999,8 +1000,8 @@ public class GamePlay_Panel : MonoBehaviour
     }
 
     /// <summary>
-    /// Index 18 is past the name table, so every listed screen is closed. The boss index is passed
-    /// to SetInfo unchecked.
+    /// Every other listed screen is closed, the boss list included. The boss index is passed to
+    /// SetInfo unchecked.
     /// </summary>
     public void ShowBossBattle(int bossIndex)
     {
@@ -1046,8 +1047,7 @@ public class GamePlay_Panel : MonoBehaviour
     }
 
     /// <summary>
-    /// Index 19 is past the name table. This screen turns on its own battle-news flag and clears
-    /// the other two.
+    /// This screen turns on its own battle-news flag and clears the other two.
     /// </summary>
     public void ShowKuafu()
     {

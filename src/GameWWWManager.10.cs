@@ -150,9 +150,8 @@ public partial class GameWWWManager : MonoBehaviour
             // count and the item's sockets.
             Order_getbag(GameDataManager.GetUserId());
             Order_getzb(GameDataManager.GetUserId());
-            // Assumes the gear panel is open; if it is not, Find returns null and this line
-            // throws.
-            uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().RefreshGemXiangQianResultUI(kong, baoshi, name);
+            if (uiRoot.transform.Find("Panel_ui_4_gear(Clone)") != null)
+                uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().RefreshGemXiangQianResultUI(kong, baoshi, name);
             GamePlay_Panel.ShowPopInfo(msg);
         }
     }

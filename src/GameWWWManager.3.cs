@@ -31,9 +31,12 @@ public partial class GameWWWManager : MonoBehaviour {
                 // false.
                 GameDataManager.gameData_fuben = new GameData_fuben();
                 GameDataManager.gameData_fuben.success = false;
-                // On failure, the dungeon panel is told the battle did not start, and nothing else
-                // is parsed.
-                uiRoot.transform.Find("Panel_ui_6_fuBen(Clone)").GetComponent<Panel_ui_6_fuBen>().RefreshFuben(b);
+                // On failure, the open dungeon panel (or else the battle panel) is told the battle
+                // did not start, and nothing else is parsed.
+                if (uiRoot.transform.Find("Panel_ui_6_fuBen(Clone)") != null)
+                    uiRoot.transform.Find("Panel_ui_6_fuBen(Clone)").GetComponent<Panel_ui_6_fuBen>().RefreshFuben(b);
+                else if (uiRoot.transform.Find("Panel_ui_6_fuBen_Battle(Clone)") != null)
+                    uiRoot.transform.Find("Panel_ui_6_fuBen_Battle(Clone)").GetComponent<Panel_ui_6_fuBen_Battle>().RefreshFuben();
             }
             else if (b)
             {

@@ -25,6 +25,10 @@ public partial class GameWWWManager : MonoBehaviour {
 				GameDataManager.gameData_kuangBattle= new GameData_kuangBattle ();
 				GameDataManager.gameData_kuangBattle.success  = false ; 
 				GamePlay_Panel.ShowPopInfo(System.Convert.ToString( data["err"]));
+				if(uiRoot.transform.Find("Panel_ui_14_kuangBattle(Clone)")!=null)
+				{
+					uiRoot.transform.Find("Panel_ui_14_kuangBattle(Clone)").GetComponent<Panel_ui_14_kuangBattle>().RefreshMap_failToSearchMonster();
+				}
 			}
 			else if(isSuccess){
 				// Marked in battle before the panel is refreshed or opened, so the panel already

@@ -54,7 +54,7 @@ public partial class GameWWWManager : MonoBehaviour
         yield return www;
         if (www.error != null)
         {
-            yield return null;
+            yield break;
         }
         string[] split = www.text.Replace("[", string.Empty).Replace("]", string.Empty).Replace("{", string.Empty).Replace("}", string.Empty).Replace("\"", string.Empty).Split(',');
 
@@ -161,6 +161,10 @@ public partial class GameWWWManager : MonoBehaviour
     {
         ShowServerBlock();
 
+        if (Manager != null)
+        {
+            Manager.Close();
+        }
         Manager = new SocketManager(new System.Uri(GameMenuManager.str_serverName));
         Manager.Socket.On(SocketIOEventTypes.Connect, (s, p, a) =>
         {

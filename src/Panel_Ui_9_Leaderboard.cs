@@ -357,8 +357,8 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The icon name is cleared before the panel is hidden. The mType 0 path of ShowWeaponDetail
-	/// sets it again on the next open.
+	/// The icon name is cleared before the panel is hidden. ShowWeaponDetail sets it again on the
+	/// next open.
 	/// </summary>
 	public void ClickBtn_gearDetail_close()
 	{
@@ -473,6 +473,8 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 						label_playerDetail_kongName1.text = colorStr + GameDataManager.gameData_rankpk.player[mIndex].zb[weaponIndex].kongname1.Substring(0, 1);
 						label_playerDetail_kongName1.gameObject.SetActive(true);
 					}
+					else
+						label_playerDetail_kongName1.gameObject.SetActive(false);
 					// The socket frame stays visible under the gem sprite as well, so all three
 					// sockets keep the same layout whether filled or not.
 					obj_playerDetail_sprite_kong1.gameObject.SetActive(true);
@@ -493,6 +495,8 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 						label_playerDetail_kongName2.text = colorStr + GameDataManager.gameData_rankpk.player[mIndex].zb[weaponIndex].kongname2.Substring(0, 1);
 						label_playerDetail_kongName2.gameObject.SetActive(true);
 					}
+					else
+						label_playerDetail_kongName2.gameObject.SetActive(false);
 					obj_playerDetail_sprite_kong2.gameObject.SetActive(true);
 					obj_playerDetail_empty_kong2.gameObject.SetActive(true);
 				}
@@ -512,6 +516,8 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 						label_playerDetail_kongName3.text = colorStr + GameDataManager.gameData_rankpk.player[mIndex].zb[weaponIndex].kongname3.Substring(0, 1);
 						label_playerDetail_kongName3.gameObject.SetActive(true);
 					}
+					else
+						label_playerDetail_kongName3.gameObject.SetActive(false);
 					obj_playerDetail_sprite_kong3.gameObject.SetActive(true);
 					obj_playerDetail_empty_kong3.gameObject.SetActive(true);
 				}
@@ -582,6 +588,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 		} 
 		else if (mType == 1) 
 		{
+			label_gearDetail_iconName.text = GameDataManager.gameData_ranklv.player [mIndex].zb [weaponIndex].name;
 			label_gearDetail_type.text = GameTextManager.gearTypeName[GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].buwei];
 			label_gearDetail_needLevel.text = GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].needlv.ToString ();
 			int rate = GameDataManager.GetZhuangbeiRate (GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].skillStr);
@@ -600,6 +607,8 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 						label_playerDetail_kongName1.text = colorStr + GameDataManager.gameData_ranklv.player [mIndex].zb [weaponIndex].kongname1.Substring (0, 1);
 						label_playerDetail_kongName1.gameObject.SetActive (true);
 					}
+					else
+						label_playerDetail_kongName1.gameObject.SetActive (false);
 					obj_playerDetail_sprite_kong1.gameObject.SetActive (true);
 					obj_playerDetail_empty_kong1.gameObject.SetActive (true);
 				}
@@ -614,6 +623,8 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 						label_playerDetail_kongName2.text = colorStr + GameDataManager.gameData_ranklv.player [mIndex].zb [weaponIndex].kongname2.Substring (0, 1);
 						label_playerDetail_kongName2.gameObject.SetActive (true);
 					}
+					else
+						label_playerDetail_kongName2.gameObject.SetActive (false);
 					obj_playerDetail_sprite_kong2.gameObject.SetActive (true);
 					obj_playerDetail_empty_kong2.gameObject.SetActive (true);
 				}
@@ -629,6 +640,8 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 						label_playerDetail_kongName3.text = colorStr + GameDataManager.gameData_ranklv.player [mIndex].zb [weaponIndex].kongname3.Substring (0, 1);
 						label_playerDetail_kongName3.gameObject.SetActive (true);
 					}
+					else
+						label_playerDetail_kongName3.gameObject.SetActive (false);
 					obj_playerDetail_sprite_kong3.gameObject.SetActive (true);
 					obj_playerDetail_empty_kong3.gameObject.SetActive (true);
 				}

@@ -56,12 +56,8 @@ public class Panel_ui_10_reward : MonoBehaviour
 
     }
 
-    /// <summary>
-    /// Posts a news line before building the rows, each time the panel is filled.
-    /// </summary>
     public void SetInfo()
     {
-        Buluo_RewardNews_Label.AddText("抽奖成功！获取到了装备");
         SetScrollViewElements();
     }
 

@@ -556,10 +556,11 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 		isDaguaiOrderSendByPlayer = true;//发送大怪api
 		GameWWWManager.Order_getmap(GameDataManager.GetUserId());
 	}
-	//寻找怪物失败
+	//寻找怪物失败：Update 会再次发送大怪api
 	public void RefreshMap_failToSearchMonster()
 	{
 		isInBattle = false;
+		isDaguaiApiSent = false;
 	}
 	//玩家发送寻找怪物的指令
 	public void RefreshMap()

@@ -62,6 +62,8 @@ public class Panel_ui_15_mailElement : MonoBehaviour
 	private void ClickBtn_yes()
 	{
 		GameSoundManager.playBtn();
+		panel_ui_15_mail_script.RefreshScrollViewPos(scrollView.localPosition, scrollView.GetComponent<UIPanel>().clipOffset);
+		isElementBtnClicked = true;
 
 		Panel_ui_15_mail.mailItemIndex = mIndex;
 
@@ -75,6 +77,8 @@ public class Panel_ui_15_mailElement : MonoBehaviour
 	private void ClickBtn_no()
 	{
 		GameSoundManager.playBtn();
+		panel_ui_15_mail_script.RefreshScrollViewPos(scrollView.localPosition, scrollView.GetComponent<UIPanel>().clipOffset);
+		isElementBtnClicked = true;
 
 		Panel_ui_15_mail.mailItemIndex = mIndex;
 

@@ -37,9 +37,8 @@ public class Panel_ui_17_roleChooseElement : MonoBehaviour {
         label_name.text = GameTextManager.roleName[mIndex + 1];
         label_info.text = GameTextManager.roleInfo[mIndex + 1];
 
-        // Row 0 starts marked whatever chooseItemIndex holds, so a static value left from an
-        // earlier visit can disagree with the marker until a row is clicked.
-        if (mIndex == 0) {
+        // The stored choice starts marked, also when it is left from an earlier visit.
+        if (mIndex == Panel_ui_17_roleChoose.chooseItemIndex) {
             obj_choosePic.gameObject.SetActive(true);
         }
         else {

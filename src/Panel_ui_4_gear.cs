@@ -370,6 +370,8 @@ public class Panel_ui_4_gear : MonoBehaviour
                 // Every equipped item is expected to carry at least two skill strings.
                 label_gearSkill_1 [posIndex].text = GameDataManager.gameData_getzb [i].skillStr [0];
                 label_gearSkill_2 [posIndex].text = GameDataManager.gameData_getzb [i].skillStr [1];
+                label_gearSkill_1 [posIndex].gameObject.SetActive (true);
+                label_gearSkill_2 [posIndex].gameObject.SetActive (true);
             }
         }
 

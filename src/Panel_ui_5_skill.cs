@@ -220,7 +220,7 @@ public class Panel_ui_5_skill : MonoBehaviour {
 		for (int i = 0; i < chosenID.Length; i++) {
 			// Stops at the first empty slot or at the slot already holding this skill, so the same
 			// skill never fills two slots.
-			if(chosenID[i]<0 || mIndex == chosenID[i]){
+			if((chosenID[i]<0 && System.Array.IndexOf(chosenID, mIndex) < 0) || mIndex == chosenID[i]){
 				chosenID[i] = mIndex;
 				break;
 			}

@@ -51,13 +51,14 @@ public class Panel_ui_6_fuBen_Battle : MonoBehaviour
 		// 本界面不在 Buluo_News_Label 的开关名单里，借用战斗界面的开关显示战报
 		Panel_ui_2_Battle.isShowBattleNews = true;
 		GameTextManager.Set_skillIndex ();
-		CancelInvoke ("BattleProcess");
-		fight = GameDataManager.gameData_fuben;
 		mapName.text = Panel_ui_6_fuBen.mapNameStr;
 		me_nameLabel.text = GameDataManager.GetUserAccount ();
-		if (!fight.success || fight.zhandou == null) {
+		// 被拒绝的挑战不打断正在播放的战斗
+		if (!GameDataManager.gameData_fuben.success || GameDataManager.gameData_fuben.zhandou == null) {
 			return;
 		}
+		CancelInvoke ("BattleProcess");
+		fight = GameDataManager.gameData_fuben;
 		isInBattle = true;
 		isSkipBtnClicked = false;
 		round_current = 0;

@@ -149,9 +149,14 @@ public class GearTests
 
         Tap(p, G + "btn_gear[0]");
         Until(p, D + "label_chosenGear_detail_name", "铁剑");
+        var worn = GameDataManager.gameData_getzb;
         Tap(p, D + "btn_chosenGear_detail_xiezai");
         Until(p, G + "label_gearName[0]", "武器");
         Assert.False(Commands.Find(G + "label_gearSkill_1[0]").activeSelf);
+        // The open screen refilled with the sword worn again shows its skills again.
+        GameDataManager.gameData_getzb = worn;
+        Commands.Find(G).GetComponent<Panel_ui_4_gear>().SetInfo();
+        Assert.True(Player.Shown(G + "label_gearSkill_1[0]"));
 
         Tap(p, "GamePlay_Panel/btn_3_package");
         Tap(p, Bag + "btn_checkZhuangbe");

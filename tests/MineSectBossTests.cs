@@ -32,8 +32,16 @@ public class MineSectBossTests
         Assert.Contains("遇到了玩家[ff0000]青铜矿守护者", News);
         Assert.Contains("成功占领青铜矿", News);
         Assert.True(p.WaitFor(() => Commands.Find(mine) != null && p.Label(mine).StartsWith("青铜矿【" + name + "】")), "holder");
+        var mines = GameDataManager.gameData_getchengchis;
         p.Click(Dig + "btn_dig");
         Assert.True(p.Popped("挖矿获得铜矿石，折合10金币"));
+
+        // Attacking the mine held already is refused, and the fight screen asks again.
+        Assert.True(p.WaitFor(() => GameDataManager.gameData_getchengchis != mines), "the list does not come after the dig");
+        p.Click(mine);
+        Assert.True(p.Popped("你已经占领了青铜矿"));
+        Assert.True(p.WaitFor(() => !p.Popped("你已经占领了青铜矿", 0)));
+        Assert.True(p.Popped("你已经占领了青铜矿"), "no second request");
     }
 
     // Row k of a sect list whose name label is `text`, or null.
@@ -141,6 +149,9 @@ public class MineSectBossTests
         Assert.True(p.Popped("请等待BOSS刷新"));
         Assert.True(p.WaitFor(() => p.Shows("冰龙王")), "the list does not come again");
         Assert.Equal(3, p.Show().Count(l => l.Contains("Panel_ui_18_bossInfoElement(Clone)") && l.EndsWith("btn_choose")));
+
+        p.Click("GamePlay_Panel/btn_5_skill");
+        Assert.True(p.WaitFor(() => Commands.Find("Panel_ui_5_skill(Clone)") != null && Commands.Find(Boss) == null), "the boss list stays");
     }
 
     static string Card(int i) { return Kuaqu + "obj_enemyChoice[" + i + "]/"; }

@@ -1,4 +1,5 @@
 // Jobs J12, J13: equip and remove skills, challenge a dungeon.
+using System.Collections.Generic;
 using Xunit;
 
 [Collection("game")]
@@ -77,6 +78,8 @@ public class SkillsDungeonsTests
         Assert.True(p.WaitFor(() => Commands.Find(Battle + "btn_skip") != null && p.Label(News).Contains("使用了")));
         Assert.Null(Commands.Find(Fuben + "btn_update"));
         Assert.Equal("狼穴", p.Label(Battle + "mapName"));
+        // A refused second challenge reaches the fight screen and the fight plays on.
+        GameWWWManager.Res_fubenRes(null, null, new Dictionary<string, object> { ["data"] = new Dictionary<string, object> { ["success"] = false } });
         p.Click(Battle + "btn_skip");
         Assert.True(p.WaitFor(() => p.Label(News).Contains("战斗结束：战斗胜利")));
         Assert.Contains("获取经验：", p.Label(News));

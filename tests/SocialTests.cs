@@ -102,6 +102,7 @@ public class SocialTests
         p.Click("GamePlay_Panel/btn_10_reward");
         const string rows = Reward + "scrollViewUI/Panel_ui_10_rewardElement";
         p.Open(rows + "(Clone)");
+        Assert.DoesNotContain("抽奖", Buluo_RewardNews_Label.GetText());
         int met = Rows(rows, "label_name").IndexOf("小有积蓄"), unmet = Rows(rows, "label_name").IndexOf("初入江湖");
         Assert.Contains("可领取", Label(Row(rows, met) + "label_des"));
 

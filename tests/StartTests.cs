@@ -88,6 +88,22 @@ public class StartTests
         Assert.True(p.WaitFor(() => Commands.Find("Panel_ui_2_Battle(Clone)") != null && Commands.Find(roles) == null));
         Assert.True(p.Shows(GameTextManager.roleName[2]));
         Assert.True(p.WaitFor(() => GameDataManager.gameData_getrolestatus.zhiye == 2));
+
+        // After logging out, a new role's class screen marks the choice that confirming sends.
+        p.Click("GamePlay_Panel/btn_mainMenu");
+        p.Wait(0.1);
+        p.Click("Panel_ui_1_mainMenu(Clone)/btn_logout");
+        p.Click("Panel_ui_1_mainMenu(Clone)/btn_logout_yes");
+        Assert.True(p.WaitFor(() => Commands.Find("GameMenu_Panel") != null && Commands.Find("GameMenu_Panel").activeSelf));
+        p.Wait(0.5);
+        p.Type(User + "account_Input", Player.NewName());
+        p.Type(User + "password_Input", "pw");
+        p.Click(User + "btn_Register");
+        p.Click(Servers + "server_1");
+        string row = roles + "/scroll_prefab_parent/Panel_ui_17_roleChooseElement(Clone)";
+        Assert.True(p.WaitFor(() => Commands.Find(row + "#1") != null));
+        Assert.True(Commands.Find(row + "#1/obj_choosePic").activeSelf);
+        Assert.False(Commands.Find(row + "/obj_choosePic").activeSelf);
     }
 
     [Fact]
