@@ -151,7 +151,9 @@ public partial class GameWWWManager : MonoBehaviour
             Order_getbag(GameDataManager.GetUserId());
             Order_getzb(GameDataManager.GetUserId());
             if (uiRoot.transform.Find("Panel_ui_4_gear(Clone)") != null)
+            {
                 uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().RefreshGemXiangQianResultUI(kong, baoshi, name);
+            }
             GamePlay_Panel.ShowPopInfo(msg);
         }
     }
