@@ -1,4 +1,4 @@
-// Jobs J10 and J11: forging a piece in the gear bag, and the worn gear (take off, wear forging, VIP page, top-up).
+// Forging a piece in the gear bag, and the worn gear (take off, wear forging, VIP page, top-up).
 using System.Diagnostics;
 using UnityEngine;
 using Xunit;
@@ -86,7 +86,7 @@ public class GearTests
     }
 
     [Fact]
-    public void J10_EachForgingOfABagPieceChangesItsDetail()
+    public void EachForgingOfABagPieceChangesItsDetail()
     {
         Player p = Player.New();
         Buy(p, 0);
@@ -135,7 +135,7 @@ public class GearTests
     }
 
     [Fact]
-    public void J11_WornGearAndStatsShowAndTakingOffReturnsThePieceToTheBag()
+    public void WornGearAndStatsShowAndTakingOffReturnsThePieceToTheBag()
     {
         Player p = Player.New();
         Buy(p, 0);
@@ -166,7 +166,7 @@ public class GearTests
 
     // The list holds the helmet first: the redraw after a wear forging must show the sword again, not slot 2.
     [Fact]
-    public void J11_AWearForgingChangesTheWornPieceAndItsDetailStaysOnIt()
+    public void AWearForgingChangesTheWornPieceAndItsDetailStaysOnIt()
     {
         Player p = Player.New();
         Buy(p, 0);
@@ -190,7 +190,7 @@ public class GearTests
     }
 
     [Fact]
-    public void J11_VipPageShowsTheLevelReachedAndTheNextStepAndATopUpIsRefused()
+    public void VipPageShowsTheLevelReachedAndTheNextStepAndATopUpIsRefused()
     {
         Player p = Player.New();
         Tap(p, "GamePlay_Panel/btn_4_gear");

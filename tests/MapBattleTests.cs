@@ -1,4 +1,4 @@
-// Jobs J4, J5, J6, J24, J27 on the battle screen: idle fights and their three endings, choosing a map and a
+// The battle screen: idle fights and their three endings, choosing a map and a
 // monster, the settings, PVP and the QQ group button.
 using System;
 using System.IO;
@@ -39,7 +39,7 @@ public class MapBattleTests
     static float ExpBar(string panel) { return Commands.Find(panel + "Obj_expBar").transform.localScale.x; }
 
     [Fact]
-    public void J4_IdleFightsFollowOneAnotherAndAWinShowsItsRewards()
+    public void IdleFightsFollowOneAnotherAndAWinShowsItsRewards()
     {
         Player p = Player.New();
         Assert.True(p.WaitFor(() => News.Contains("战斗结束：战斗胜利"), 15), News);
@@ -51,7 +51,7 @@ public class MapBattleTests
     }
 
     [Fact]
-    public void J4_ALossAndTooManyRoundsGiveNoReward()
+    public void ALossAndTooManyRoundsGiveNoReward()
     {
         Player p = Player.New();
         AutoBattle(p);
@@ -65,7 +65,7 @@ public class MapBattleTests
     }
 
     [Fact]
-    public void J5_TheChosenMonsterIsFoughtAndThenHunted()
+    public void TheChosenMonsterIsFoughtAndThenHunted()
     {
         Player p = Player.New();
         AutoBattle(p);
@@ -88,7 +88,7 @@ public class MapBattleTests
     }
 
     [Fact]
-    public void J6_SettingsAreSavedAndShownAgainAndMusicOffMutes()
+    public void SettingsAreSavedAndShownAgainAndMusicOffMutes()
     {
         Player p = Player.New();
         string s = B + "obj_setting/";
@@ -123,7 +123,7 @@ public class MapBattleTests
     }
 
     [Fact]
-    public void J24_APvpFightPlaysOnThePvpScreenAndItsExpBarRefreshes()
+    public void APvpFightPlaysOnThePvpScreenAndItsExpBarRefreshes()
     {
         string rival = Player.NewName();
         Player.New(rival);
@@ -145,7 +145,7 @@ public class MapBattleTests
     }
 
     [Fact]
-    public void J27_TheQqButtonShowsItsMessageAndCallsAndroid()
+    public void TheQqButtonShowsItsMessageAndCallsAndroid()
     {
         Player p = Player.New();
         Assert.False(p.Shows(B + "btn_qq"));

@@ -1,4 +1,4 @@
-// Jobs J14 and J15: the market (items listed from the bag, bought by another player for gold, or delisted) and
+// The market (items listed from the bag, bought by another player for gold, or delisted) and
 // the shop (items for diamonds or gold).
 using System.Linq;
 using Xunit;
@@ -53,7 +53,7 @@ public class MarketShopTests
     }
 
     [Fact]
-    public void J14_AnotherPlayerBuysAListing_TheItemMovesAndTheGoldFollows()
+    public void AnotherPlayerBuysAListing_TheItemMovesAndTheGoldFollows()
     {
         string seller = Player.NewName();
         int price = new System.Random().Next(101, 400);
@@ -80,7 +80,7 @@ public class MarketShopTests
     }
 
     [Fact]
-    public void J14_OwnListingCannotBeBoughtAndDelistingReturnsIt()
+    public void OwnListingCannotBeBoughtAndDelistingReturnsIt()
     {
         Player p = Player.New();
         int price = new System.Random().Next(401, 499);
@@ -101,7 +101,7 @@ public class MarketShopTests
     }
 
     [Fact]
-    public void J15_TheShopSellsForGoldAndDiamondsAndRefusesTooLittleMoney()
+    public void TheShopSellsForGoldAndDiamondsAndRefusesTooLittleMoney()
     {
         Player p = Player.New();
         // From the menu the shop opens on its gold tab.

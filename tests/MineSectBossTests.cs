@@ -1,4 +1,4 @@
-// Jobs J19, J21, J22, J23: the mines, the sects, the bosses and the cross-server fights, opened from the battle
+// The mines, the sects, the bosses and the cross-server fights, opened from the battle
 // screen (and the sect from the menu).
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +14,7 @@ public class MineSectBossTests
     const string Kuaqu = "Panel_ui_19_kuaquBattle(Clone)/";
 
     [Fact]
-    public void J19_TheMinesShowADigPaysTheHolderAndAWonMineChangesHands()
+    public void TheMinesShowADigPaysTheHolderAndAWonMineChangesHands()
     {
         string name = Player.NewName();
         Player p = Player.New(name);
@@ -66,7 +66,7 @@ public class MineSectBossTests
     }
 
     [Fact]
-    public void J21_ASectIsFoundedJoinedBuffedAndLeft()
+    public void ASectIsFoundedJoinedBuffedAndLeft()
     {
         string founder = Player.NewName(), sect = "宗" + founder;
         Player p = Player.New(founder);
@@ -105,7 +105,7 @@ public class MineSectBossTests
     }
 
     [Fact]
-    public void J22_ABossFightPlaysToItsResultWithRewardsAndTheBossCountDrops()
+    public void ABossFightPlaysToItsResultWithRewardsAndTheBossCountDrops()
     {
         Player p = Player.New();
         p.Click(B + "btn_boss");
@@ -166,7 +166,7 @@ public class MineSectBossTests
     }
 
     [Fact]
-    public void J23_TheCrossServerEnemiesShowAndAFightPlaysToItsResult()
+    public void TheCrossServerEnemiesShowAndAFightPlaysToItsResult()
     {
         Player p = Player.New();
         OpenKuaqu(p);
@@ -205,7 +205,7 @@ public class MineSectBossTests
 
     // A win with two pieces of gear: the reward pop-up stays half a second per line, as the map battle's does.
     [Fact]
-    public void J23_TheRewardPopUpCountsEveryGearLine()
+    public void TheRewardPopUpCountsEveryGearLine()
     {
         Player p = Player.New();
         OpenKuaqu(p);

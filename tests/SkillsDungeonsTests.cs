@@ -1,4 +1,4 @@
-// Jobs J12, J13: equip and remove skills, challenge a dungeon.
+// Equip and remove skills, challenge a dungeon.
 using System.Collections.Generic;
 using Xunit;
 
@@ -29,7 +29,7 @@ public class SkillsDungeonsTests
     }
 
     [Fact]
-    public void J12_EquipAndRemoveSkillsUpToFourSlots()
+    public void EquipAndRemoveSkillsUpToFourSlots()
     {
         Player p = Open("btn_5_skill", Skill + "Info_1_Sprite/Close_Button");
         Assert.Equal("无", p.Label(Slot(0)));
@@ -64,7 +64,7 @@ public class SkillsDungeonsTests
     }
 
     [Fact]
-    public void J13_DungeonListAndAChallengePlayedToItsResult()
+    public void DungeonListAndAChallengePlayedToItsResult()
     {
         Player p = Open("btn_6_shiLian", Fuben + "btn_update");
         Assert.True(p.WaitFor(() => p.Shows("狼穴")));

@@ -1,4 +1,4 @@
-// Jobs J7, J8, J9: buying gear at the smithy (a top-up stays refused), using and listing bag items, and wearing,
+// Buying gear at the smithy (a top-up stays refused), using and listing bag items, and wearing,
 // salvaging and locking gear in the gear bag.
 using System;
 using System.Linq;
@@ -57,7 +57,7 @@ public class SmithyBagTests
     }
 
     [Fact]
-    public void J7_APieceBoughtForPointsIsInTheGearBag_AndATopUpIsRefused()
+    public void APieceBoughtForPointsIsInTheGearBag_AndATopUpIsRefused()
     {
         Player p = Player.New();
         OpenSmithy(p);
@@ -95,7 +95,7 @@ public class SmithyBagTests
     }
 
     [Fact]
-    public void J8_TheBagListsItems_UsingOneLowersItsCount_ListingOneTakesItFromTheBag()
+    public void TheBagListsItems_UsingOneLowersItsCount_ListingOneTakesItFromTheBag()
     {
         Player p = Player.New();
         p.Click("GamePlay_Panel/btn_3_package");
@@ -121,7 +121,7 @@ public class SmithyBagTests
     }
 
     [Fact]
-    public void J9_SalvageGivesCoins_AndAWornPieceShowsOnTheGearScreen()
+    public void SalvageGivesCoins_AndAWornPieceShowsOnTheGearScreen()
     {
         Player p = Player.New();
         OpenSmithy(p);

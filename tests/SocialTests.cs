@@ -1,4 +1,4 @@
-// Jobs J16, J17, J18, J20: the leaderboards with a player's detail and worn gear, missions, the gear lottery,
+// The leaderboards with a player's detail and worn gear, missions, the gear lottery,
 // and mail with team invitations.
 using System.Collections.Generic;
 using System.Linq;
@@ -51,7 +51,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void J16_PlayersAreRankedByPowerAndByLevelWithTheirDetailAndWornGear()
+    public void PlayersAreRankedByPowerAndByLevelWithTheirDetailAndWornGear()
     {
         string weaker = Player.NewName(), me = Player.NewName();
         Player.New(weaker, 1);
@@ -96,7 +96,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void J17_AMetMissionIsClaimedOnceAndPaysAnUnmetOneIsRefused()
+    public void AMetMissionIsClaimedOnceAndPaysAnUnmetOneIsRefused()
     {
         Player p = Player.New();
         p.Click("GamePlay_Panel/btn_10_reward");
@@ -125,7 +125,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void J18_ADrawTakesThePriceAndPutsThePieceInTheGearBagTooLittleMoneyIsRefused()
+    public void ADrawTakesThePriceAndPutsThePieceInTheGearBagTooLittleMoneyIsRefused()
     {
         Player p = Player.New();
         (string piece, int buwei) = Draw(p);
@@ -143,7 +143,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void J20_AnInvitationArrivesAsMailAcceptingMakesATeamLeavingTakesOneOut()
+    public void AnInvitationArrivesAsMailAcceptingMakesATeamLeavingTakesOneOut()
     {
         string friend = Player.NewName(), me = Player.NewName();
         Player.New(friend);

@@ -1,4 +1,4 @@
-// Jobs J1, J2, J3, J25, J26: start, server list, menu switches, register and log in, class choice,
+// Start, server list, menu switches, register and log in, class choice,
 // server messages, character sheet and log out.
 using System;
 using System.Collections.Generic;
@@ -15,7 +15,7 @@ public class StartTests
     static int ServersShown(Player p) { return p.Show().Count(l => l.StartsWith(Servers + "server_")); }
 
     [Fact]
-    public void J1_ServerListTenAPageAndMenuSwitches()
+    public void ServerListTenAPageAndMenuSwitches()
     {
         Player p = Player.Start();
         List<GameData_serverName> list = GameDataManager.gameData_serverName;
@@ -46,7 +46,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J2_RegisterSavesTheAccountAndTheNextStartLogsInAgain()
+    public void RegisterSavesTheAccountAndTheNextStartLogsInAgain()
     {
         Player p = Player.Start();
         p.Click(User + "btn_Register");
@@ -70,7 +70,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J3_ANewRoleChoosesAClassAndReachesTheBattleScreen()
+    public void ANewRoleChoosesAClassAndReachesTheBattleScreen()
     {
         Player p = Player.Start();
         p.Type(User + "account_Input", Player.NewName());
@@ -107,7 +107,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J25_ServerMessagesShowOnTheMenuAndInTheGame()
+    public void ServerMessagesShowOnTheMenuAndInTheGame()
     {
         string name = Player.NewName();
         Player.New(name);
@@ -147,7 +147,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J26_CharacterSheetShowsTheRoleAndLogOutForgetsTheAccount()
+    public void CharacterSheetShowsTheRoleAndLogOutForgetsTheAccount()
     {
         string name = Player.NewName();
         Player p = Player.New(name);
