@@ -29,7 +29,7 @@ module.exports = (ctx) => {
     r.zb = ctx.gear.worn(acc).map(ctx.gear.bagEntry);
     return r;
   };
-  const ranking = (key) => [...ctx.accounts.byName.values()].sort(key).map(rankEntry);
+  const ranking = (compare) => [...ctx.accounts.byName.values()].sort(compare).map(rankEntry);
   ctx.on('rankpk', (sock) => sock.emit('rankpkRes', { data: ranking((a, b) => ctx.stats(b).zhanli - ctx.stats(a).zhanli) }));
   ctx.on('ranklv', (sock) => sock.emit('ranklvRes', { data: ranking((a, b) => b.lv - a.lv || b.exp - a.exp) }));
 
