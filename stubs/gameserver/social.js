@@ -95,9 +95,9 @@ module.exports = (ctx) => {
     if (!team) return sock.emit('quitteamRes', { data: { msg: '你不在队伍中' } });
     team.members.splice(team.members.indexOf(acc), 1);
     acc.team = null;
-    const left = team.members.length === 1;
-    for (const m of team.members) notice(m, '【' + acc.name + '】离开了队伍' + (left ? '，队伍已解散' : ''));
-    if (left) team.members[0].team = null;
+    const disbanded = team.members.length === 1;
+    for (const m of team.members) notice(m, '【' + acc.name + '】离开了队伍' + (disbanded ? '，队伍已解散' : ''));
+    if (disbanded) team.members[0].team = null;
     sock.emit('quitteamRes', { data: { msg: '你离开了队伍' } });
   });
 };
