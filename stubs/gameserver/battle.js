@@ -96,9 +96,9 @@ module.exports = (ctx) => {
     } else {
       const m = ctx.MAPS.find((x) => x.guai.some((g) => g.id === id));
       if (!m || !GUAI[id]) return fail();
-      const g = m.guai.find((x) => x.id === id), x = GUAI[id];
-      u = { name: g.name, hp: g.hp, mp: x.mp, gongji: g.gongji, fangyu: x.fangyu, mingzhong: 80 + m.lv, shanbi: x.shanbi,
-        baoji: x.baoji, skills: x.skill ? [{ id: 1000 + id, name: x.skill[0], gongji: x.skill[1], mp: x.skill[2],
+      const g = m.guai.find((x) => x.id === id), extra = GUAI[id];
+      u = { name: g.name, hp: g.hp, mp: extra.mp, gongji: g.gongji, fangyu: extra.fangyu, mingzhong: 80 + m.lv, shanbi: extra.shanbi,
+        baoji: extra.baoji, skills: extra.skill ? [{ id: 1000 + id, name: extra.skill[0], gongji: extra.skill[1], mp: extra.skill[2],
           des: g.name + '的绝技' }] : [] };
       map = m.ID; exp = g.exp; lv = m.lv; tu = g.tu;
     }
