@@ -63,11 +63,11 @@ module.exports = (ctx) => {
 
   // A dig pays the holder the yield of every mine it holds.
   ctx.on('wakuang', (sock, acc) => {
-    const mine = MINES.filter((m) => m.holder === acc);
-    if (!mine.length) return sock.emit('wakuangRes', { data: { note: '你还没有占领矿洞，攻占矿洞后才能挖矿' } });
-    const gain = mine.reduce((s, m) => s + m.num, 0);
+    const held = MINES.filter((m) => m.holder === acc);
+    if (!held.length) return sock.emit('wakuangRes', { data: { note: '你还没有占领矿洞，攻占矿洞后才能挖矿' } });
+    const gain = held.reduce((s, m) => s + m.num, 0);
     acc.points += gain;
-    sock.emit('wakuangRes', { data: { note: '挖矿获得' + mine.map((m) => m.ziyuanname).join('、') + '，折合' + gain + '金币' } });
+    sock.emit('wakuangRes', { data: { note: '挖矿获得' + held.map((m) => m.ziyuanname).join('、') + '，折合' + gain + '金币' } });
   });
 
   ctx.on('kuangnews', (sock, acc) => {
