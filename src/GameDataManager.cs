@@ -290,9 +290,9 @@ public class GameDataManager : MonoBehaviour
     {
         return GetGameData<string>("userAccount");
     }
-    public static void SetUserAccount(string id)
+    public static void SetUserAccount(string account)
     {
-        SaveGameData(id, "userAccount");
+        SaveGameData(account, "userAccount");
     }
 
     //玩家密码
@@ -300,9 +300,9 @@ public class GameDataManager : MonoBehaviour
     {
         return GetGameData<string>("userPassword");
     }
-    public static void SetUserPassword(string id)
+    public static void SetUserPassword(string password)
     {
-        SaveGameData(id, "userPassword");
+        SaveGameData(password, "userPassword");
     }
 
     //玩家职业
@@ -310,9 +310,9 @@ public class GameDataManager : MonoBehaviour
     {
         return GetGameData<int>("userRole");
     }
-    public static void SetUserRole(int id)
+    public static void SetUserRole(int role)
     {
-        SaveGameData(id, "userRole");
+        SaveGameData(role, "userRole");
     }
 
     //地图id（刷地图专用）
