@@ -46,12 +46,12 @@ public class GameAntiCheatManager : MonoBehaviour
     /// </summary>
     public void SetNewCryptoKey()
     {
-        int prefsKey = Random.Range(1, 100000);
+        int IntKey = Random.Range(1, 100000);
         string StringKey = Random.Range(1, 100000).ToString();
         int FloatKey = Random.Range(1, 100000);
         byte BoolKey = (byte)Random.Range(1, 255);
 
-        ObscuredInt.SetNewCryptoKey(prefsKey);
+        ObscuredInt.SetNewCryptoKey(IntKey);
         ObscuredString.SetNewCryptoKey(StringKey);
         ObscuredFloat.SetNewCryptoKey(FloatKey);
         ObscuredBool.SetNewCryptoKey(BoolKey);
