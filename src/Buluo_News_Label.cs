@@ -48,8 +48,8 @@ public class Buluo_News_Label : MonoBehaviour
 
         // Once the text passes 6000 characters, the whole log is cleared rather than trimmed, and
         // then the new line is appended.
-        int length = 6000;
-        if (newsLabel.text.Length > length)
+        int maxLength = 6000;
+        if (newsLabel.text.Length > maxLength)
         {
             ClearText();
         }

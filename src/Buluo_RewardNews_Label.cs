@@ -33,8 +33,8 @@ public class Buluo_RewardNews_Label : MonoBehaviour
 
         // Uses a much larger cap than battle news. Past 40000 characters the log is cleared in
         // full.
-        int length = 40000;
-        if (newsLabel.text.Length > length)
+        int maxLength = 40000;
+        if (newsLabel.text.Length > maxLength)
         {
             ClearText();
         }
