@@ -158,7 +158,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds one row per ranked player, using a fixed row spacing of 90. scrollPrefabs must hold
+	/// Builds one row per ranked player, using a fixed row spacing of 90. newObjs must hold
 	/// at least totalElmentAmount objects, each with a Panel_ui_9_leaderboardElement, or the loop
 	/// fails. An empty ranking produces zero rows and an empty elementScripts array, not null.
 	/// </summary>
@@ -171,17 +171,17 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 		{
 			totalElmentAmount = GameDataManager.gameData_ranklv.player.Count;
 		}
-		int scrollWidth = 90;
+		int elementDeep = 90;
 
 
-		GameObject[] scrollPrefabs = null;
-		scrollPrefabs = UIRootManager.GetInstance ().SetScrollViewElements (scroll_prefab, scroll_prefab_parent, gameObject, totalElmentAmount, scrollWidth);
+		GameObject[] newObjs = null;
+		newObjs = UIRootManager.GetInstance ().SetScrollViewElements (scroll_prefab, scroll_prefab_parent, gameObject, totalElmentAmount, elementDeep);
 		// The array is reallocated on every rebuild, so elementScripts always matches the latest
 		// row count that OnEnable iterates.
 		elementScripts = new Panel_ui_9_leaderboardElement[totalElmentAmount];
 		for (int i = 0; i < totalElmentAmount; i++) 
 		{
-			elementScripts [i] = scrollPrefabs [i].GetComponent<Panel_ui_9_leaderboardElement> ();
+			elementScripts [i] = newObjs [i].GetComponent<Panel_ui_9_leaderboardElement> ();
 			elementScripts [i].SetInfo (i , mType);
 		}
 	}
