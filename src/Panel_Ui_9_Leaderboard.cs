@@ -293,8 +293,8 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 				{
 					// The quality colour is derived from the item's skill strings. The name is
 					// shown as colour + name + "+" + level, for example "Sword+5".
-					string colorStr0 = GameDataManager.GetZhuangbeiColor (GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_rankpk.player[mIndex].zb[i].skillStr));
-					label_playerDetail_gearName[i].text = colorStr0 + GameDataManager.gameData_rankpk.player[mIndex].zb[i].name +"+"+ GameDataManager.gameData_rankpk.player[mIndex].zb[i].lv;
+					string zhuangbeiColor = GameDataManager.GetZhuangbeiColor (GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_rankpk.player[mIndex].zb[i].skillStr));
+					label_playerDetail_gearName[i].text = zhuangbeiColor + GameDataManager.gameData_rankpk.player[mIndex].zb[i].name +"+"+ GameDataManager.gameData_rankpk.player[mIndex].zb[i].lv;
 					label_playerDetail_gearName[i].gameObject.SetActive(true);
 					obj_playerDetail_noneTexture[i].SetActive (false);
 					label_playerDetail_gearSkill_1[i].text = GameDataManager.gameData_rankpk.player[mIndex].zb[i].skillStr[0];
@@ -340,8 +340,8 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 			{
 				if (!string.IsNullOrEmpty(GameDataManager.gameData_ranklv.player[mIndex].zb[i].name)) 
 				{
-					string colorStr0 = GameDataManager.GetZhuangbeiColor (GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_ranklv.player[mIndex].zb[i].skillStr));
-					label_playerDetail_gearName[i].text = colorStr0 + GameDataManager.gameData_ranklv.player[mIndex].zb[i].name +"+"+ GameDataManager.gameData_ranklv.player[mIndex].zb[i].lv;
+					string zhuangbeiColor = GameDataManager.GetZhuangbeiColor (GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_ranklv.player[mIndex].zb[i].skillStr));
+					label_playerDetail_gearName[i].text = zhuangbeiColor + GameDataManager.gameData_ranklv.player[mIndex].zb[i].name +"+"+ GameDataManager.gameData_ranklv.player[mIndex].zb[i].lv;
 					obj_playerDetail_noneTexture[i].SetActive (false);
 					label_playerDetail_gearSkill_1[i].text = GameDataManager.gameData_ranklv.player[mIndex].zb[i].skillStr[0];
 					label_playerDetail_gearSkill_2[i].text = GameDataManager.gameData_ranklv.player[mIndex].zb[i].skillStr[1];
@@ -450,7 +450,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 			// so rate must be a valid index), and whether gem sockets are shown. Only rate 3 shows
 			// sockets.
 			int rate = GameDataManager.GetZhuangbeiRate (GameDataManager.gameData_rankpk.player [mIndex].zb [weaponIndex].skillStr);
-			string colorStr0 = GameDataManager.GetZhuangbeiColor (rate);
+			string zhuangbeiColor = GameDataManager.GetZhuangbeiColor (rate);
 			if (rate == 3) 
 			{
 				// kongN == 0 means the socket is empty: the frame is shown without a gem sprite or
@@ -543,9 +543,9 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 			// The title reads: quality name, then the item name in the quality colour, then the
 			// enhancement level in blue. For example, with rate 3 and lv 5 the title is the rate-3
 			// quality name, the item name, and "+5".
-			string colorStr1 = GameTextManager.blue+"+"+GameDataManager.gameData_rankpk.player[mIndex].zb [weaponIndex].lv.ToString();
-			string colorStr2 = colorStr0+GameTextManager.gearRateName[rate];
-			label_gearDetail_name.text = colorStr2 + " " + colorStr0 + GameDataManager.gameData_rankpk.player[mIndex].zb [weaponIndex].name+" "+colorStr1;
+			string lvStr = GameTextManager.blue+"+"+GameDataManager.gameData_rankpk.player[mIndex].zb [weaponIndex].lv.ToString();
+			string gearRateName = zhuangbeiColor+GameTextManager.gearRateName[rate];
+			label_gearDetail_name.text = gearRateName + " " + zhuangbeiColor + GameDataManager.gameData_rankpk.player[mIndex].zb [weaponIndex].name+" "+lvStr;
 
 			// All skill labels are cleared first. An item with fewer skills than the previous one
 			// then leaves no old lines behind.
@@ -592,7 +592,7 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 			label_gearDetail_type.text = GameTextManager.gearTypeName[GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].buwei];
 			label_gearDetail_needLevel.text = GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].needlv.ToString ();
 			int rate = GameDataManager.GetZhuangbeiRate (GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].skillStr);
-			string colorStr0 = GameDataManager.GetZhuangbeiColor (rate);
+			string zhuangbeiColor = GameDataManager.GetZhuangbeiColor (rate);
 			// Same socket rules as the mType 0 path. Only rate-3 items show sockets, and a zero
 			// socket value is shown as an empty frame.
 			if (rate == 3) {
@@ -664,9 +664,9 @@ public class Panel_ui_9_leaderboard : MonoBehaviour
 
 			// Same title layout as the mType 0 path: quality name, coloured item name, then the
 			// level in blue.
-			string colorStr1 = GameTextManager.blue+"+"+GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].lv.ToString();
-			string colorStr2 = colorStr0+GameTextManager.gearRateName[rate];
-			label_gearDetail_name.text = colorStr2 + " " + colorStr0 + GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].name+" "+colorStr1;
+			string lvStr = GameTextManager.blue+"+"+GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].lv.ToString();
+			string gearRateName = zhuangbeiColor+GameTextManager.gearRateName[rate];
+			label_gearDetail_name.text = gearRateName + " " + zhuangbeiColor + GameDataManager.gameData_ranklv.player[mIndex].zb [weaponIndex].name+" "+lvStr;
 
 			for (int i = 0; i < label_gearDetail_skill.Length; i++) 
 			{
