@@ -67,12 +67,12 @@ public class Panel_ui_15_mailElement : MonoBehaviour
 
 		Panel_ui_15_mail.mailItemIndex = mIndex;
 
-		// Type 1 accepts the mail and type 0 declines it; both send the same request with the
+		// confirm 1 accepts the mail and 0 declines it; both send the same request with the
 		// mail's ID.
-		int tempType = 1;
+		int confirm = 1;
 		int ID = GameDataManager.gameData_getmails[mIndex].ID;
 
-		GameWWWManager.Order_donemails(GameDataManager.GetUserId(), ID, tempType);
+		GameWWWManager.Order_donemails(GameDataManager.GetUserId(), ID, confirm);
 	}
 	private void ClickBtn_no()
 	{
@@ -82,9 +82,9 @@ public class Panel_ui_15_mailElement : MonoBehaviour
 
 		Panel_ui_15_mail.mailItemIndex = mIndex;
 
-		int tempType = 0;
+		int confirm = 0;
 		int ID = GameDataManager.gameData_getmails[mIndex].ID;
 
-		GameWWWManager.Order_donemails(GameDataManager.GetUserId(), ID, tempType);
+		GameWWWManager.Order_donemails(GameDataManager.GetUserId(), ID, confirm);
 	}
 }
