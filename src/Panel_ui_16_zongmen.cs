@@ -148,10 +148,10 @@ public class Panel_ui_16_zongmen : MonoBehaviour {
     {
 
         totalElmentAmount = GameDataManager.gameData_zongmen_total.Count;
-        int originalHeight = 105;
+        int elementHeight = 105;
 
         GameObject[] newObjs = new GameObject[totalElmentAmount];
-        newObjs = UIRootManager.GetInstance().SetScrollViewElements(scroll_prefab, scroll_prefab_parent, this.gameObject, totalElmentAmount, originalHeight);
+        newObjs = UIRootManager.GetInstance().SetScrollViewElements(scroll_prefab, scroll_prefab_parent, this.gameObject, totalElmentAmount, elementHeight);
 
         elementScripts = new Panel_ui_16_zongmenElement[totalElmentAmount];
         for (int i = 0; i < totalElmentAmount; i++)
