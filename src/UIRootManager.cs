@@ -41,11 +41,11 @@ public class UIRootManager
                 Object.Destroy(row.gameObject);
             }
         }
-        GameObject[] objs = new GameObject[count];
+        GameObject[] rows = new GameObject[count];
         Vector3 pos = prefab.transform.localPosition;
         for (int i = 0; i < count; i++)
         {
-            objs[i] = InstantiateUI(prefab, parent, new Vector3(pos.x, pos.y - i * elementDeep, pos.z));
+            rows[i] = InstantiateUI(prefab, parent, new Vector3(pos.x, pos.y - i * elementDeep, pos.z));
         }
 
         // Scrolling moves the panel by d and its clipOffset by -d; undo both.
@@ -56,6 +56,6 @@ public class UIRootManager
             parent.transform.localPosition = new Vector3(p.x + panel.clipOffset.x, p.y + panel.clipOffset.y, p.z);
             panel.clipOffset = new Vector2(0, 0);
         }
-        return objs;
+        return rows;
     }
 }
