@@ -23,8 +23,8 @@ public partial class GameWWWManager : MonoBehaviour {
             dicResult = dicResult["data"] as Dictionary<string, object>;
             // Convert.ToBoolean accepts a JSON boolean or a number, where any non-zero number
             // counts as true.
-            bool b = Convert.ToBoolean(dicResult["success"]);
-            if (!b)
+            bool success = Convert.ToBoolean(dicResult["success"]);
+            if (!success)
             {
                 // A failed battle still replaces gameData_fuben with a fresh object. This stops
                 // the previous battle's rounds and rewards from staying visible behind success =
@@ -34,11 +34,11 @@ public partial class GameWWWManager : MonoBehaviour {
                 // On failure, the open dungeon panel (or else the battle panel) is told the battle
                 // did not start, and nothing else is parsed.
                 if (uiRoot.transform.Find("Panel_ui_6_fuBen(Clone)") != null)
-                    uiRoot.transform.Find("Panel_ui_6_fuBen(Clone)").GetComponent<Panel_ui_6_fuBen>().RefreshFuben(b);
+                    uiRoot.transform.Find("Panel_ui_6_fuBen(Clone)").GetComponent<Panel_ui_6_fuBen>().RefreshFuben(success);
                 else if (uiRoot.transform.Find("Panel_ui_6_fuBen_Battle(Clone)") != null)
                     uiRoot.transform.Find("Panel_ui_6_fuBen_Battle(Clone)").GetComponent<Panel_ui_6_fuBen_Battle>().RefreshFuben();
             }
-            else if (b)
+            else if (success)
             {
                 // The battle flag is set before any parsing. It stays set even if the parsing
                 // below throws.
@@ -49,7 +49,7 @@ public partial class GameWWWManager : MonoBehaviour {
 
                 GameDataManager.gameData_fuben = new GameData_fuben();
                 GameDataManager.gameData_fuben.g_win = g_win;
-                GameDataManager.gameData_fuben.success = b;
+                GameDataManager.gameData_fuben.success = success;
                 GameDataManager.gameData_fuben.guai = new List<GameData_fuben_guai>();
 
                 List<GameData_fuben_guai> listGuai = new List<GameData_fuben_guai>();
