@@ -67,12 +67,12 @@ public partial class GameWWWManager : MonoBehaviour
                     // chosenGearIndex is the slot index into gameData_getzb, so the panel's
                     // selection and the list must share the same order. An index outside
                     // 0..Count-1 matches no i, and the list is left unchanged.
-                    int unuseIndex = uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().chosenGearIndex;
+                    int chosenIndex = uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().chosenGearIndex;
                     // This scans the whole list but writes at most one entry, the one whose index
                     // equals the panel's chosen slot.
                     for (int i = 0; i < GameDataManager.gameData_getzb.Count; i++)
                     {
-                        if (i == unuseIndex)
+                        if (i == chosenIndex)
                         {
                             GameData_zbbag zbbagData = new GameData_zbbag();
                             // The new entry gets its own 13-slot array, filled element by element,
@@ -194,10 +194,10 @@ public partial class GameWWWManager : MonoBehaviour
                 {
                     // The chosen slot comes from the open gear panel. An index outside the list
                     // matches nothing, and the list is left unchanged.
-                    int unuseIndex = uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().chosenGearIndex;
+                    int chosenIndex = uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().chosenGearIndex;
                     for (int i = 0; i < GameDataManager.gameData_getzb.Count; i++)
                     {
-                        if (i == unuseIndex)
+                        if (i == chosenIndex)
                         {
                             GameData_zbbag zbbagData = new GameData_zbbag();
                             zbbagData.skillStr = new string[13];
@@ -301,10 +301,10 @@ public partial class GameWWWManager : MonoBehaviour
                 if (uiRoot.transform.Find("Panel_ui_4_gear(Clone)") != null)
                 {
                     // The chosen panel slot selects the single list entry to replace.
-                    int unuseIndex = uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().chosenGearIndex;
+                    int chosenIndex = uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().chosenGearIndex;
                     for (int i = 0; i < GameDataManager.gameData_getzb.Count; i++)
                     {
-                        if (i == unuseIndex)
+                        if (i == chosenIndex)
                         {
                             GameData_zbbag zbbagData = new GameData_zbbag();
                             zbbagData.skillStr = new string[13];
@@ -408,10 +408,10 @@ public partial class GameWWWManager : MonoBehaviour
                 {
                     // The chosen panel slot selects the entry to replace. A selection out of range
                     // leaves the list unchanged.
-                    int unuseIndex = uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().chosenGearIndex;
+                    int chosenIndex = uiRoot.transform.Find("Panel_ui_4_gear(Clone)").GetComponent<Panel_ui_4_gear>().chosenGearIndex;
                     for (int i = 0; i < GameDataManager.gameData_getzb.Count; i++)
                     {
-                        if (i == unuseIndex)
+                        if (i == chosenIndex)
                         {
                             GameData_zbbag zbbagData = new GameData_zbbag();
                             zbbagData.skillStr = new string[13];
