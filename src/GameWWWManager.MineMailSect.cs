@@ -180,26 +180,26 @@ public partial class GameWWWManager : MonoBehaviour {
 			List<object> data = data_all_dic["data"] as List<object>;
 			GameDataManager.gameData_getchengchis = new List<GameData_getchengchis> ();
 			for(int i=0;i<data.Count;i++){
-				GameData_getchengchis mail_d;
-				mail_d=new GameData_getchengchis();
+				GameData_getchengchis chengchi;
+				chengchi=new GameData_getchengchis();
 				Dictionary<string,object> data1 =data[i]as Dictionary<string,object> ;
 				foreach(KeyValuePair<string, object> kvp in data1)
 				{
 					if(kvp.Key=="guaiid"){
-						mail_d.guaiid=System.Convert.ToInt32(kvp.Value);
+						chengchi.guaiid=System.Convert.ToInt32(kvp.Value);
 					}
 					else if(kvp.Key=="name"){
-						mail_d.name=System.Convert.ToString(kvp.Value);
+						chengchi.name=System.Convert.ToString(kvp.Value);
 					}
 					else if(kvp.Key=="ziyuanname"){
-						mail_d.ziyuanname=System.Convert.ToString(kvp.Value);
+						chengchi.ziyuanname=System.Convert.ToString(kvp.Value);
 					}
 					else if(kvp.Key=="num"){
-						mail_d.num=System.Convert.ToInt32(kvp.Value);
+						chengchi.num=System.Convert.ToInt32(kvp.Value);
 					}
 
 				}
-				GameDataManager.gameData_getchengchis.Add(mail_d);
+				GameDataManager.gameData_getchengchis.Add(chengchi);
 
 
 
@@ -369,30 +369,30 @@ public partial class GameWWWManager : MonoBehaviour {
 
 				List<object>  l = data["zongmens"] as List<object>;
 				for(int i=0;i<l.Count;i++){
-					GameData_zongmen_total mail_d;
-					mail_d=new GameData_zongmen_total();
+					GameData_zongmen_total zongmen;
+					zongmen=new GameData_zongmen_total();
 					Dictionary<string,object> data1 =l[i]as Dictionary<string,object> ;
 					foreach(KeyValuePair<string, object> kvp in data1)
 					{
 						if(kvp.Key=="zID"){
-							mail_d.zID=System.Convert.ToInt32(kvp.Value);
+							zongmen.zID=System.Convert.ToInt32(kvp.Value);
 						}
 						else if(kvp.Key=="name"){
-							mail_d.name=System.Convert.ToString(kvp.Value);
+							zongmen.name=System.Convert.ToString(kvp.Value);
 						}
 						else if(kvp.Key=="cname"){
 							// The server's cname is stored as creator.
-							mail_d.creator=System.Convert.ToString(kvp.Value);
+							zongmen.creator=System.Convert.ToString(kvp.Value);
 						}
 						else if(kvp.Key=="buff"){
-							mail_d.buff=System.Convert.ToString(kvp.Value);
+							zongmen.buff=System.Convert.ToString(kvp.Value);
 						}
 						else if(kvp.Key=="price"){
-							mail_d.price=System.Convert.ToInt32(kvp.Value);
+							zongmen.price=System.Convert.ToInt32(kvp.Value);
 						}
 
 					}
-					GameDataManager.gameData_zongmen_total.Add(mail_d);
+					GameDataManager.gameData_zongmen_total.Add(zongmen);
 
 
 
@@ -507,26 +507,26 @@ public partial class GameWWWManager : MonoBehaviour {
 			List<object> data = data_all_dic["data"] as List<object>;
 			GameDataManager.gameData_getboss = new List<GameData_getboss> ();
 			for(int i=0;i<data.Count;i++){
-				GameData_getboss mail_d;
-				mail_d=new GameData_getboss();
+				GameData_getboss boss;
+				boss=new GameData_getboss();
 				Dictionary<string,object> data1 =data[i]as Dictionary<string,object> ;
 				foreach(KeyValuePair<string, object> kvp in data1)
 				{
 					if(kvp.Key=="guaiid"){
-						mail_d.guaiid=System.Convert.ToInt32(kvp.Value);
+						boss.guaiid=System.Convert.ToInt32(kvp.Value);
 					}
 					else if(kvp.Key=="name"){
-						mail_d.name=System.Convert.ToString(kvp.Value);
+						boss.name=System.Convert.ToString(kvp.Value);
 					}
 					else if(kvp.Key=="ziyuanname"){
-						mail_d.ziyuanname=System.Convert.ToString(kvp.Value);
+						boss.ziyuanname=System.Convert.ToString(kvp.Value);
 					}
 					else if(kvp.Key=="num"){
-						mail_d.num=System.Convert.ToInt32(kvp.Value);
+						boss.num=System.Convert.ToInt32(kvp.Value);
 					}
 
 				}
-				GameDataManager.gameData_getboss.Add(mail_d);
+				GameDataManager.gameData_getboss.Add(boss);
 
 
 
