@@ -367,11 +367,11 @@ public partial class GameWWWManager : MonoBehaviour {
 			// the guild list and leaves it empty.
 			if(data["zongmens"]!=null){
 
-				List<object>  l = data["zongmens"] as List<object>;
-				for(int i=0;i<l.Count;i++){
+				List<object>  zongmens = data["zongmens"] as List<object>;
+				for(int i=0;i<zongmens.Count;i++){
 					GameData_zongmen_total zongmen;
 					zongmen=new GameData_zongmen_total();
-					Dictionary<string,object> data1 =l[i]as Dictionary<string,object> ;
+					Dictionary<string,object> data1 =zongmens[i]as Dictionary<string,object> ;
 					foreach(KeyValuePair<string, object> kvp in data1)
 					{
 						if(kvp.Key=="zID"){
