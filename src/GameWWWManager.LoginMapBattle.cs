@@ -313,15 +313,15 @@ public partial class GameWWWManager : MonoBehaviour {
 		
 		if (args != null && args.Length > 0) {
 			
-			List<object> maps = (args [0] as Dictionary<string, object>) ["data"] as List<object>;
+			List<object> fubens = (args [0] as Dictionary<string, object>) ["data"] as List<object>;
 
             GameDataManager.gameData_getFuben = new List<GameData_getFuben>();
 			
-			for(int i = 0; i < maps.Count; ++i) {
+			for(int i = 0; i < fubens.Count; ++i) {
 				
 				GameData_getFuben temp = new GameData_getFuben ();
 				
-				foreach(KeyValuePair<string, object> pair in maps[i] as Dictionary<string, object>){
+				foreach(KeyValuePair<string, object> pair in fubens[i] as Dictionary<string, object>){
 					
 					if(pair.Key == "ID"){
 						temp.id = Convert.ToInt32 (pair.Value);
