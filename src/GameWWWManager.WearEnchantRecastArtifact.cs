@@ -31,34 +31,34 @@ public partial class GameWWWManager : MonoBehaviour
             // message and no reload.
             if (success == 1)
             {
-                var move = data["data"] as Dictionary<string, object>;
+                var zbData = data["data"] as Dictionary<string, object>;
                 GameDataManager.gameData_coinfumowear.success = success;
                 // The same "ID" value fills both id and zhuangbei.zbbagid. Both then flow into the
                 // list entry below.
-                GameDataManager.gameData_coinfumowear.id = Convert.ToInt32(move["ID"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.zbbagid = Convert.ToInt32(move["ID"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.type = Convert.ToInt32(move["type"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.lv = Convert.ToInt32(move["lv"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.fumo = Convert.ToInt32(move["fumo"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.name = Convert.ToString(move["name"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.needlv = Convert.ToInt32(move["needlv"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.tu = Convert.ToString(move["tu"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.buwei = Convert.ToInt32(move["buwei"]);
+                GameDataManager.gameData_coinfumowear.id = Convert.ToInt32(zbData["ID"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.zbbagid = Convert.ToInt32(zbData["ID"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.type = Convert.ToInt32(zbData["type"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.lv = Convert.ToInt32(zbData["lv"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.fumo = Convert.ToInt32(zbData["fumo"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.name = Convert.ToString(zbData["name"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.needlv = Convert.ToInt32(zbData["needlv"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.tu = Convert.ToString(zbData["tu"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.buwei = Convert.ToInt32(zbData["buwei"]);
                 // Keys ss1..ss13 map onto indices 0..12, so key ssN goes to index N-1. For
                 // example, "ss10" lands in skillStr[9].
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[0] = Convert.ToString(move["ss1"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[1] = Convert.ToString(move["ss2"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[2] = Convert.ToString(move["ss3"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[3] = Convert.ToString(move["ss4"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[4] = Convert.ToString(move["ss5"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[5] = Convert.ToString(move["ss6"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[6] = Convert.ToString(move["ss7"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[7] = Convert.ToString(move["ss8"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[8] = Convert.ToString(move["ss9"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[9] = Convert.ToString(move["ss10"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[10] = Convert.ToString(move["ss11"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[11] = Convert.ToString(move["ss12"]);
-                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[12] = Convert.ToString(move["ss13"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[0] = Convert.ToString(zbData["ss1"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[1] = Convert.ToString(zbData["ss2"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[2] = Convert.ToString(zbData["ss3"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[3] = Convert.ToString(zbData["ss4"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[4] = Convert.ToString(zbData["ss5"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[5] = Convert.ToString(zbData["ss6"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[6] = Convert.ToString(zbData["ss7"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[7] = Convert.ToString(zbData["ss8"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[8] = Convert.ToString(zbData["ss9"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[9] = Convert.ToString(zbData["ss10"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[10] = Convert.ToString(zbData["ss11"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[11] = Convert.ToString(zbData["ss12"]);
+                GameDataManager.gameData_coinfumowear.zhuangbei.skillStr[12] = Convert.ToString(zbData["ss13"]);
                
                 // The list is patched only while the gear panel is open, because the slot to
                 // replace comes from that panel's selection.
@@ -164,31 +164,31 @@ public partial class GameWWWManager : MonoBehaviour
             int success = Convert.ToInt32(data["success"]);
             if (success == 1)
             {
-                var move = data["data"] as Dictionary<string, object>;
+                var zbData = data["data"] as Dictionary<string, object>;
                 GameDataManager.gameData_diamondfumowear.success = success;
                 // "ID" fills both id and zhuangbei.zbbagid.
-                GameDataManager.gameData_diamondfumowear.id = Convert.ToInt32(move["ID"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.zbbagid = Convert.ToInt32(move["ID"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.type = Convert.ToInt32(move["type"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.lv = Convert.ToInt32(move["lv"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.fumo = Convert.ToInt32(move["fumo"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.name = Convert.ToString(move["name"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.needlv = Convert.ToInt32(move["needlv"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.tu = Convert.ToString(move["tu"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.buwei = Convert.ToInt32(move["buwei"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[0] = Convert.ToString(move["ss1"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[1] = Convert.ToString(move["ss2"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[2] = Convert.ToString(move["ss3"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[3] = Convert.ToString(move["ss4"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[4] = Convert.ToString(move["ss5"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[5] = Convert.ToString(move["ss6"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[6] = Convert.ToString(move["ss7"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[7] = Convert.ToString(move["ss8"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[8] = Convert.ToString(move["ss9"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[9] = Convert.ToString(move["ss10"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[10] = Convert.ToString(move["ss11"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[11] = Convert.ToString(move["ss12"]);
-                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[12] = Convert.ToString(move["ss13"]);
+                GameDataManager.gameData_diamondfumowear.id = Convert.ToInt32(zbData["ID"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.zbbagid = Convert.ToInt32(zbData["ID"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.type = Convert.ToInt32(zbData["type"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.lv = Convert.ToInt32(zbData["lv"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.fumo = Convert.ToInt32(zbData["fumo"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.name = Convert.ToString(zbData["name"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.needlv = Convert.ToInt32(zbData["needlv"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.tu = Convert.ToString(zbData["tu"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.buwei = Convert.ToInt32(zbData["buwei"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[0] = Convert.ToString(zbData["ss1"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[1] = Convert.ToString(zbData["ss2"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[2] = Convert.ToString(zbData["ss3"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[3] = Convert.ToString(zbData["ss4"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[4] = Convert.ToString(zbData["ss5"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[5] = Convert.ToString(zbData["ss6"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[6] = Convert.ToString(zbData["ss7"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[7] = Convert.ToString(zbData["ss8"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[8] = Convert.ToString(zbData["ss9"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[9] = Convert.ToString(zbData["ss10"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[10] = Convert.ToString(zbData["ss11"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[11] = Convert.ToString(zbData["ss12"]);
+                GameDataManager.gameData_diamondfumowear.zhuangbei.skillStr[12] = Convert.ToString(zbData["ss13"]);
                
                 if (uiRoot.transform.Find("Panel_ui_4_gear(Clone)") != null)
                 {
@@ -273,30 +273,30 @@ public partial class GameWWWManager : MonoBehaviour
             int success = Convert.ToInt32(data["success"]);
             if (success == 1)
             {
-                var move = data["data"] as Dictionary<string, object>;
+                var zbData = data["data"] as Dictionary<string, object>;
                 GameDataManager.gameData_chongzhuwear.success = success;
-                GameDataManager.gameData_chongzhuwear.id = Convert.ToInt32(move["ID"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.zbbagid = Convert.ToInt32(move["ID"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.type = Convert.ToInt32(move["type"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.lv = Convert.ToInt32(move["lv"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.fumo = Convert.ToInt32(move["fumo"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.name = Convert.ToString(move["name"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.needlv = Convert.ToInt32(move["needlv"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.tu = Convert.ToString(move["tu"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.buwei = Convert.ToInt32(move["buwei"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[0] = Convert.ToString(move["ss1"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[1] = Convert.ToString(move["ss2"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[2] = Convert.ToString(move["ss3"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[3] = Convert.ToString(move["ss4"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[4] = Convert.ToString(move["ss5"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[5] = Convert.ToString(move["ss6"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[6] = Convert.ToString(move["ss7"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[7] = Convert.ToString(move["ss8"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[8] = Convert.ToString(move["ss9"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[9] = Convert.ToString(move["ss10"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[10] = Convert.ToString(move["ss11"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[11] = Convert.ToString(move["ss12"]);
-                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[12] = Convert.ToString(move["ss13"]);
+                GameDataManager.gameData_chongzhuwear.id = Convert.ToInt32(zbData["ID"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.zbbagid = Convert.ToInt32(zbData["ID"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.type = Convert.ToInt32(zbData["type"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.lv = Convert.ToInt32(zbData["lv"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.fumo = Convert.ToInt32(zbData["fumo"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.name = Convert.ToString(zbData["name"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.needlv = Convert.ToInt32(zbData["needlv"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.tu = Convert.ToString(zbData["tu"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.buwei = Convert.ToInt32(zbData["buwei"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[0] = Convert.ToString(zbData["ss1"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[1] = Convert.ToString(zbData["ss2"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[2] = Convert.ToString(zbData["ss3"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[3] = Convert.ToString(zbData["ss4"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[4] = Convert.ToString(zbData["ss5"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[5] = Convert.ToString(zbData["ss6"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[6] = Convert.ToString(zbData["ss7"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[7] = Convert.ToString(zbData["ss8"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[8] = Convert.ToString(zbData["ss9"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[9] = Convert.ToString(zbData["ss10"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[10] = Convert.ToString(zbData["ss11"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[11] = Convert.ToString(zbData["ss12"]);
+                GameDataManager.gameData_chongzhuwear.zhuangbei.skillStr[12] = Convert.ToString(zbData["ss13"]);
                
                 if (uiRoot.transform.Find("Panel_ui_4_gear(Clone)") != null)
                 {
@@ -378,30 +378,30 @@ public partial class GameWWWManager : MonoBehaviour
             int success = Convert.ToInt32(data["success"]);
             if (success == 1)
             {
-                var move = data["data"] as Dictionary<string, object>;
+                var zbData = data["data"] as Dictionary<string, object>;
                 GameDataManager.gameData_duanzaowear.success = success;
-                GameDataManager.gameData_duanzaowear.id = Convert.ToInt32(move["ID"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.zbbagid = Convert.ToInt32(move["ID"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.type = Convert.ToInt32(move["type"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.lv = Convert.ToInt32(move["lv"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.fumo = Convert.ToInt32(move["fumo"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.name = Convert.ToString(move["name"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.needlv = Convert.ToInt32(move["needlv"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.tu = Convert.ToString(move["tu"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.buwei = Convert.ToInt32(move["buwei"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[0] = Convert.ToString(move["ss1"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[1] = Convert.ToString(move["ss2"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[2] = Convert.ToString(move["ss3"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[3] = Convert.ToString(move["ss4"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[4] = Convert.ToString(move["ss5"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[5] = Convert.ToString(move["ss6"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[6] = Convert.ToString(move["ss7"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[7] = Convert.ToString(move["ss8"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[8] = Convert.ToString(move["ss9"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[9] = Convert.ToString(move["ss10"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[10] = Convert.ToString(move["ss11"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[11] = Convert.ToString(move["ss12"]);
-                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[12] = Convert.ToString(move["ss13"]);
+                GameDataManager.gameData_duanzaowear.id = Convert.ToInt32(zbData["ID"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.zbbagid = Convert.ToInt32(zbData["ID"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.type = Convert.ToInt32(zbData["type"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.lv = Convert.ToInt32(zbData["lv"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.fumo = Convert.ToInt32(zbData["fumo"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.name = Convert.ToString(zbData["name"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.needlv = Convert.ToInt32(zbData["needlv"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.tu = Convert.ToString(zbData["tu"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.buwei = Convert.ToInt32(zbData["buwei"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[0] = Convert.ToString(zbData["ss1"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[1] = Convert.ToString(zbData["ss2"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[2] = Convert.ToString(zbData["ss3"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[3] = Convert.ToString(zbData["ss4"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[4] = Convert.ToString(zbData["ss5"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[5] = Convert.ToString(zbData["ss6"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[6] = Convert.ToString(zbData["ss7"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[7] = Convert.ToString(zbData["ss8"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[8] = Convert.ToString(zbData["ss9"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[9] = Convert.ToString(zbData["ss10"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[10] = Convert.ToString(zbData["ss11"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[11] = Convert.ToString(zbData["ss12"]);
+                GameDataManager.gameData_duanzaowear.zhuangbei.skillStr[12] = Convert.ToString(zbData["ss13"]);
 
                 
                 if (uiRoot.transform.Find("Panel_ui_4_gear(Clone)") != null)
