@@ -295,18 +295,18 @@ public partial class GameWWWManager : MonoBehaviour {
         HideServerBlock();
         if(args != null && args.Length > 0) {
             Dictionary<string, object> dicC = args[0] as Dictionary<string, object>;
-            // "data" must be an array. If it is not, dicData is null and dicData.Count throws.
-            List<object> dicData = dicC["data"] as List<object>;
+            // "data" must be an array. If it is not, zbshopList is null and zbshopList.Count throws.
+            List<object> zbshopList = dicC["data"] as List<object>;
             // The list is replaced only inside the args check. An empty reply keeps the previous
             // list instead of clearing it.
             GameDataManager.gameData_getzbshop = new List<GameData_zbshop>(); 
             
-            for(int i = 0; i < dicData.Count; i++) {
+            for(int i = 0; i < zbshopList.Count; i++) {
                 GameData_zbshop _zbshop;
                 _zbshop = new GameData_zbshop();
                 // Slots whose ss key is absent in an entry stay null.
                 _zbshop.skillStr = new string[13];
-                Dictionary<string, object> dicDataChild = dicData[i] as Dictionary<string, object>;
+                Dictionary<string, object> dicDataChild = zbshopList[i] as Dictionary<string, object>;
                 // Walks the entry's keys instead of indexing them. Missing keys leave their field
                 // at its default, and unknown keys are ignored. Matching is exact and
                 // case-sensitive.
@@ -419,15 +419,15 @@ public partial class GameWWWManager : MonoBehaviour {
         HideServerBlock();
         if(args != null && args.Length > 0) {
             Dictionary<string, object> dicC = args[0] as Dictionary<string, object>;
-            List<object> dicData = dicC["data"] as List<object>;
+            List<object> jifenzbShopList = dicC["data"] as List<object>;
             // As with the zb shop list, this is replaced only when args is non-empty.
             GameDataManager.gameData_getjifenzbShop = new List<GameData_zbshop>(); 
             
-            for(int i = 0; i < dicData.Count; i++) {
+            for(int i = 0; i < jifenzbShopList.Count; i++) {
                 GameData_zbshop _zbshop;
                 _zbshop = new GameData_zbshop();
                 _zbshop.skillStr = new string[13];
-                Dictionary<string, object> dicDataChild = dicData[i] as Dictionary<string, object>;
+                Dictionary<string, object> dicDataChild = jifenzbShopList[i] as Dictionary<string, object>;
                 foreach(KeyValuePair<string, object> kvp in dicDataChild) {
                     if(kvp.Key == "price") {
                         _zbshop.price = Convert.ToInt32(kvp.Value);
