@@ -265,12 +265,12 @@ public partial class GameWWWManager : MonoBehaviour {
         if(args != null && args.Length > 0) {
             // args[0] must be an object holding a "data" object. Otherwise the as-cast gives null
             // and the indexing throws.
-            Dictionary<string, object> dicC = (args[0] as Dictionary<string, object>)["data"] as Dictionary<string, object>;
-            int success = Convert.ToInt32(dicC["success"]);
+            Dictionary<string, object> data = (args[0] as Dictionary<string, object>)["data"] as Dictionary<string, object>;
+            int success = Convert.ToInt32(data["success"]);
             if(success == 1) {
                 GameDataManager.gameData_fenjie.success = success;
-                GameDataManager.gameData_fenjie.zbbagid = Convert.ToInt32(dicC["zbbagid"]);
-                GameDataManager.gameData_fenjie.coinsEarn = Convert.ToInt32(dicC["coinsEarn"]);
+                GameDataManager.gameData_fenjie.zbbagid = Convert.ToInt32(data["zbbagid"]);
+                GameDataManager.gameData_fenjie.coinsEarn = Convert.ToInt32(data["coinsEarn"]);
                 
                 
                 // The bag is requested again because the item leaves it. The panel refresh below
@@ -281,7 +281,7 @@ public partial class GameWWWManager : MonoBehaviour {
 
             } else if(success == 0) {
                 GameDataManager.gameData_fenjie.success = success;
-                GamePlay_Panel.ShowPopInfo(Convert.ToString(dicC["err"]));
+                GamePlay_Panel.ShowPopInfo(Convert.ToString(data["err"]));
             }
         }
     }
@@ -294,9 +294,9 @@ public partial class GameWWWManager : MonoBehaviour {
     public static void Res_getzbshopRes(Socket socket, Packet packet, params object[] args) {
         HideServerBlock();
         if(args != null && args.Length > 0) {
-            Dictionary<string, object> dicC = args[0] as Dictionary<string, object>;
+            Dictionary<string, object> dic_all = args[0] as Dictionary<string, object>;
             // "data" must be an array. If it is not, zbshopList is null and zbshopList.Count throws.
-            List<object> zbshopList = dicC["data"] as List<object>;
+            List<object> zbshopList = dic_all["data"] as List<object>;
             // The list is replaced only inside the args check. An empty reply keeps the previous
             // list instead of clearing it.
             GameDataManager.gameData_getzbshop = new List<GameData_zbshop>(); 
@@ -418,8 +418,8 @@ public partial class GameWWWManager : MonoBehaviour {
     public static void Res_getjifenzbShopRes(Socket socket, Packet packet, params object[] args) {
         HideServerBlock();
         if(args != null && args.Length > 0) {
-            Dictionary<string, object> dicC = args[0] as Dictionary<string, object>;
-            List<object> jifenzbShopList = dicC["data"] as List<object>;
+            Dictionary<string, object> dic_all = args[0] as Dictionary<string, object>;
+            List<object> jifenzbShopList = dic_all["data"] as List<object>;
             // As with the zb shop list, this is replaced only when args is non-empty.
             GameDataManager.gameData_getjifenzbShop = new List<GameData_zbshop>(); 
             
@@ -537,20 +537,20 @@ public partial class GameWWWManager : MonoBehaviour {
         // purchase.
         GameDataManager.gameData_buyzb.zhuangbei.skillStr = new string[13];
         if(args != null && args.Length > 0) {
-            Dictionary<string, object> dicC = (args[0] as Dictionary<string, object>)["data"] as Dictionary<string, object>;
-            int success = Convert.ToInt32(dicC["success"]);
+            Dictionary<string, object> data = (args[0] as Dictionary<string, object>)["data"] as Dictionary<string, object>;
+            int success = Convert.ToInt32(data["success"]);
             if(success == 1) {
                 // zbbagid comes from data, apart from zb.ID below, and both are kept.
-                GameDataManager.gameData_buyzb.zbbagid = Convert.ToInt32(dicC["zbbagid"]);
-                GameDataManager.gameData_buyzb.price = Convert.ToInt32(dicC["price"]);
+                GameDataManager.gameData_buyzb.zbbagid = Convert.ToInt32(data["zbbagid"]);
+                GameDataManager.gameData_buyzb.price = Convert.ToInt32(data["price"]);
                 // Re-reads the key already parsed above, so the stored value is 1 on this path.
-                GameDataManager.gameData_buyzb.success = Convert.ToInt32(dicC["success"]);
+                GameDataManager.gameData_buyzb.success = Convert.ToInt32(data["success"]);
 
 
 
                 // The item must be an object under "zb". A null here throws at the first read,
                 // after zbbagid, price and success are stored.
-                Dictionary<string, object> dic = dicC["zb"] as Dictionary<string, object>;
+                Dictionary<string, object> dic = data["zb"] as Dictionary<string, object>;
 
 
                 GameDataManager.gameData_buyzb.zhuangbei.ID = Convert.ToInt32(dic["ID"]);
@@ -581,7 +581,7 @@ public partial class GameWWWManager : MonoBehaviour {
             } else if(success == 0) {
                 // Only the server's text is shown. gameData_buyzb.success is not set in this
                 // branch, so it keeps the fresh object's default.
-                GamePlay_Panel.ShowPopInfo(Convert.ToString(dicC["err"]));
+                GamePlay_Panel.ShowPopInfo(Convert.ToString(data["err"]));
             }
         }
     }
