@@ -360,7 +360,7 @@ public partial class GameWWWManager : MonoBehaviour {
                     // entry without a name key is dropped. A null entry never reaches this check.
                     if (newdata.name != null && newdata.name != "") {
                         GameDataManager.gameData_rankpk.player.Add(newdata);
-                        int index2 = GameDataManager.gameData_rankpk.player.Count - 1;
+                        int playerIndex = GameDataManager.gameData_rankpk.player.Count - 1;
                         for (int i = 0; i < 6; i++) {
                             // The 13 strings are copied out before the next line replaces the
                             // slot's array. They are written back after the slot is reassigned, so
@@ -369,10 +369,10 @@ public partial class GameWWWManager : MonoBehaviour {
                             for (int iStr = 0; iStr < 13; iStr++) {
                                 tmpStr[iStr] = newdata.zb[i].skillStr[iStr];
                             }
-                            GameDataManager.gameData_rankpk.player[index2].zb[i].skillStr = new string[13];
-                            GameDataManager.gameData_rankpk.player[index2].zb[i] = newdata.zb[i];
+                            GameDataManager.gameData_rankpk.player[playerIndex].zb[i].skillStr = new string[13];
+                            GameDataManager.gameData_rankpk.player[playerIndex].zb[i] = newdata.zb[i];
                             for (int iStr = 0; iStr < 13; iStr++) {
-                                GameDataManager.gameData_rankpk.player[index2].zb[i].skillStr[iStr] = tmpStr[iStr];
+                                GameDataManager.gameData_rankpk.player[playerIndex].zb[i].skillStr[iStr] = tmpStr[iStr];
                             }
                         }
                     }
@@ -604,7 +604,7 @@ public partial class GameWWWManager : MonoBehaviour {
                     if (newdata.name != null && newdata.name != "") {
                         GameDataManager.gameData_ranklv.player.Add(newdata);
 
-                        int index2 = GameDataManager.gameData_ranklv.player.Count - 1;
+                        int playerIndex = GameDataManager.gameData_ranklv.player.Count - 1;
                         for (int i=0;i<6;i++)
                         {
                             // Same save-and-restore as on the combat board. The strings are taken
@@ -614,11 +614,11 @@ public partial class GameWWWManager : MonoBehaviour {
                             {
                                 tmpStr[iStr] = newdata.zb[i].skillStr[iStr];
                             }
-                            GameDataManager.gameData_ranklv.player[index2].zb[i].skillStr = new string[13];
-                            GameDataManager.gameData_ranklv.player[index2].zb[i] = newdata.zb[i];
+                            GameDataManager.gameData_ranklv.player[playerIndex].zb[i].skillStr = new string[13];
+                            GameDataManager.gameData_ranklv.player[playerIndex].zb[i] = newdata.zb[i];
                             for (int iStr = 0; iStr < 13; iStr++)
                             {
-                                GameDataManager.gameData_ranklv.player[index2].zb[i].skillStr[iStr] = tmpStr[iStr];
+                                GameDataManager.gameData_ranklv.player[playerIndex].zb[i].skillStr[iStr] = tmpStr[iStr];
                             }
                         }
                     }
