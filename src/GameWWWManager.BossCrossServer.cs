@@ -113,19 +113,19 @@ public partial class GameWWWManager : MonoBehaviour
 							// Unlike the round's own fields, every skill key is read with an
 							// indexer. If any of id, name, level, des, addAttack, isBUFF, BuffSum,
 							// buffTarget, time or mp is missing, a KeyNotFoundException is thrown.
-							Dictionary<string, object> d = item.Value as Dictionary<string, object>;
-							gameData.jineng_id = System.Convert.ToString(d["id"]);
-							gameData.jineng_name = System.Convert.ToString(d["name"]);
-							gameData.jineng_level = System.Convert.ToString(d["level"]);
-							gameData.jineng_des = System.Convert.ToString(d["des"]);
-							gameData.jineng_addAttack = System.Convert.ToString(d["addAttack"]);
-							gameData.jineng_isBUFF = System.Convert.ToString(d["isBUFF"]);
+							Dictionary<string, object> jineng = item.Value as Dictionary<string, object>;
+							gameData.jineng_id = System.Convert.ToString(jineng["id"]);
+							gameData.jineng_name = System.Convert.ToString(jineng["name"]);
+							gameData.jineng_level = System.Convert.ToString(jineng["level"]);
+							gameData.jineng_des = System.Convert.ToString(jineng["des"]);
+							gameData.jineng_addAttack = System.Convert.ToString(jineng["addAttack"]);
+							gameData.jineng_isBUFF = System.Convert.ToString(jineng["isBUFF"]);
 							// The server key is "BuffSum" with a capital B, while its neighbours
 							// start in lower case.
-							gameData.jineng_buffSum = System.Convert.ToString(d["BuffSum"]);
-							gameData.jineng_buffTarget = System.Convert.ToString(d["buffTarget"]);
-							gameData.jineng_time = System.Convert.ToString(d["time"]);
-							gameData.jineng_mp = System.Convert.ToInt32(d["mp"]);
+							gameData.jineng_buffSum = System.Convert.ToString(jineng["BuffSum"]);
+							gameData.jineng_buffTarget = System.Convert.ToString(jineng["buffTarget"]);
+							gameData.jineng_time = System.Convert.ToString(jineng["time"]);
+							gameData.jineng_mp = System.Convert.ToInt32(jineng["mp"]);
 						}
 						else if (item.Key == "shanbi")
 						{
@@ -530,17 +530,17 @@ public partial class GameWWWManager : MonoBehaviour
 						{
 							// Every skill key is required here too. A missing one throws a
 							// KeyNotFoundException.
-							Dictionary<string, object> d = item.Value as Dictionary<string, object>;
-							gameData.jineng_id = System.Convert.ToString(d["id"]);
-							gameData.jineng_name = System.Convert.ToString(d["name"]);
-							gameData.jineng_level = System.Convert.ToString(d["level"]);
-							gameData.jineng_des = System.Convert.ToString(d["des"]);
-							gameData.jineng_addAttack = System.Convert.ToString(d["addAttack"]);
-							gameData.jineng_isBUFF = System.Convert.ToString(d["isBUFF"]);
-							gameData.jineng_buffSum = System.Convert.ToString(d["BuffSum"]);
-							gameData.jineng_buffTarget = System.Convert.ToString(d["buffTarget"]);
-							gameData.jineng_time = System.Convert.ToString(d["time"]);
-                            gameData.jineng_mp = System.Convert.ToInt32(d["mp"]);
+							Dictionary<string, object> jineng = item.Value as Dictionary<string, object>;
+							gameData.jineng_id = System.Convert.ToString(jineng["id"]);
+							gameData.jineng_name = System.Convert.ToString(jineng["name"]);
+							gameData.jineng_level = System.Convert.ToString(jineng["level"]);
+							gameData.jineng_des = System.Convert.ToString(jineng["des"]);
+							gameData.jineng_addAttack = System.Convert.ToString(jineng["addAttack"]);
+							gameData.jineng_isBUFF = System.Convert.ToString(jineng["isBUFF"]);
+							gameData.jineng_buffSum = System.Convert.ToString(jineng["BuffSum"]);
+							gameData.jineng_buffTarget = System.Convert.ToString(jineng["buffTarget"]);
+							gameData.jineng_time = System.Convert.ToString(jineng["time"]);
+                            gameData.jineng_mp = System.Convert.ToInt32(jineng["mp"]);
 						}
 						else if (item.Key == "shanbi")
 						{
