@@ -248,39 +248,39 @@ public partial class GameWWWManager : MonoBehaviour {
         if (args != null && args.Length > 0)
         {
             Dictionary<string, object> data = args[0] as Dictionary<string, object>;
-            Dictionary<string, object> item = (data["data"] as Dictionary<string, object>);
+            Dictionary<string, object> roleStatus = (data["data"] as Dictionary<string, object>);
             // A fresh object replaces the old one, so every key listed below must be present.
             // Indexing a dictionary with a missing key throws KeyNotFoundException.
             GameDataManager.gameData_getrolestatus = new GameData_getrolestatus();
-            GameDataManager.gameData_getrolestatus.id = Convert.ToInt32(item["ID"]);
-            GameDataManager.gameData_getrolestatus.userid = Convert.ToString(item["userid"]);
+            GameDataManager.gameData_getrolestatus.id = Convert.ToInt32(roleStatus["ID"]);
+            GameDataManager.gameData_getrolestatus.userid = Convert.ToString(roleStatus["userid"]);
             // exp and the currency fields are read as Int64. Values above 2147483647 would
             // overflow the ToInt32 calls used for fields like lv and zhiye, where Convert throws
             // OverflowException.
-            GameDataManager.gameData_getrolestatus.exp = Convert.ToInt64(item["exp"]);
-            GameDataManager.gameData_getrolestatus.lv = Convert.ToInt32(item["lv"]);
-            GameDataManager.gameData_getrolestatus.name = Convert.ToString(item["name"]);
-            GameDataManager.gameData_getrolestatus.coin = Convert.ToInt64(item["coin"]);
-            GameDataManager.gameData_getrolestatus.diamond = Convert.ToInt64(item["diamond"]);
-            GameDataManager.gameData_getrolestatus.points = Convert.ToInt64(item["points"]);
-            GameDataManager.gameData_getrolestatus.leichong = Convert.ToInt64(item["leichong"]);
-            GameDataManager.gameData_getrolestatus.zhanli = Convert.ToInt64(item["zhanli"]);
-            GameDataManager.gameData_getrolestatus.tili = Convert.ToInt64(item["tili"]);
-            GameDataManager.gameData_getrolestatus.guizu = Convert.ToInt64(item["guizu"]);
-            GameDataManager.gameData_getrolestatus.wulis = Convert.ToString(item["wulis"]);
-            GameDataManager.gameData_getrolestatus.minjies = Convert.ToString(item["minjies"]);
-            GameDataManager.gameData_getrolestatus.dinglis = Convert.ToString(item["dinglis"]);
-            GameDataManager.gameData_getrolestatus.tizhis = Convert.ToString(item["tizhis"]);
-            GameDataManager.gameData_getrolestatus.gongjis = Convert.ToString(item["gongjis"]);
-            GameDataManager.gameData_getrolestatus.mingzhongs = Convert.ToString(item["mingzhongs"]);
-            GameDataManager.gameData_getrolestatus.qixues = Convert.ToString(item["qixues"]);
-            GameDataManager.gameData_getrolestatus.fangyus = Convert.ToString(item["fangyus"]);
-            GameDataManager.gameData_getrolestatus.shanbis = Convert.ToString(item["shanbis"]);
-            GameDataManager.gameData_getrolestatus.baojis = Convert.ToString(item["baojis"]);
-            GameDataManager.gameData_getrolestatus.jianrens = Convert.ToString(item["jianrens"]);
-            GameDataManager.gameData_getrolestatus.falis = Convert.ToString(item["falis"]);
+            GameDataManager.gameData_getrolestatus.exp = Convert.ToInt64(roleStatus["exp"]);
+            GameDataManager.gameData_getrolestatus.lv = Convert.ToInt32(roleStatus["lv"]);
+            GameDataManager.gameData_getrolestatus.name = Convert.ToString(roleStatus["name"]);
+            GameDataManager.gameData_getrolestatus.coin = Convert.ToInt64(roleStatus["coin"]);
+            GameDataManager.gameData_getrolestatus.diamond = Convert.ToInt64(roleStatus["diamond"]);
+            GameDataManager.gameData_getrolestatus.points = Convert.ToInt64(roleStatus["points"]);
+            GameDataManager.gameData_getrolestatus.leichong = Convert.ToInt64(roleStatus["leichong"]);
+            GameDataManager.gameData_getrolestatus.zhanli = Convert.ToInt64(roleStatus["zhanli"]);
+            GameDataManager.gameData_getrolestatus.tili = Convert.ToInt64(roleStatus["tili"]);
+            GameDataManager.gameData_getrolestatus.guizu = Convert.ToInt64(roleStatus["guizu"]);
+            GameDataManager.gameData_getrolestatus.wulis = Convert.ToString(roleStatus["wulis"]);
+            GameDataManager.gameData_getrolestatus.minjies = Convert.ToString(roleStatus["minjies"]);
+            GameDataManager.gameData_getrolestatus.dinglis = Convert.ToString(roleStatus["dinglis"]);
+            GameDataManager.gameData_getrolestatus.tizhis = Convert.ToString(roleStatus["tizhis"]);
+            GameDataManager.gameData_getrolestatus.gongjis = Convert.ToString(roleStatus["gongjis"]);
+            GameDataManager.gameData_getrolestatus.mingzhongs = Convert.ToString(roleStatus["mingzhongs"]);
+            GameDataManager.gameData_getrolestatus.qixues = Convert.ToString(roleStatus["qixues"]);
+            GameDataManager.gameData_getrolestatus.fangyus = Convert.ToString(roleStatus["fangyus"]);
+            GameDataManager.gameData_getrolestatus.shanbis = Convert.ToString(roleStatus["shanbis"]);
+            GameDataManager.gameData_getrolestatus.baojis = Convert.ToString(roleStatus["baojis"]);
+            GameDataManager.gameData_getrolestatus.jianrens = Convert.ToString(roleStatus["jianrens"]);
+            GameDataManager.gameData_getrolestatus.falis = Convert.ToString(roleStatus["falis"]);
 
-            GameDataManager.gameData_getrolestatus.zhiye = Convert.ToInt32(item["zhiye"]);
+            GameDataManager.gameData_getrolestatus.zhiye = Convert.ToInt32(roleStatus["zhiye"]);
 
         }
         // This is an else-if chain, so only the first panel found in this order is refreshed. If
