@@ -53,7 +53,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 	public UILabel label_jinengUse_enmey;  //技能名称显示
 	public UILabel lable_jinengDes;        //技能描述显示
 
-	private Vector3[] hitEffectPotion;     //打击特效显示位置
+	private Vector3[] hitEffectPosition;   //打击特效显示位置
 	public UISpriteAnimation me_battleEffect;   //开始进战斗效果
 	public UISpriteAnimation enemy_battleEffect;//开始进战斗效果
 
@@ -259,9 +259,9 @@ public class Panel_ui_2_Battle : MonoBehaviour
 		// Index 0 is the upper popup spot, used when the player attacks; index 1 is the lower
 		// spot, used when the monster attacks. Rebuilding the array on every hit puts both
 		// positions back to these values.
-		hitEffectPotion = new Vector3[2];
-		hitEffectPotion [0] = new Vector3 (-140f, 290f, 0f);
-		hitEffectPotion [1] = new Vector3 (-140f, -180f, 0f);
+		hitEffectPosition = new Vector3[2];
+		hitEffectPosition [0] = new Vector3 (-140f, 290f, 0f);
+		hitEffectPosition [1] = new Vector3 (-140f, -180f, 0f);
 	}
 
 	//设置战斗信息
@@ -514,7 +514,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 			if (GameDataManager.gameData_daguai.zhandou != null && round_current < GameDataManager.gameData_daguai.zhandou.Count && GamePlay_Panel.currentIndex == GamePlay_Panel.null_panel_index) {
 				int shanghai = GameDataManager.gameData_daguai.zhandou [round_current].shanghai;
 				if (GamePlay_Panel.currentIndex == GamePlay_Panel.null_panel_index) {
-					GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, hitEffectPotion[0]);
+					GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, hitEffectPosition[0]);
 				}
 			}	
 		} else if (index == 0) {
@@ -524,7 +524,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 			if (GameDataManager.gameData_daguai.zhandou != null && round_current < GameDataManager.gameData_daguai.zhandou.Count && GamePlay_Panel.currentIndex == GamePlay_Panel.null_panel_index) {
 				int shanghai = GameDataManager.gameData_daguai.zhandou [round_current].shanghai;
 				if (GamePlay_Panel.currentIndex == GamePlay_Panel.null_panel_index) {
-					GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, hitEffectPotion[1]);
+					GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, hitEffectPosition[1]);
 				}
 			}	
 		}
