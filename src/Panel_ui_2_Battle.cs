@@ -393,14 +393,14 @@ public class Panel_ui_2_Battle : MonoBehaviour
 				int skillDamage = GameDataManager.gameData_daguai.zhandou [round_current].shanghai;
 
 				//Show the text
-				string info = GameTextManager.white;
+				string jinengColor = GameTextManager.white;
 				// Any skill other than the basic attack "普攻" has its name shown in yellow and gets
 				// the skill label, description and popup effects.
 				if (jinengName != "普攻") {
-					info = GameTextManager.yellow;
+					jinengColor = GameTextManager.yellow;
 				}
-				string meName = GameTextManager.green;
-				string enemyName = GameTextManager.red;
+				string meColor = GameTextManager.green;
+				string enemyColor = GameTextManager.red;
 
 				//me or enemy attack
 				if (GameDataManager.gameData_daguai.zhandou [round_current].attacker == "g") {
@@ -408,7 +408,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 					// This must run before round_current++ because it reads the damage from the
 					// same zhandou entry.
 					hitEffectTweenStart (1);
-					ShowText (GameTextManager.white + "[" + GameTextManager.yellow +roundCount+ GameTextManager.white + "]" + meName + player_name + GameTextManager.white +"使用了"+info+jinengName +GameTextManager.white + "，造成了" + GameTextManager.purple  + skillDamage + GameTextManager.white +"点伤害"+GameTextManager.white);
+					ShowText (GameTextManager.white + "[" + GameTextManager.yellow +roundCount+ GameTextManager.white + "]" + meColor + player_name + GameTextManager.white +"使用了"+jinengColor+jinengName +GameTextManager.white + "，造成了" + GameTextManager.purple  + skillDamage + GameTextManager.white +"点伤害"+GameTextManager.white);
 
 					if(GameDataManager.gameData_daguai.zhandou[round_current].baoji==true){
 						me_baojiEffect.gameObject.SetActive(true);
@@ -440,7 +440,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 				} else if (GameDataManager.gameData_daguai.zhandou [round_current].attacker == "u") {
 					enemy_healthTween.PlayForward ();
 					hitEffectTweenStart (0);
-					ShowText (GameTextManager.white + "[" + GameTextManager.yellow + roundCount+ GameTextManager.white + "]" +enemyName + enemy_name + GameTextManager.white + "使用了"+info+jinengName  +GameTextManager.white+ "，造成了" + GameTextManager.purple + skillDamage + GameTextManager.white + "点伤害"+GameTextManager.white);
+					ShowText (GameTextManager.white + "[" + GameTextManager.yellow + roundCount+ GameTextManager.white + "]" +enemyColor + enemy_name + GameTextManager.white + "使用了"+jinengColor+jinengName  +GameTextManager.white+ "，造成了" + GameTextManager.purple + skillDamage + GameTextManager.white + "点伤害"+GameTextManager.white);
 
 					if(GameDataManager.gameData_daguai.zhandou[round_current].baoji==true){
 						enemy_baojiEffect.gameObject.SetActive(true);
