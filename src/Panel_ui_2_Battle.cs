@@ -343,8 +343,8 @@ public class Panel_ui_2_Battle : MonoBehaviour
 				int roundCount = round_current / 2 + 1;
 				int me_g_hp = GameDataManager.gameData_daguai.zhandou [round_current].g_hp;
 				int me_g_mp = GameDataManager.gameData_daguai.zhandou [round_current].g_mp;
-				int me_u_hp = GameDataManager.gameData_daguai.zhandou [round_current].u_hp;
-				int me_u_mp = GameDataManager.gameData_daguai.zhandou [round_current].u_mp;
+				int enemy_u_hp = GameDataManager.gameData_daguai.zhandou [round_current].u_hp;
+				int enemy_u_mp = GameDataManager.gameData_daguai.zhandou [round_current].u_mp;
 
 				int me_init_hp = GameDataManager.gameData_daguai.init_me_hp;
 				int me_init_mp = GameDataManager.gameData_daguai.init_me_mp;
@@ -365,17 +365,17 @@ public class Panel_ui_2_Battle : MonoBehaviour
 					me_init_mp = me_g_mp;
 				}
 
-				if (me_u_hp < 0) {
-					me_u_hp = 0;
+				if (enemy_u_hp < 0) {
+					enemy_u_hp = 0;
 				}
-				if (me_u_mp < 0) {
-					me_u_mp = 0;
+				if (enemy_u_mp < 0) {
+					enemy_u_mp = 0;
 				}
-				if (me_u_hp > enemy_init_hp) {
-					enemy_init_hp = me_u_hp;
+				if (enemy_u_hp > enemy_init_hp) {
+					enemy_init_hp = enemy_u_hp;
 				}
-				if (me_u_mp > enemy_init_mp) {
-					enemy_init_mp = me_u_mp;
+				if (enemy_u_mp > enemy_init_mp) {
+					enemy_init_mp = enemy_u_mp;
 				}
 
 				// The bars shrink by scaling only x, so a value of 0.25 shows a quarter-filled
@@ -383,8 +383,8 @@ public class Panel_ui_2_Battle : MonoBehaviour
 				me_health_bar.localScale = new Vector3 ((float)me_g_hp / (float)me_init_hp, 1f, 1f);
 				me_mana_bar.localScale = new Vector3 ((float)me_g_mp / (float)me_init_mp, 1f, 1f);
 
-				enemy_health_bar.localScale = new Vector3 ((float)me_u_hp / (float)enemy_init_hp, 1f, 1f);
-				enemy_mana_bar.localScale = new Vector3 ((float)me_u_mp / (float)enemy_init_mp, 1f, 1f);
+				enemy_health_bar.localScale = new Vector3 ((float)enemy_u_hp / (float)enemy_init_hp, 1f, 1f);
+				enemy_mana_bar.localScale = new Vector3 ((float)enemy_u_mp / (float)enemy_init_mp, 1f, 1f);
 
 				string player_name = GameDataManager.GetUserAccount ();
 				string enemy_name = GameDataManager.gameData_daguai.init_guai_name;
