@@ -1088,12 +1088,12 @@ public class Panel_ui_2_Battle : MonoBehaviour
 	//获得的装备和道具进行短提示
 	private void ShowRewardPopUI(){
 		string str= "";
-		int num1 = 0;
-		int num2 = 0;
+		int zbCount = 0;
+		int daojuCount = 0;
 
 		// Lines are joined with "\r\n", with no separator after the last line. A separator goes
 		// between gear and items only when both exist. For example, 2 gear and 1 item give three
-		// lines and num 3.
+		// lines and lineCount 3.
 		if (GameDataManager.gameData_daguai.jiangli.zb != null && GameDataManager.gameData_daguai.jiangli.zb.Count>0) {
 			for (int i = 0; i < GameDataManager.gameData_daguai.jiangli.zb.Count; i++) {
 				GameData_jiangli_zb jiangli = GameDataManager.gameData_daguai.jiangli.zb [i];
@@ -1103,11 +1103,11 @@ public class Panel_ui_2_Battle : MonoBehaviour
 				if(i+1<GameDataManager.gameData_daguai.jiangli.zb.Count){
 					str=str+"\r\n";
 				}
-				num1++;
+				zbCount++;
 			}
 		}
 		if (GameDataManager.gameData_daguai.jiangli.daoju != null && GameDataManager.gameData_daguai.jiangli.daoju.Count>0) {
-			if(num1>0){
+			if(zbCount>0){
 				str=str+"\r\n";
 			}
 			for (int i = 0; i < GameDataManager.gameData_daguai.jiangli.daoju.Count; i++) {
@@ -1116,12 +1116,12 @@ public class Panel_ui_2_Battle : MonoBehaviour
 				if(i+1<GameDataManager.gameData_daguai.jiangli.daoju.Count){
 					str=str+"\r\n";
 				}
-				num2++;
+				daojuCount++;
 			}
 		}
-		int num = num1+num2;
-		if (num > 0) {
-			GamePlay_Panel.ShowPopInfo(str,num);
+		int lineCount = zbCount+daojuCount;
+		if (lineCount > 0) {
+			GamePlay_Panel.ShowPopInfo(str,lineCount);
 		}
 	}
 
