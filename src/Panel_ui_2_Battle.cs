@@ -563,9 +563,9 @@ public class Panel_ui_2_Battle : MonoBehaviour
 	}
 
 	//显示文字内容
-	private void ShowText (string temp)
+	private void ShowText (string text)
 	{
-		Buluo_News_Label.AddText (temp);
+		Buluo_News_Label.AddText (text);
 	}
 
 	//显示奖励
