@@ -250,7 +250,7 @@ public class GamePlay_Panel : MonoBehaviour
         { 
             // The previous index has to be saved before it is overwritten, because it decides the
             // sub-mode passed to SetInfo.
-            int tempCurrentIndex = currentIndex; 
+            int previousIndex = currentIndex; 
             currentIndex = 1; 
             SetPanelActive(currentIndex);
 
@@ -268,11 +268,11 @@ public class GamePlay_Panel : MonoBehaviour
 
             // Sub-mode 0 is used when no screen was open (-1). Sub-mode 1 is used when any screen
             // or -2 was open. Any other negative value leaves the default.
-            if (tempCurrentIndex == -1) // 当前没有面板打开时
+            if (previousIndex == -1) // 当前没有面板打开时
             {
                 UI.GetComponent<Panel_ui_1_tiejiangpu>().SetInfo(0);
             }
-            else if (tempCurrentIndex == -2 || tempCurrentIndex >= 0) // 当前有面板打开(当前没有选择装备)
+            else if (previousIndex == -2 || previousIndex >= 0) // 当前有面板打开(当前没有选择装备)
             {
                 UI.GetComponent<Panel_ui_1_tiejiangpu>().SetInfo(1);
             }
@@ -477,7 +477,7 @@ public class GamePlay_Panel : MonoBehaviour
     {
         if (currentIndex != 6)
         { 
-            int tempCurrentIndex = currentIndex;
+            int previousIndex = currentIndex;
             currentIndex = 6;
             
             
@@ -495,11 +495,11 @@ public class GamePlay_Panel : MonoBehaviour
             UI.transform.localScale = new Vector3(1.4f, 1.4f, 1.4f);
             UI.transform.localPosition = new Vector3(380, -50, 0);
 
-            if (tempCurrentIndex == -1 || tempCurrentIndex >= 0)
+            if (previousIndex == -1 || previousIndex >= 0)
             {
                 UI.GetComponent<Panel_ui_7_auction>().SetInfo(0);
             }
-            else if (tempCurrentIndex == -2)
+            else if (previousIndex == -2)
             {
                 UI.GetComponent<Panel_ui_7_auction>().SetInfo(1);
             }
@@ -528,7 +528,7 @@ public class GamePlay_Panel : MonoBehaviour
     {
         if (currentIndex != 7)
         {
-            int tempCurrentIndex = currentIndex;
+            int previousIndex = currentIndex;
             currentIndex = 7;
             
             
@@ -546,11 +546,11 @@ public class GamePlay_Panel : MonoBehaviour
             UI.transform.localScale = new Vector3(1.4f, 1.4f, 1.4f);
             UI.transform.localPosition = new Vector3(380, -50, 0);
 
-            if (tempCurrentIndex == -1) // 当前没有面板打开时
+            if (previousIndex == -1) // 当前没有面板打开时
             {
                 UI.GetComponent<Panel_ui_8_shop>().SetInfo(0);
             }
-            else if (tempCurrentIndex == -2 || tempCurrentIndex >= 0) // 当前有面板打开(当前没有选择商品)
+            else if (previousIndex == -2 || previousIndex >= 0) // 当前有面板打开(当前没有选择商品)
             {
                 UI.GetComponent<Panel_ui_8_shop>().SetInfo(1);
             }
