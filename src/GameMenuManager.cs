@@ -66,8 +66,7 @@ public class GameMenuManager : MonoBehaviour
         {
             // Server buttons are wired by method name, so button i calls ClickBtn_server_(i+1).
             // Each of those methods must exist, and there must be no more buttons than methods.
-            int t = i + 1;
-            this.btn_server[i].onClick.Add(new EventDelegate(this, "ClickBtn_server_" + t));
+            this.btn_server[i].onClick.Add(new EventDelegate(this, "ClickBtn_server_" + (i + 1)));
         }
         
 
