@@ -58,7 +58,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 	public UILabel label_jinengUse_enmey;
 	public UILabel lable_jinengDes;
 
-	Vector3[] hitEffectPotion;//飘血效果的数组
+	Vector3[] hitEffectPosition;//飘血效果的数组
 
 	public UISpriteAnimation me_battleEffect;//玩家战斗胜利效果
 	public UISpriteAnimation enemy_battleEffect;//怪物战斗立即效果
@@ -126,9 +126,9 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 	private void SetPotionNum()
 	{
 		// Slot 0 is where damage floats when attacker is "g", slot 1 when it is "u".
-		hitEffectPotion = new Vector3[2];
-		hitEffectPotion[0] = new Vector3(-140, 290, 0);
-		hitEffectPotion[1] = new Vector3(-140, -180, 0);
+		hitEffectPosition = new Vector3[2];
+		hitEffectPosition[0] = new Vector3(-140, 290, 0);
+		hitEffectPosition[1] = new Vector3(-140, -180, 0);
 	}
 	private void SetBattleInformation()
 	{
@@ -433,7 +433,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 				int shanghai = GameDataManager.gameData_kuangBattle.zhandou[round_current].shanghai;
 				if (GamePlay_Panel.currentIndex == 13)
 				{
-					GamePlay_Panel.ShowPopInfoNum("-" + shanghai, hitEffectPotion[0]);
+					GamePlay_Panel.ShowPopInfoNum("-" + shanghai, hitEffectPosition[0]);
 				}
 			}
 		}
@@ -445,7 +445,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 				int shanghai = GameDataManager.gameData_kuangBattle.zhandou[round_current].shanghai;
 				if (GamePlay_Panel.currentIndex == 13)
 				{
-					GamePlay_Panel.ShowPopInfoNum("-" + shanghai, hitEffectPotion[1]);
+					GamePlay_Panel.ShowPopInfoNum("-" + shanghai, hitEffectPosition[1]);
 				}
 			}
 

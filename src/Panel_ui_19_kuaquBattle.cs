@@ -52,7 +52,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
     public UILabel label_jinengUse_enmey;
     public UILabel lable_jinengDes;
     private float timeInterval = 0.5f;
-    Vector3[] hitEffectPotion;
+    Vector3[] hitEffectPosition;
 
     public UISpriteAnimation me_battleEffect;
     public UISpriteAnimation enemy_battleEffect;
@@ -150,9 +150,9 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
     {
         // Popup positions are in local UI units. Entry 0 is the upper spot and entry 1 the lower
         // one.
-        hitEffectPotion = new Vector3[2];
-        hitEffectPotion[0] = new Vector3(-140.0f, -135.0f, 0f);
-        hitEffectPotion[1] = new Vector3(-140.0f, -460.0f, 0f);
+        hitEffectPosition = new Vector3[2];
+        hitEffectPosition[0] = new Vector3(-140.0f, -135.0f, 0f);
+        hitEffectPosition[1] = new Vector3(-140.0f, -460.0f, 0f);
     }
 
     void SetBattleInformation()
@@ -515,7 +515,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
                 {
                     // Damage shows at the upper position when the attacker is "g" (index 1), and
                     // at the lower position when it is "u" (index 0).
-                    GamePlay_Panel.ShowPopInfoNum("-" + str_shanghai, hitEffectPotion[0]);
+                    GamePlay_Panel.ShowPopInfoNum("-" + str_shanghai, hitEffectPosition[0]);
                 }
             }
         }
@@ -528,7 +528,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
 
                 if (GamePlay_Panel.currentIndex == 17)
                 {
-                    GamePlay_Panel.ShowPopInfoNum("-" + str_shanghai, hitEffectPotion[1]);
+                    GamePlay_Panel.ShowPopInfoNum("-" + str_shanghai, hitEffectPosition[1]);
                 }
             }
         }
