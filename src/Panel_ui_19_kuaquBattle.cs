@@ -372,7 +372,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
                     string str_enemy = GameDataManager.gameData_kuaquBattle.init_guai_name;
                     string str_jineng = GameDataManager.gameData_kuaquBattle.zhandou[round_current].jineng_name;
                     string str_jinengDes = GameDataManager.gameData_kuaquBattle.zhandou[round_current].jineng_des;
-                    int str_shanghai = GameDataManager.gameData_kuaquBattle.zhandou[round_current].shanghai;
+                    int shanghai = GameDataManager.gameData_kuaquBattle.zhandou[round_current].shanghai;
                     string color_jineng = GameTextManager.white;
                     if (str_jineng != "普攻")
                         color_jineng = GameTextManager.yellow;
@@ -388,7 +388,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
                         ShowText(GameTextManager.white + "[" + GameTextManager.yellow + round_showTemp + GameTextManager.white + "]"
                             + color_g + str_name + GameTextManager.white + "使用了"
                             + color_jineng + str_jineng + GameTextManager.white + "，造成了"
-                            + GameTextManager.purple + str_shanghai + GameTextManager.white + "点伤害"
+                            + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害"
                             + GameTextManager.white
                             );
 
@@ -430,7 +430,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
                         ShowText(GameTextManager.white + "[" + GameTextManager.yellow + round_showTemp + GameTextManager.white + "]"
                             + color_u + str_enemy + GameTextManager.white + "使用了"
                             + color_jineng + str_jineng + GameTextManager.white + "，造成了"
-                            + GameTextManager.purple + str_shanghai + GameTextManager.white + "点伤害"
+                            + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害"
                             + GameTextManager.white
                             );
 
@@ -509,13 +509,13 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
             SetPotionNum();
             if (GameDataManager.gameData_kuaquBattle.zhandou != null && round_current < GameDataManager.gameData_kuaquBattle.zhandou.Count)
             {
-                int str_shanghai = GameDataManager.gameData_kuaquBattle.zhandou[round_current].shanghai;
+                int shanghai = GameDataManager.gameData_kuaquBattle.zhandou[round_current].shanghai;
 
                 if (GamePlay_Panel.currentIndex == 17)
                 {
                     // Damage shows at the upper position when the attacker is "g" (index 1), and
                     // at the lower position when it is "u" (index 0).
-                    GamePlay_Panel.ShowPopInfoNum("-" + str_shanghai, hitEffectPosition[0]);
+                    GamePlay_Panel.ShowPopInfoNum("-" + shanghai, hitEffectPosition[0]);
                 }
             }
         }
@@ -524,11 +524,11 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
             SetPotionNum();
             if (GameDataManager.gameData_kuaquBattle.zhandou != null && round_current < GameDataManager.gameData_kuaquBattle.zhandou.Count)
             {
-                int str_shanghai = GameDataManager.gameData_kuaquBattle.zhandou[round_current].shanghai;
+                int shanghai = GameDataManager.gameData_kuaquBattle.zhandou[round_current].shanghai;
 
                 if (GamePlay_Panel.currentIndex == 17)
                 {
-                    GamePlay_Panel.ShowPopInfoNum("-" + str_shanghai, hitEffectPosition[1]);
+                    GamePlay_Panel.ShowPopInfoNum("-" + shanghai, hitEffectPosition[1]);
                 }
             }
         }
