@@ -297,13 +297,13 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 				string jineng_des= GameDataManager.gameData_kuangBattle.zhandou[round_current].jineng_des;
 				int shanghai = GameDataManager.gameData_kuangBattle.zhandou[round_current].shanghai;
 
-				string tempName_jineng = GameTextManager.white;
+				string color_jineng = GameTextManager.white;
 				if (jineng_name!="普攻")
 				{
-					tempName_jineng = GameTextManager.yellow;
+					color_jineng = GameTextManager.yellow;
 				}
-				string tempName_g = GameTextManager.green;
-				string tempName_u = GameTextManager.red;
+				string color_g = GameTextManager.green;
+				string color_u = GameTextManager.red;
 
 				// Only "g" and "u" are handled. Any other attacker value shows nothing for that
 				// entry, but round_current still advances.
@@ -315,7 +315,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 					// before round_current++.
 					hitEffectTweenStart(1);
 					//显示字体动画
-					ShowText(GameTextManager.white + "[" + GameTextManager.yellow + roundNum + GameTextManager.white + "]" + tempName_g + g_name + GameTextManager.white + "使用了" + tempName_jineng + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
+					ShowText(GameTextManager.white + "[" + GameTextManager.yellow + roundNum + GameTextManager.white + "]" + color_g + g_name + GameTextManager.white + "使用了" + color_jineng + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
 
 					//设置是否暴击
 					if (GameDataManager.gameData_kuangBattle.zhandou[round_current].baoji)
@@ -355,7 +355,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 					enemy_healthTween.PlayForward();
 					hitEffectTweenStart(0);
 					//显示字体动画
-					ShowText(GameTextManager.white + "[" + GameTextManager.yellow+ roundNum + GameTextManager.white + "]" + tempName_u + u_name + GameTextManager.white + "使用了" + tempName_jineng + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
+					ShowText(GameTextManager.white + "[" + GameTextManager.yellow+ roundNum + GameTextManager.white + "]" + color_u + u_name + GameTextManager.white + "使用了" + color_jineng + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
 
 					//设置暴击
 					if (GameDataManager.gameData_kuangBattle.zhandou[round_current].baoji)
