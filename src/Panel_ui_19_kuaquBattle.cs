@@ -127,7 +127,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
     }
 
     int tweenPos_enemyChoice_index = 0;
-    int tweenPos_enemyChoice_num = 0;
+    int enemyChoice_state = 0;
     /// <summary>
     /// Shows one choice card every 0.3s. Once all are shown, state 1 marks the cards as ready.
     /// </summary>
@@ -142,7 +142,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
         }
         else if (tweenPos_enemyChoice_index >= tweenPos_enemyChoice.Length)
         {
-            tweenPos_enemyChoice_num = 1;
+            enemyChoice_state = 1;
         }
     }
 
@@ -202,7 +202,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
     /// </summary>
     void ChooseEnemyInfo(int index)
     {
-        tweenPos_enemyChoice_num = 2;
+        enemyChoice_state = 2;
 
         enemyChosen_guaiid = GameDataManager.gameData_getkuaqu[index].guaiid;
         enemyChosen_name = GameDataManager.gameData_getkuaqu[index].name;
@@ -881,7 +881,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
         // Sends the fight request only when an enemy has been picked (state 2), no fight is
         // playing, the intro text has finished (index 4), and this panel is the active one (17).
         // Moving to state 3 below means the request goes out once per pick.
-        if (tweenPos_enemyChoice_num == 2 && isInBattle == false && battlePrepareIndex >= 4 && GamePlay_Panel.currentIndex == 17)
+        if (enemyChoice_state == 2 && isInBattle == false && battlePrepareIndex >= 4 && GamePlay_Panel.currentIndex == 17)
         {
             time_current = Time.time;
             // Waits at least timeSearch seconds since the last request or since Start.
@@ -906,7 +906,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
 
                 // State 3 stops this block from sending the request again. A new fight is only
                 // requested after the panel is rebuilt through ResetPVPBattle.
-                tweenPos_enemyChoice_num = 3;
+                enemyChoice_state = 3;
             }
         }
     }
