@@ -180,7 +180,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 	void BattleProcess()
 	{
 		//玩家选择了自动战斗
-		if (isInBattle && !isSkipBtnClicked&&GameDataManager.GetAutoBattle()==1)
+		if (isInBattle && !isSkipBtnClicked&&GameDataManager.GetAutoBattle()==GameTextManager.ON)
 		{
 			// With auto battle on, the first call jumps round_current to the end, so playback goes
 			// straight to the result.

@@ -270,7 +270,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
     {
         // With auto battle on, the rest of the log is skipped on the first step. isSkipBtnClicked
         // makes sure this happens only once per fight.
-        if (isInBattle && !isSkipBtnClicked && GameDataManager.GetAutoBattle() == 1)
+        if (isInBattle && !isSkipBtnClicked && GameDataManager.GetAutoBattle() == GameTextManager.ON)
         {
             ClickBtn_skip();
         }
@@ -618,29 +618,29 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
         if (GameDataManager.gameData_kuaquBattle.note != null && GameDataManager.gameData_kuaquBattle.note != "")
         {
             Buluo_News_Label.AddText(GameTextManager.yellow + GameDataManager.gameData_kuaquBattle.note);
-            if (GameDataManager.Get_yijianfenjie_auto_1() == 1)
+            if (GameDataManager.Get_yijianfenjie_auto_1() == GameTextManager.ON)
             {
-                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), 1, 1);
+                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), GameTextManager.ON, GameTextManager.STATUS_STORAGED_VALUE_1);
             }
-            if (GameDataManager.Get_yijianfenjie_auto_2() == 1)
+            if (GameDataManager.Get_yijianfenjie_auto_2() == GameTextManager.ON)
             {
-                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), 1, 2);
+                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), GameTextManager.ON, GameTextManager.STATUS_STORAGED_VALUE_2);
             }
-            if (GameDataManager.Get_yijianfenjie_auto_3() == 1)
+            if (GameDataManager.Get_yijianfenjie_auto_3() == GameTextManager.ON)
             {
-                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), 1, 3);
+                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), GameTextManager.ON, GameTextManager.STATUS_STORAGED_VALUE_3);
             }
-            if (GameDataManager.Get_yijianfenjie_auto_4() == 1)
+            if (GameDataManager.Get_yijianfenjie_auto_4() == GameTextManager.ON)
             {
-                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), 1, 4);
+                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), GameTextManager.ON, GameTextManager.STATUS_STORAGED_VALUE_4);
             }
-            if (GameDataManager.Get_yijianfenjie_auto_5() == 1)
+            if (GameDataManager.Get_yijianfenjie_auto_5() == GameTextManager.ON)
             {
-                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), 1, 5);
+                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), GameTextManager.ON, GameTextManager.STATUS_STORAGED_VALUE_5);
             }
-            if (GameDataManager.Get_yijianfenjie_auto_6() == 1)
+            if (GameDataManager.Get_yijianfenjie_auto_6() == GameTextManager.ON)
             {
-                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), 1, 6);
+                GameWWWManager.Order_yijianfenjie(GameDataManager.GetUserId(), GameTextManager.ON, GameTextManager.STATUS_STORAGED_VALUE_6);
             }
         }
     }
