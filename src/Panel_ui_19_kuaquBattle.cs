@@ -900,9 +900,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
                 time_previous = time_current;
                 isDaguaiOrderSendByPlayer = false; //主播发送的战斗请求
                 
-                int guaiid = enemyChosen_guaiid;
-                int guaileibie = enemyChosen_leibie;
-                GameWWWManager.Order_daguai(GameDataManager.GetUserId(), guaiid, guaileibie);
+                GameWWWManager.Order_daguai(GameDataManager.GetUserId(), enemyChosen_guaiid, enemyChosen_leibie);
 
                 // State 3 stops this block from sending the request again. A new fight is only
                 // requested after the panel is rebuilt through ResetPVPBattle.
