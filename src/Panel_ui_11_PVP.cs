@@ -193,9 +193,9 @@ public class Panel_ui_11_PVP : MonoBehaviour
 	}
 
 	//显示文字内容
-	private void ShowText (string temp)
+	private void ShowText (string text)
 	{
-		Buluo_News_Label.AddText (temp);
+		Buluo_News_Label.AddText (text);
 	}
 
 	//更新经验条和玩家信息

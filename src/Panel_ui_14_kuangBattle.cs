@@ -494,9 +494,9 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 	}
 
 	//显示字体
-	private void ShowText(string temp)
+	private void ShowText(string text)
 	{
-		Buluo_News_Label.AddText(temp);
+		Buluo_News_Label.AddText(text);
 	}
 	private void ShowRewardText()
 	{

@@ -574,9 +574,9 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
         lable_jinengDesEffect.gameObject.SetActive(false);
     }
 
-    private void ShowText(string temp)
+    private void ShowText(string text)
     {
-        Buluo_News_Label.AddText(temp);
+        Buluo_News_Label.AddText(text);
     }
 
     void ShowRewardText()
@@ -857,14 +857,14 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
         }
         else if (battlePrepareIndex == 2)
         {
-            string temp = GameTextManager.white  + "发现了";
+            string text = GameTextManager.white  + "发现了";
             // Every listed enemy name is preceded by a separator, including the first one.
             for (int i = 0; i < GameDataManager.gameData_getkuaqu.Count; i++)
             {
-                temp += (GameTextManager.white) +"，" + GameTextManager.red + GameDataManager.gameData_getkuaqu[i].name;
+                text += (GameTextManager.white) +"，" + GameTextManager.red + GameDataManager.gameData_getkuaqu[i].name;
             }
-            temp += (GameTextManager.white + "。请选择要攻击的敌人。");
-            ShowText(temp);
+            text += (GameTextManager.white + "。请选择要攻击的敌人。");
+            ShowText(text);
             battlePrepareIndex++;
             Invoke("PrepareBattle", 1.0f);
         }
