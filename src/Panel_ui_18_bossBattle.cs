@@ -152,23 +152,19 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	private void BattleProcess()
 	{
 		// With auto battle on, the first tick skips straight to the end so no rounds are animated.
-		bool flag = Panel_ui_18_bossBattle.isInBattle && !this.isSkipBtnClicked && GameDataManager.GetAutoBattle () == 1;
-		if (flag)
+		if (Panel_ui_18_bossBattle.isInBattle && !this.isSkipBtnClicked && GameDataManager.GetAutoBattle () == 1)
 		{
 			this.ClickBtn_skip ();
 		}
-		bool flag2 = Panel_ui_18_bossBattle.battleStatus == 1 || Panel_ui_18_bossBattle.battleStatus == 2 || Panel_ui_18_bossBattle.battleStatus == 3;
-		if (flag2)
+		if (Panel_ui_18_bossBattle.battleStatus == 1 || Panel_ui_18_bossBattle.battleStatus == 2 || Panel_ui_18_bossBattle.battleStatus == 3)
 		{
-			bool flag3 = Panel_ui_18_bossBattle.battleStatus == 1;
-			if (flag3) {
+			if (Panel_ui_18_bossBattle.battleStatus == 1) {
 				this.ShowText (GameTextManager.red + "战斗结束：战斗失败。");
 				this.ShowText (GameTextManager.white + "3秒钟后自动退出");
                 this.RefreshUIData ();
 				base.Invoke ("ResetText", 3f);
 			} else {
-				bool flag4 = Panel_ui_18_bossBattle.battleStatus == 2;
-				if (flag4) {
+				if (Panel_ui_18_bossBattle.battleStatus == 2) {
 					this.ShowText (GameTextManager.green + "战斗结束：战斗胜利!");
 					this.ShowText (GameTextManager.white + "3秒钟后自动退出");
                     this.obj_enemy.SetActive (false);
@@ -179,8 +175,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
                     this.RefreshUIData ();
 					base.Invoke ("ResetText", 3f);
 				} else {
-					bool flag5 = Panel_ui_18_bossBattle.battleStatus == 3;
-					if (flag5)
+					if (Panel_ui_18_bossBattle.battleStatus == 3)
 					{
 						this.ShowText (GameTextManager.red + "战斗结束：回合数太多体力不支，战斗失败。");
 						this.ShowText (GameTextManager.white + "3秒钟后自动退出");
@@ -192,11 +187,9 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 		}
 		else
 		{
-			bool flag7 = GameDataManager.gameData_bossBattle.zhandou != null;
-			if (flag7)
+			if (GameDataManager.gameData_bossBattle.zhandou != null)
 			{
-				bool flag8 = this.round_current < GameDataManager.gameData_bossBattle.zhandou.Count;
-				if (flag8)
+				if (this.round_current < GameDataManager.gameData_bossBattle.zhandou.Count)
 				{
 					// Two entries make one displayed turn. For example, entries 0 and 1 show as
 					// turn [1], and entry 4 shows as turn [3].
@@ -212,46 +205,38 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					// Negative values are clamped to 0 so a bar never gets a negative scale. If a
 					// value is above its starting maximum, the maximum is raised to match, which
 					// keeps the bar scale at 1 or below.
-					bool flag9 = num2 < 0;
-					if (flag9)
+					if (num2 < 0)
 					{
 						num2 = 0;
 					}
-					bool flag10 = num3 < 0;
-					if (flag10)
+					if (num3 < 0)
 					{
 						num3 = 0;
 					}
 					// The g_ values are set against the init_me maxima and drive the player's
 					// bars, while the u_ values drive the boss's bars. An init maximum of 0 that
 					// is never raised leads to a division by zero here.
-					bool flag11 = num2 > num6;
-					if (flag11)
+					if (num2 > num6)
 					{
 						num6 = num2;
 					}
-					bool flag12 = num3 > num7;
-					if (flag12)
+					if (num3 > num7)
 					{
 						num7 = num3;
 					}
-					bool flag13 = num4 < 0;
-					if (flag13)
+					if (num4 < 0)
 					{
 						num4 = 0;
 					}
-					bool flag14 = num5 < 0;
-					if (flag14)
+					if (num5 < 0)
 					{
 						num5 = 0;
 					}
-					bool flag15 = num4 > num8;
-					if (flag15)
+					if (num4 > num8)
 					{
 						num8 = num4;
 					}
-					bool flag16 = num5 > num9;
-					if (flag16)
+					if (num5 > num9)
 					{
 						num9 = num5;
 					}
@@ -267,8 +252,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					string str = GameTextManager.white;
 					// Any skill other than the plain attack is coloured yellow and also gets its
 					// own label, description popup and sound.
-					bool flag17 = jineng_name != "普攻";
-					if (flag17)
+					if (jineng_name != "普攻")
 					{
 						str = GameTextManager.yellow;
 					}
@@ -277,8 +261,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					// When attacker is "g", the player's side plays the hit, crit and dodge
 					// effects and the line is logged under the player's name. When it is "u", the
 					// boss's side does. Any other value only moves the bars.
-					bool flag18 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].attacker == "g";
-					if (flag18)
+					if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].attacker == "g")
 					{
 						this.me_healthTween.PlayForward ();
 						this.hitEffectTweenStart (1);
@@ -304,20 +287,17 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 							"点伤害",
                             GameTextManager.white
 						}));
-						bool baoji = GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji;
-						if (baoji)
+						if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji)
 						{
 							this.me_baojiEffect.gameObject.SetActive (true);
 							this.me_baojiEffect.PlayForward ();
 						}
-						bool shanbi = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanbi;
-						if (shanbi)
+						if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanbi)
 						{
 							this.me_shanbiEffect.gameObject.SetActive (true);
 							this.me_shanbiEffect.PlayForward ();
 						}
-						bool flag19 = jineng_name != "普攻";
-						if (flag19)
+						if (jineng_name != "普攻")
 						{
 							this.label_jinengUse_me.text = jineng_name;
 							this.label_jinengUseEffect_me.gameObject.SetActive (true);
@@ -332,8 +312,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
                             GameSoundManager.playHit_me();
                     }
                     else {
-						bool flag20 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].attacker == "u";
-						if (flag20)
+						if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].attacker == "u")
 						{
 							this.enemy_healthTween.PlayForward ();
 							this.hitEffectTweenStart (0);
@@ -359,20 +338,17 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 								"点伤害",
 								GameTextManager.white
 							}));
-							bool baoji2 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji;
-							if (baoji2)
+							if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji)
 							{
 								this.enemy_baojiEffect.gameObject.SetActive (true);
 								this.enemy_baojiEffect.PlayForward ();
 							}
-							bool shanbi2 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanbi;
-							if (shanbi2)
+							if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanbi)
 							{
 								this.enemy_shanbiEffect.gameObject.SetActive (true);
 								this.enemy_shanbiEffect.PlayForward ();
 							}
-							bool flag21 = jineng_name != "普攻";
-							if (flag21)
+							if (jineng_name != "普攻")
 							{
 								this.label_jinengUse_enmey.text = jineng_name;
 								this.label_jinengUseEffect_enmey.gameObject.SetActive (true);
@@ -396,16 +372,13 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					// Runs once every entry has been replayed. g_win values 1, 2 and 3 become
 					// statuses 2, 1 and 3. Any other value leaves the status at 0, so the result
 					// is never shown and this branch keeps re-checking.
-					bool flag22 = GameDataManager.gameData_bossBattle.g_win == 1;
-					if (flag22) {
+					if (GameDataManager.gameData_bossBattle.g_win == 1) {
 						Panel_ui_18_bossBattle.battleStatus = 2;
 					} else {
-						bool flag23 = GameDataManager.gameData_bossBattle.g_win == 2;
-						if (flag23) {
+						if (GameDataManager.gameData_bossBattle.g_win == 2) {
 							Panel_ui_18_bossBattle.battleStatus = 1;
 						} else {
-							bool flag24 = GameDataManager.gameData_bossBattle.g_win == 3;
-							if (flag24)
+							if (GameDataManager.gameData_bossBattle.g_win == 3)
 							{
 								Panel_ui_18_bossBattle.battleStatus = 3;
 							}
@@ -430,16 +403,13 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	/// </summary>
 	public void hitEffectTweenStart(int index)
 	{
-		bool flag = index == 1;
-		if (flag)
+		if (index == 1)
 		{
 			this.SetPotionNum ();
-			bool flag2 = GameDataManager.gameData_bossBattle.zhandou != null && this.round_current < GameDataManager.gameData_bossBattle.zhandou.Count && GamePlay_Panel.currentIndex == 18;
-			if (flag2)
+			if (GameDataManager.gameData_bossBattle.zhandou != null && this.round_current < GameDataManager.gameData_bossBattle.zhandou.Count && GamePlay_Panel.currentIndex == 18)
 			{
 				int shanghai = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanghai;
-				bool flag3 = GamePlay_Panel.currentIndex == 18;
-				if (flag3)
+				if (GamePlay_Panel.currentIndex == 18)
 				{
 					GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, this.hitEffectPotion[0]);
 				}
@@ -447,16 +417,13 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 		}
 		else
 		{
-			bool flag4 = index == 0;
-			if (flag4)
+			if (index == 0)
 			{
 				this.SetPotionNum ();
-				bool flag5 = GameDataManager.gameData_bossBattle.zhandou != null && this.round_current < GameDataManager.gameData_bossBattle.zhandou.Count && GamePlay_Panel.currentIndex == 18;
-				if (flag5)
+				if (GameDataManager.gameData_bossBattle.zhandou != null && this.round_current < GameDataManager.gameData_bossBattle.zhandou.Count && GamePlay_Panel.currentIndex == 18)
 				{
 					int shanghai2 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanghai;
-					bool flag6 = GamePlay_Panel.currentIndex == 18;
-					if (flag6)
+					if (GamePlay_Panel.currentIndex == 18)
 					{
 						GamePlay_Panel.ShowPopInfoNum ("-" + shanghai2, this.hitEffectPotion[1]);
 					}
@@ -508,8 +475,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	{
 		// Assumes jiangli is not null, since only its lists are null-checked. The gear lines take
 		// the rarity from skillStr and the slot name from the buwei index.
-		bool flag = GameDataManager.gameData_bossBattle.jiangli.zb != null;
-		if (flag)
+		if (GameDataManager.gameData_bossBattle.jiangli.zb != null)
 		{
 			for (int i = 0; i < GameDataManager.gameData_bossBattle.jiangli.zb.Count; i++)
 			{
@@ -519,8 +485,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 				Buluo_News_Label.AddText(GameTextManager.green + "获取装备：" + zhuangbeiColor_skill + gameData_jiangli_zb.name + "(" + GameTextManager.gearRateName[zhuangbeiRate_skill] + "-" + GameTextManager.gearTypeName[gameData_jiangli_zb.buwei] + ")" + GameTextManager.white);
 			}
 		}
-		bool flag2 = GameDataManager.gameData_bossBattle.jiangli.daoju != null;
-		if (flag2)
+		if (GameDataManager.gameData_bossBattle.jiangli.daoju != null)
 		{
 			for (int j = 0; j < GameDataManager.gameData_bossBattle.jiangli.daoju.Count; j++)
 			{
@@ -528,49 +493,40 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 				Buluo_News_Label.AddText(GameTextManager.green + "获取道具：" + GameTextManager.white + gameData_jiangli_daoju.name);
 			}
 		}
-		bool flag3 = GameDataManager.gameData_bossBattle.jiangli.earnExp > 0;
-		if (flag3)
+		if (GameDataManager.gameData_bossBattle.jiangli.earnExp > 0)
 		{
 			Buluo_News_Label.AddText(GameTextManager.green + "获取经验：" + GameTextManager.white + GameDataManager.gameData_bossBattle.jiangli.earnExp + "点");
 		}
-		bool flag4 = (GameDataManager.gameData_bossBattle.jiangli.zb != null && GameDataManager.gameData_bossBattle.jiangli.zb.Count > 0) || (GameDataManager.gameData_bossBattle.jiangli.daoju != null && GameDataManager.gameData_bossBattle.jiangli.daoju.Count > 0);
-		if (flag4)
+		if ((GameDataManager.gameData_bossBattle.jiangli.zb != null && GameDataManager.gameData_bossBattle.jiangli.zb.Count > 0) || (GameDataManager.gameData_bossBattle.jiangli.daoju != null && GameDataManager.gameData_bossBattle.jiangli.daoju.Count > 0))
 		{
 			GameSoundManager.playReward2 ();
 		}
 		// The salvage requests go out only when the server sends a non-empty note. One request is
 		// sent for each of the six auto-salvage settings that is switched on.
-		bool flag5 = GameDataManager.gameData_bossBattle.note != null && GameDataManager.gameData_bossBattle.note != "";
-		if (flag5)
+		if (GameDataManager.gameData_bossBattle.note != null && GameDataManager.gameData_bossBattle.note != "")
 		{
 			Buluo_News_Label.AddText(GameTextManager.yellow + GameDataManager.gameData_bossBattle.note);
-			bool flag6 = GameDataManager.Get_yijianfenjie_auto_1 () == 1;
-			if (flag6)
+			if (GameDataManager.Get_yijianfenjie_auto_1 () == 1)
 			{
 				GameWWWManager.Order_yijianfenjie (GameDataManager.GetUserId (), 1, 1);
 			}
-			bool flag7 = GameDataManager.Get_yijianfenjie_auto_2 () == 1;
-			if (flag7)
+			if (GameDataManager.Get_yijianfenjie_auto_2 () == 1)
 			{
 				GameWWWManager.Order_yijianfenjie (GameDataManager.GetUserId (), 1, 2);
 			}
-			bool flag8 = GameDataManager.Get_yijianfenjie_auto_3 () == 1;
-			if (flag8)
+			if (GameDataManager.Get_yijianfenjie_auto_3 () == 1)
 			{
 				GameWWWManager.Order_yijianfenjie (GameDataManager.GetUserId (), 1, 3);
 			}
-			bool flag9 = GameDataManager.Get_yijianfenjie_auto_4 () == 1;
-			if (flag9)
+			if (GameDataManager.Get_yijianfenjie_auto_4 () == 1)
 			{
 				GameWWWManager.Order_yijianfenjie (GameDataManager.GetUserId (), 1, 4);
 			}
-			bool flag10 = GameDataManager.Get_yijianfenjie_auto_5 () == 1;
-			if (flag10)
+			if (GameDataManager.Get_yijianfenjie_auto_5 () == 1)
 			{
 				GameWWWManager.Order_yijianfenjie (GameDataManager.GetUserId (), 1, 5);
 			}
-			bool flag11 = GameDataManager.Get_yijianfenjie_auto_6 () == 1;
-			if (flag11)
+			if (GameDataManager.Get_yijianfenjie_auto_6 () == 1)
 			{
 				GameWWWManager.Order_yijianfenjie (GameDataManager.GetUserId (), 1, 6);
 			}
@@ -600,11 +556,9 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	private void ClickBtn_skip()
 	{
 		GameSoundManager.playBtn ();
-		bool flag = Panel_ui_18_bossBattle.isInBattle && !this.isSkipBtnClicked;
-		if (flag)
+		if (Panel_ui_18_bossBattle.isInBattle && !this.isSkipBtnClicked)
 		{
-			bool flag2 = GameDataManager.gameData_bossBattle.zhandou != null;
-			if (flag2)
+			if (GameDataManager.gameData_bossBattle.zhandou != null)
 			{
 				this.round_current = GameDataManager.gameData_bossBattle.zhandou.Count;
 			}
@@ -637,16 +591,14 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	/// </summary>
 	public void RefreshMap()
 	{
-		bool flag = !GameDataManager.gameData_bossBattle.success;
-		if (flag)
+		if (!GameDataManager.gameData_bossBattle.success)
 		{
 			this.round_current = 0;
 			int mapId_daguai = GameDataManager.GetMapId_daguai ();
 			int num = 0;
 			for (int i = 0; i < GameDataManager.gameData_getMap[mapId_daguai].guai.Count; i++)
 			{
-				bool flag2 = GameDataManager.gameData_getMap[mapId_daguai].guai[i].id == GameDataManager.GetGuaiId_daguai ();
-				if (flag2)
+				if (GameDataManager.gameData_getMap[mapId_daguai].guai[i].id == GameDataManager.GetGuaiId_daguai ())
 				{
 					num = i;
 				}
@@ -657,8 +609,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 		}
 		else
 		{
-			bool success = GameDataManager.gameData_bossBattle.success;
-			if (success)
+			if (GameDataManager.gameData_bossBattle.success)
 			{
 				this.round_current = 0;
                 GamePlay_Panel.currentIndex = 18;
@@ -667,8 +618,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 				int num2 = 0;
 				for (int j = 0; j < GameDataManager.gameData_getMap[mapId_daguai2].guai.Count; j++)
 				{
-					bool flag3 = GameDataManager.gameData_getMap[mapId_daguai2].guai[j].id == GameDataManager.GetGuaiId_daguai ();
-					if (flag3)
+					if (GameDataManager.gameData_getMap[mapId_daguai2].guai[j].id == GameDataManager.GetGuaiId_daguai ())
 					{
 						num2 = j;
 						this.mapGuaiId_current = GameDataManager.gameData_getMap[mapId_daguai2].guai[j].id;
@@ -720,8 +670,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	/// </summary>
 	private void PrepareBattle()
 	{
-		bool flag = this.battlePrepareIndex == 0;
-		if (flag)
+		if (this.battlePrepareIndex == 0)
 		{
 			this.ShowText ("");
 			this.battlePrepareIndex++;
@@ -729,8 +678,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = this.battlePrepareIndex == 1;
-			if (flag2)
+			if (this.battlePrepareIndex == 1)
 			{
 				this.ShowText (GameTextManager.white + GameDataManager.GetUserAccount () + "进入了战斗区域");
 				this.battlePrepareIndex++;
@@ -738,8 +686,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = this.battlePrepareIndex == 2;
-				if (flag3)
+				if (this.battlePrepareIndex == 2)
 				{
 					this.ShowText (GameTextManager.white + GameDataManager.GetUserAccount () + "在努力寻找boss中...");
 					this.battlePrepareIndex++;
@@ -747,8 +694,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 				}
 				else
 				{
-					bool flag4 = this.battlePrepareIndex == 3;
-					if (flag4)
+					if (this.battlePrepareIndex == 3)
 					{
 						this.ShowText (GameTextManager.white + GameDataManager.GetUserAccount () + "在努力寻找boss中...");
 						this.battlePrepareIndex++;
@@ -756,8 +702,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					}
 					else
 					{
-						bool flag5 = this.battlePrepareIndex == 4;
-						if (flag5)
+						if (this.battlePrepareIndex == 4)
 						{
 							Panel_ui_18_bossBattle.isInBattle = false;
 							this.battlePrepareIndex++;
@@ -778,12 +723,10 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		bool flag = !Panel_ui_18_bossBattle.isInBattle && this.battlePrepareIndex >= 5 && GamePlay_Panel.currentIndex == 18;
-        if (flag)
+        if (!Panel_ui_18_bossBattle.isInBattle && this.battlePrepareIndex >= 5 && GamePlay_Panel.currentIndex == 18)
         {
             this.time_current = Time.time;
-            bool flag2 = Math.Abs(this.time_current - this.time_previous) > (float)this.timeSearch;
-            if (flag2)
+            if (Math.Abs(this.time_current - this.time_previous) > (float)this.timeSearch)
             {
                 this.ShowText(GameTextManager.white + GameDataManager.GetUserAccount() + "在努力寻找boss中...");
                 this.mapName.text = "boss挑战";
