@@ -28,8 +28,7 @@ public class Panel_ui_18_bossInfoElement : MonoBehaviour
 		GameSoundManager.playBtn ();
 		// A fight starts only when the boss count is above 0. Otherwise the player is told to wait
 		// and the boss list is reopened.
-		bool flag = GameDataManager.gameData_getboss[this.mIndex].num > 0;
-		if (flag) {
+		if (GameDataManager.gameData_getboss[this.mIndex].num > 0) {
 			GameObject.Find ("GamePlay_Panel").GetComponent<GamePlay_Panel>().ClickBtn_19_bossBattle (this.guaiid);
 			// Two levels up from the row is assumed to be the list panel, so the whole list
 			// closes.
