@@ -265,28 +265,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					{
 						this.me_healthTween.PlayForward ();
 						this.hitEffectTweenStart (1);
-						this.ShowText (string.Concat(new object[]
-						                             {
-                            GameTextManager.white,
-							"[",
-							GameTextManager.yellow,
-							num,
-                            GameTextManager.white,
-							"]",
-							str2,
-							userAccount,
-                            GameTextManager.white,
-							"使用了",
-							str,
-							jineng_name,
-                            GameTextManager.white,
-							"，造成了",
-                            GameTextManager.purple,
-							shanghai,
-                            GameTextManager.white,
-							"点伤害",
-                            GameTextManager.white
-						}));
+						this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + num + GameTextManager.white + "]" + str2 + userAccount + GameTextManager.white + "使用了" + str + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
 						if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji)
 						{
 							this.me_baojiEffect.gameObject.SetActive (true);
@@ -316,28 +295,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 						{
 							this.enemy_healthTween.PlayForward ();
 							this.hitEffectTweenStart (0);
-							this.ShowText (string.Concat(new object[]
-							                             {
-								GameTextManager.white,
-								"[",
-								GameTextManager.yellow,
-								num,
-								GameTextManager.white,
-								"]",
-								str3,
-								init_guai_name,
-								GameTextManager.white,
-								"使用了",
-								str,
-								jineng_name,
-								GameTextManager.white,
-								"，造成了",
-								GameTextManager.purple,
-								shanghai,
-								GameTextManager.white,
-								"点伤害",
-								GameTextManager.white
-							}));
+							this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + num + GameTextManager.white + "]" + str3 + init_guai_name + GameTextManager.white + "使用了" + str + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
 							if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji)
 							{
 								this.enemy_baojiEffect.gameObject.SetActive (true);
