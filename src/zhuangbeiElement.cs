@@ -95,12 +95,7 @@ public class Panel_ui_3_zhuangbeiElement : MonoBehaviour
 			int zhuangbeiRate2 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_2[i].skillStr);
 			string zhuangbeiColor2 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate2);
 			string text4 = "Lv." + GameDataManager.gameData_getzbbag_2[i].needlv;
-			string text5 = string.Concat(new object[]
-			{
-				GameTextManager.blue,
-				"+",
-				GameDataManager.gameData_getzbbag_2[i].lv
-			});
+			string text5 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_2[i].lv;
 			string text6 = zhuangbeiColor2 + GameTextManager.gearRateName[zhuangbeiRate2];
 			this.label_itemName.text = text4 + " " + text6 + " " + zhuangbeiColor2 + GameDataManager.gameData_getzbbag_2[i].name + " " + text5;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_2[i].pingfen;
@@ -112,12 +107,7 @@ public class Panel_ui_3_zhuangbeiElement : MonoBehaviour
 			int zhuangbeiRate3 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_3[i].skillStr);
 			string zhuangbeiColor3 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate3);
 			string text7 = "Lv." + GameDataManager.gameData_getzbbag_3[i].needlv;
-			string text8 = string.Concat(new object[]
-			{
-				GameTextManager.blue,
-				"+",
-				GameDataManager.gameData_getzbbag_3[i].lv
-			});
+			string text8 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_3[i].lv;
 			string text9 = zhuangbeiColor3 + GameTextManager.gearRateName[zhuangbeiRate3];
 			this.label_itemName.text = text7 + " " + text9 + " " + zhuangbeiColor3 + GameDataManager.gameData_getzbbag_3[i].name + " " + text8;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_3[i].pingfen;
@@ -129,12 +119,7 @@ public class Panel_ui_3_zhuangbeiElement : MonoBehaviour
 			int zhuangbeiRate4 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_4[i].skillStr);
 			string zhuangbeiColor4 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate4);
 			string text10 = "Lv." + GameDataManager.gameData_getzbbag_4[i].needlv;
-			string text11 = string.Concat(new object[]
-			{
-				GameTextManager.blue,
-				"+",
-				GameDataManager.gameData_getzbbag_4[i].lv
-			});
+			string text11 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_4[i].lv;
 			string text12 = zhuangbeiColor4 + GameTextManager.gearRateName[zhuangbeiRate4];
 			this.label_itemName.text = text10 + " " + text12 + " " + zhuangbeiColor4 + GameDataManager.gameData_getzbbag_4[i].name + " " + text11;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_4[i].pingfen;
@@ -146,12 +131,7 @@ public class Panel_ui_3_zhuangbeiElement : MonoBehaviour
 			int zhuangbeiRate5 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_5[i].skillStr);
 			string zhuangbeiColor5 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate5);
 			string text13 = "Lv." + GameDataManager.gameData_getzbbag_5[i].needlv;
-			string text14 = string.Concat(new object[]
-			{
-				GameTextManager.blue,
-				"+",
-				GameDataManager.gameData_getzbbag_5[i].lv
-			});
+			string text14 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_5[i].lv;
 			string text15 = zhuangbeiColor5 + GameTextManager.gearRateName[zhuangbeiRate5];
 			this.label_itemName.text = text13 + " " + text15 + " " + zhuangbeiColor5 + GameDataManager.gameData_getzbbag_5[i].name + " " + text14;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_5[i].pingfen;
@@ -163,12 +143,7 @@ public class Panel_ui_3_zhuangbeiElement : MonoBehaviour
 			int zhuangbeiRate6 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_6[i].skillStr);
 			string zhuangbeiColor6 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate6);
 			string text16 = "Lv." + GameDataManager.gameData_getzbbag_6[i].needlv;
-			string text17 = string.Concat(new object[]
-			{
-				GameTextManager.blue,
-				"+",
-				GameDataManager.gameData_getzbbag_6[i].lv
-			});
+			string text17 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_6[i].lv;
 			string text18 = zhuangbeiColor6 + GameTextManager.gearRateName[zhuangbeiRate6];
 			this.label_itemName.text = text16 + " " + text18 + " " + zhuangbeiColor6 + GameDataManager.gameData_getzbbag_6[i].name + " " + text17;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_6[i].pingfen;
