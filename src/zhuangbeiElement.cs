@@ -80,72 +80,72 @@ public class Panel_ui_3_zhuangbeiElement : MonoBehaviour
 			// both must cover every rate GetZhuangbeiRate can return.
 			int zhuangbeiRate = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_1[i].skillStr);
 			string zhuangbeiColor = GameDataManager.GetZhuangbeiColor(zhuangbeiRate);
-			string text = "Lv." + GameDataManager.gameData_getzbbag_1[i].needlv;
-			string text2 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_1[i].lv;
-			string text3 = zhuangbeiColor + GameTextManager.gearRateName[zhuangbeiRate];
+			string needlvText = "Lv." + GameDataManager.gameData_getzbbag_1[i].needlv;
+			string lvText = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_1[i].lv;
+			string rateText = zhuangbeiColor + GameTextManager.gearRateName[zhuangbeiRate];
 			// Builds a line such as "Lv.20 <rate> <name> +3", with rate and name in the rarity
 			// colour and the upgrade level in blue.
-			this.label_itemName.text = text + " " + text3 + " " + zhuangbeiColor + GameDataManager.gameData_getzbbag_1[i].name + " " + text2;
+			this.label_itemName.text = needlvText + " " + rateText + " " + zhuangbeiColor + GameDataManager.gameData_getzbbag_1[i].name + " " + lvText;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_1[i].pingfen;
 			return;
 		}
 		if (table == 1)
 		{
 			this.label_name.text = GameDataManager.gameData_getzbbag_2[i].name;
-			int zhuangbeiRate2 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_2[i].skillStr);
-			string zhuangbeiColor2 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate2);
-			string text4 = "Lv." + GameDataManager.gameData_getzbbag_2[i].needlv;
-			string text5 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_2[i].lv;
-			string text6 = zhuangbeiColor2 + GameTextManager.gearRateName[zhuangbeiRate2];
-			this.label_itemName.text = text4 + " " + text6 + " " + zhuangbeiColor2 + GameDataManager.gameData_getzbbag_2[i].name + " " + text5;
+			int zhuangbeiRate = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_2[i].skillStr);
+			string zhuangbeiColor = GameDataManager.GetZhuangbeiColor(zhuangbeiRate);
+			string needlvText = "Lv." + GameDataManager.gameData_getzbbag_2[i].needlv;
+			string lvText = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_2[i].lv;
+			string rateText = zhuangbeiColor + GameTextManager.gearRateName[zhuangbeiRate];
+			this.label_itemName.text = needlvText + " " + rateText + " " + zhuangbeiColor + GameDataManager.gameData_getzbbag_2[i].name + " " + lvText;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_2[i].pingfen;
 			return;
 		}
 		if (table == 2)
 		{
 			this.label_name.text = GameDataManager.gameData_getzbbag_3[i].name;
-			int zhuangbeiRate3 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_3[i].skillStr);
-			string zhuangbeiColor3 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate3);
-			string text7 = "Lv." + GameDataManager.gameData_getzbbag_3[i].needlv;
-			string text8 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_3[i].lv;
-			string text9 = zhuangbeiColor3 + GameTextManager.gearRateName[zhuangbeiRate3];
-			this.label_itemName.text = text7 + " " + text9 + " " + zhuangbeiColor3 + GameDataManager.gameData_getzbbag_3[i].name + " " + text8;
+			int zhuangbeiRate = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_3[i].skillStr);
+			string zhuangbeiColor = GameDataManager.GetZhuangbeiColor(zhuangbeiRate);
+			string needlvText = "Lv." + GameDataManager.gameData_getzbbag_3[i].needlv;
+			string lvText = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_3[i].lv;
+			string rateText = zhuangbeiColor + GameTextManager.gearRateName[zhuangbeiRate];
+			this.label_itemName.text = needlvText + " " + rateText + " " + zhuangbeiColor + GameDataManager.gameData_getzbbag_3[i].name + " " + lvText;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_3[i].pingfen;
 			return;
 		}
 		if (table == 3)
 		{
 			this.label_name.text = GameDataManager.gameData_getzbbag_4[i].name;
-			int zhuangbeiRate4 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_4[i].skillStr);
-			string zhuangbeiColor4 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate4);
-			string text10 = "Lv." + GameDataManager.gameData_getzbbag_4[i].needlv;
-			string text11 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_4[i].lv;
-			string text12 = zhuangbeiColor4 + GameTextManager.gearRateName[zhuangbeiRate4];
-			this.label_itemName.text = text10 + " " + text12 + " " + zhuangbeiColor4 + GameDataManager.gameData_getzbbag_4[i].name + " " + text11;
+			int zhuangbeiRate = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_4[i].skillStr);
+			string zhuangbeiColor = GameDataManager.GetZhuangbeiColor(zhuangbeiRate);
+			string needlvText = "Lv." + GameDataManager.gameData_getzbbag_4[i].needlv;
+			string lvText = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_4[i].lv;
+			string rateText = zhuangbeiColor + GameTextManager.gearRateName[zhuangbeiRate];
+			this.label_itemName.text = needlvText + " " + rateText + " " + zhuangbeiColor + GameDataManager.gameData_getzbbag_4[i].name + " " + lvText;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_4[i].pingfen;
 			return;
 		}
 		if (table == 4)
 		{
 			this.label_name.text = GameDataManager.gameData_getzbbag_5[i].name;
-			int zhuangbeiRate5 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_5[i].skillStr);
-			string zhuangbeiColor5 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate5);
-			string text13 = "Lv." + GameDataManager.gameData_getzbbag_5[i].needlv;
-			string text14 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_5[i].lv;
-			string text15 = zhuangbeiColor5 + GameTextManager.gearRateName[zhuangbeiRate5];
-			this.label_itemName.text = text13 + " " + text15 + " " + zhuangbeiColor5 + GameDataManager.gameData_getzbbag_5[i].name + " " + text14;
+			int zhuangbeiRate = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_5[i].skillStr);
+			string zhuangbeiColor = GameDataManager.GetZhuangbeiColor(zhuangbeiRate);
+			string needlvText = "Lv." + GameDataManager.gameData_getzbbag_5[i].needlv;
+			string lvText = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_5[i].lv;
+			string rateText = zhuangbeiColor + GameTextManager.gearRateName[zhuangbeiRate];
+			this.label_itemName.text = needlvText + " " + rateText + " " + zhuangbeiColor + GameDataManager.gameData_getzbbag_5[i].name + " " + lvText;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_5[i].pingfen;
 			return;
 		}
 		if (table == 5)
 		{
 			this.label_name.text = GameDataManager.gameData_getzbbag_6[i].name;
-			int zhuangbeiRate6 = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_6[i].skillStr);
-			string zhuangbeiColor6 = GameDataManager.GetZhuangbeiColor(zhuangbeiRate6);
-			string text16 = "Lv." + GameDataManager.gameData_getzbbag_6[i].needlv;
-			string text17 = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_6[i].lv;
-			string text18 = zhuangbeiColor6 + GameTextManager.gearRateName[zhuangbeiRate6];
-			this.label_itemName.text = text16 + " " + text18 + " " + zhuangbeiColor6 + GameDataManager.gameData_getzbbag_6[i].name + " " + text17;
+			int zhuangbeiRate = GameDataManager.GetZhuangbeiRate(GameDataManager.gameData_getzbbag_6[i].skillStr);
+			string zhuangbeiColor = GameDataManager.GetZhuangbeiColor(zhuangbeiRate);
+			string needlvText = "Lv." + GameDataManager.gameData_getzbbag_6[i].needlv;
+			string lvText = GameTextManager.blue + "+" + GameDataManager.gameData_getzbbag_6[i].lv;
+			string rateText = zhuangbeiColor + GameTextManager.gearRateName[zhuangbeiRate];
+			this.label_itemName.text = needlvText + " " + rateText + " " + zhuangbeiColor + GameDataManager.gameData_getzbbag_6[i].name + " " + lvText;
 			this.label_skill.text = GameTextManager.green + GameDataManager.gameData_getzbbag_6[i].pingfen;
 		}
 	}
