@@ -193,68 +193,68 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 				{
 					// Two entries make one displayed turn. For example, entries 0 and 1 show as
 					// turn [1], and entry 4 shows as turn [3].
-					int num = this.round_current / 2 + 1;
-					int num2 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].g_hp;
-					int num3 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].g_mp;
-					int num4 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].u_hp;
-					int num5 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].u_mp;
-					int num6 = GameDataManager.gameData_bossBattle.init_me_hp;
-					int num7 = GameDataManager.gameData_bossBattle.init_me_mp;
-					int num8 = GameDataManager.gameData_bossBattle.init_guai_hp;
-					int num9 = GameDataManager.gameData_bossBattle.init_guai_mp;
+					int turn = this.round_current / 2 + 1;
+					int g_hp = GameDataManager.gameData_bossBattle.zhandou[this.round_current].g_hp;
+					int g_mp = GameDataManager.gameData_bossBattle.zhandou[this.round_current].g_mp;
+					int u_hp = GameDataManager.gameData_bossBattle.zhandou[this.round_current].u_hp;
+					int u_mp = GameDataManager.gameData_bossBattle.zhandou[this.round_current].u_mp;
+					int init_me_hp = GameDataManager.gameData_bossBattle.init_me_hp;
+					int init_me_mp = GameDataManager.gameData_bossBattle.init_me_mp;
+					int init_guai_hp = GameDataManager.gameData_bossBattle.init_guai_hp;
+					int init_guai_mp = GameDataManager.gameData_bossBattle.init_guai_mp;
 					// Negative values are clamped to 0 so a bar never gets a negative scale. If a
 					// value is above its starting maximum, the maximum is raised to match, which
 					// keeps the bar scale at 1 or below.
-					if (num2 < 0)
+					if (g_hp < 0)
 					{
-						num2 = 0;
+						g_hp = 0;
 					}
-					if (num3 < 0)
+					if (g_mp < 0)
 					{
-						num3 = 0;
+						g_mp = 0;
 					}
 					// The g_ values are set against the init_me maxima and drive the player's
 					// bars, while the u_ values drive the boss's bars. An init maximum of 0 that
 					// is never raised leads to a division by zero here.
-					if (num2 > num6)
+					if (g_hp > init_me_hp)
 					{
-						num6 = num2;
+						init_me_hp = g_hp;
 					}
-					if (num3 > num7)
+					if (g_mp > init_me_mp)
 					{
-						num7 = num3;
+						init_me_mp = g_mp;
 					}
-					if (num4 < 0)
+					if (u_hp < 0)
 					{
-						num4 = 0;
+						u_hp = 0;
 					}
-					if (num5 < 0)
+					if (u_mp < 0)
 					{
-						num5 = 0;
+						u_mp = 0;
 					}
-					if (num4 > num8)
+					if (u_hp > init_guai_hp)
 					{
-						num8 = num4;
+						init_guai_hp = u_hp;
 					}
-					if (num5 > num9)
+					if (u_mp > init_guai_mp)
 					{
-						num9 = num5;
+						init_guai_mp = u_mp;
 					}
-					this.me_health_bar.localScale = new Vector3((float)num2 / (float)num6, 1f, 1f);
-					this.me_mana_bar.localScale = new Vector3((float)num3 / (float)num7, 1f, 1f);
-					this.enemy_health_bar.localScale = new Vector3((float)num4 / (float)num8, 1f, 1f);
-					this.enemy_mana_bar.localScale = new Vector3((float)num5 / (float)num9, 1f, 1f);
+					this.me_health_bar.localScale = new Vector3((float)g_hp / (float)init_me_hp, 1f, 1f);
+					this.me_mana_bar.localScale = new Vector3((float)g_mp / (float)init_me_mp, 1f, 1f);
+					this.enemy_health_bar.localScale = new Vector3((float)u_hp / (float)init_guai_hp, 1f, 1f);
+					this.enemy_mana_bar.localScale = new Vector3((float)u_mp / (float)init_guai_mp, 1f, 1f);
 					string userAccount = GameDataManager.GetUserAccount ();
 					string init_guai_name = GameDataManager.gameData_bossBattle.init_guai_name;
 					string jineng_name = GameDataManager.gameData_bossBattle.zhandou[this.round_current].jineng_name;
 					string jineng_des = GameDataManager.gameData_bossBattle.zhandou[this.round_current].jineng_des;
 					int shanghai = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanghai;
-					string str = GameTextManager.white;
+					string jinengColor = GameTextManager.white;
 					// Any skill other than the plain attack is coloured yellow and also gets its
 					// own label, description popup and sound.
 					if (jineng_name != "普攻")
 					{
-						str = GameTextManager.yellow;
+						jinengColor = GameTextManager.yellow;
 					}
 					string str2 = GameTextManager.green;
 					string str3 = GameTextManager.red;
@@ -265,7 +265,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					{
 						this.me_healthTween.PlayForward ();
 						this.hitEffectTweenStart (1);
-						this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + num + GameTextManager.white + "]" + str2 + userAccount + GameTextManager.white + "使用了" + str + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
+						this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + turn + GameTextManager.white + "]" + str2 + userAccount + GameTextManager.white + "使用了" + jinengColor + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
 						if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji)
 						{
 							this.me_baojiEffect.gameObject.SetActive (true);
@@ -295,7 +295,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 						{
 							this.enemy_healthTween.PlayForward ();
 							this.hitEffectTweenStart (0);
-							this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + num + GameTextManager.white + "]" + str3 + init_guai_name + GameTextManager.white + "使用了" + str + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
+							this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + turn + GameTextManager.white + "]" + str3 + init_guai_name + GameTextManager.white + "使用了" + jinengColor + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
 							if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji)
 							{
 								this.enemy_baojiEffect.gameObject.SetActive (true);
@@ -380,10 +380,10 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 				this.SetPotionNum ();
 				if (GameDataManager.gameData_bossBattle.zhandou != null && this.round_current < GameDataManager.gameData_bossBattle.zhandou.Count && GamePlay_Panel.currentIndex == 18)
 				{
-					int shanghai2 = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanghai;
+					int shanghai = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanghai;
 					if (GamePlay_Panel.currentIndex == 18)
 					{
-						GamePlay_Panel.ShowPopInfoNum ("-" + shanghai2, this.hitEffectPotion[1]);
+						GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, this.hitEffectPotion[1]);
 					}
 				}
 			}
@@ -553,16 +553,16 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 		{
 			this.round_current = 0;
 			int mapId_daguai = GameDataManager.GetMapId_daguai ();
-			int num = 0;
+			int guaiIndex = 0;
 			for (int i = 0; i < GameDataManager.gameData_getMap[mapId_daguai].guai.Count; i++)
 			{
 				if (GameDataManager.gameData_getMap[mapId_daguai].guai[i].id == GameDataManager.GetGuaiId_daguai ())
 				{
-					num = i;
+					guaiIndex = i;
 				}
 			}
             Panel_ui_18_bossBattle.mapNameStr = GameDataManager.gameData_getMap[mapId_daguai].name;
-            GameData_getMap_guai gameData_getmap_guai = GameDataManager.gameData_getMap[mapId_daguai].guai[num];
+            GameData_getMap_guai gameData_getmap_guai = GameDataManager.gameData_getMap[mapId_daguai].guai[guaiIndex];
             this.mapName.text = "boss挑战";
 		}
 		else
@@ -572,18 +572,18 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 				this.round_current = 0;
                 GamePlay_Panel.currentIndex = 18;
                 Panel_ui_18_bossBattle.isShowBattleNews = true;
-				int mapId_daguai2 = GameDataManager.GetMapId_daguai ();
-				int num2 = 0;
-				for (int j = 0; j < GameDataManager.gameData_getMap[mapId_daguai2].guai.Count; j++)
+				int mapId_daguai = GameDataManager.GetMapId_daguai ();
+				int guaiIndex = 0;
+				for (int j = 0; j < GameDataManager.gameData_getMap[mapId_daguai].guai.Count; j++)
 				{
-					if (GameDataManager.gameData_getMap[mapId_daguai2].guai[j].id == GameDataManager.GetGuaiId_daguai ())
+					if (GameDataManager.gameData_getMap[mapId_daguai].guai[j].id == GameDataManager.GetGuaiId_daguai ())
 					{
-						num2 = j;
-						this.mapGuaiId_current = GameDataManager.gameData_getMap[mapId_daguai2].guai[j].id;
+						guaiIndex = j;
+						this.mapGuaiId_current = GameDataManager.gameData_getMap[mapId_daguai].guai[j].id;
 					}
 				}
-                Panel_ui_18_bossBattle.mapNameStr = GameDataManager.gameData_getMap[mapId_daguai2].name;
-                GameData_getMap_guai gameData_getmap_guai2 = GameDataManager.gameData_getMap[mapId_daguai2].guai[num2];
+                Panel_ui_18_bossBattle.mapNameStr = GameDataManager.gameData_getMap[mapId_daguai].name;
+                GameData_getMap_guai gameData_getmap_guai = GameDataManager.gameData_getMap[mapId_daguai].guai[guaiIndex];
                 this.mapName.text = "boss挑战";
 				this.obj_enemy_texture [0].SetActive (true);
 				this.SetBattleInfo ();
@@ -616,8 +616,8 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	public void RefreshExpBar()
 	{
 		// gameData_getpercent is a 0 to 100 percentage. For example, 45 scales the bar to 0.45.
-		float num = GameDataManager.gameData_getpercent / 100f;
-		this.Obj_expBar.transform.localScale = new Vector3(num, 1f, 1f);
+		float expScale = GameDataManager.gameData_getpercent / 100f;
+		this.Obj_expBar.transform.localScale = new Vector3(expScale, 1f, 1f);
 		this.label_level.text = GameTextManager.white + "等级" + GameDataManager.gameData_getrolestatus.lv.ToString() + GameTextManager.white + "  " + GameDataManager.gameData_getrolestatus.name;
 		this.label_coinNum.text = GameDataManager.gameData_getrolestatus.points.ToString();
 		this.label_diamondNum.text = GameDataManager.gameData_getrolestatus.diamond.ToString();
