@@ -256,8 +256,6 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					{
 						jinengColor = GameTextManager.yellow;
 					}
-					string str2 = GameTextManager.green;
-					string str3 = GameTextManager.red;
 					// When attacker is "g", the player's side plays the hit, crit and dodge
 					// effects and the line is logged under the player's name. When it is "u", the
 					// boss's side does. Any other value only moves the bars.
@@ -265,7 +263,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					{
 						this.me_healthTween.PlayForward ();
 						this.hitEffectTweenStart (1);
-						this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + turn + GameTextManager.white + "]" + str2 + userAccount + GameTextManager.white + "使用了" + jinengColor + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
+						this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + turn + GameTextManager.white + "]" + GameTextManager.green + userAccount + GameTextManager.white + "使用了" + jinengColor + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
 						if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji)
 						{
 							this.me_baojiEffect.gameObject.SetActive (true);
@@ -295,7 +293,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 						{
 							this.enemy_healthTween.PlayForward ();
 							this.hitEffectTweenStart (0);
-							this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + turn + GameTextManager.white + "]" + str3 + init_guai_name + GameTextManager.white + "使用了" + jinengColor + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
+							this.ShowText (GameTextManager.white + "[" + GameTextManager.yellow + turn + GameTextManager.white + "]" + GameTextManager.red + init_guai_name + GameTextManager.white + "使用了" + jinengColor + jineng_name + GameTextManager.white + "，造成了" + GameTextManager.purple + shanghai + GameTextManager.white + "点伤害" + GameTextManager.white);
 							if (GameDataManager.gameData_bossBattle.zhandou[this.round_current].baoji)
 							{
 								this.enemy_baojiEffect.gameObject.SetActive (true);
