@@ -240,10 +240,10 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					{
 						init_guai_mp = u_mp;
 					}
-					this.me_health_bar.localScale = new Vector3((float)g_hp / (float)init_me_hp, 1f, 1f);
-					this.me_mana_bar.localScale = new Vector3((float)g_mp / (float)init_me_mp, 1f, 1f);
-					this.enemy_health_bar.localScale = new Vector3((float)u_hp / (float)init_guai_hp, 1f, 1f);
-					this.enemy_mana_bar.localScale = new Vector3((float)u_mp / (float)init_guai_mp, 1f, 1f);
+					this.me_health_bar.localScale = new Vector3((float)g_hp / init_me_hp, 1f, 1f);
+					this.me_mana_bar.localScale = new Vector3((float)g_mp / init_me_mp, 1f, 1f);
+					this.enemy_health_bar.localScale = new Vector3((float)u_hp / init_guai_hp, 1f, 1f);
+					this.enemy_mana_bar.localScale = new Vector3((float)u_mp / init_guai_mp, 1f, 1f);
 					string userAccount = GameDataManager.GetUserAccount ();
 					string init_guai_name = GameDataManager.gameData_bossBattle.init_guai_name;
 					string jineng_name = GameDataManager.gameData_bossBattle.zhandou[this.round_current].jineng_name;
@@ -682,7 +682,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
         if (!Panel_ui_18_bossBattle.isInBattle && this.battlePrepareIndex >= 5 && GamePlay_Panel.currentIndex == 18)
         {
             this.time_current = Time.time;
-            if (Math.Abs(this.time_current - this.time_previous) > (float)this.timeSearch)
+            if (Math.Abs(this.time_current - this.time_previous) > this.timeSearch)
             {
                 this.ShowText(GameTextManager.white + GameDataManager.GetUserAccount() + "在努力寻找boss中...");
                 this.mapName.text = "boss挑战";
