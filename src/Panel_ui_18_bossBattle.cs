@@ -48,7 +48,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	public UILabel label_jinengUse_me;
 	public UILabel label_jinengUse_enmey;
 	public UILabel lable_jinengDes;
-	private Vector3[] hitEffectPotion;
+	private Vector3[] hitEffectPosition;
 	public UISpriteAnimation me_battleEffect;
 	public UISpriteAnimation enemy_battleEffect;
 	public int timeSearch;
@@ -108,9 +108,9 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	{
 		// Screen positions for the damage popups. Slot 0 is used when the boss hits the player and
 		// slot 1 when the player hits the boss.
-		this.hitEffectPotion = new Vector3[2];
-		this.hitEffectPotion[0] = new Vector3(158f, 288f, 0f);
-		this.hitEffectPotion[1] = new Vector3(-135f, 288f, 0f);
+		this.hitEffectPosition = new Vector3[2];
+		this.hitEffectPosition[0] = new Vector3(158f, 288f, 0f);
+		this.hitEffectPosition[1] = new Vector3(-135f, 288f, 0f);
 	}
 	private void SetBattleInformation()
 	{
@@ -367,7 +367,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 				int shanghai = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanghai;
 				if (GamePlay_Panel.currentIndex == 18)
 				{
-					GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, this.hitEffectPotion[0]);
+					GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, this.hitEffectPosition[0]);
 				}
 			}
 		}
@@ -381,7 +381,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 					int shanghai = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanghai;
 					if (GamePlay_Panel.currentIndex == 18)
 					{
-						GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, this.hitEffectPotion[1]);
+						GamePlay_Panel.ShowPopInfoNum ("-" + shanghai, this.hitEffectPosition[1]);
 					}
 				}
 			}
