@@ -32,12 +32,11 @@ public class Panel_ui_18_bossInfo : MonoBehaviour
 		// own list index.
 		this.totalElmentAmount = GameDataManager.gameData_getboss.Count;
 		int elementHeight = 90;
-		GameObject[] array = new GameObject[this.totalElmentAmount];
-		array = UIRootManager.GetInstance ().SetScrollViewElements (this.scroll_prefab, this.scroll_prefab_parent, base.gameObject, this.totalElmentAmount, elementHeight);
+		GameObject[] rows = UIRootManager.GetInstance ().SetScrollViewElements (this.scroll_prefab, this.scroll_prefab_parent, base.gameObject, this.totalElmentAmount, elementHeight);
 		this.elementScripts = new Panel_ui_18_bossInfoElement[this.totalElmentAmount];
 		for (int i = 0; i < this.totalElmentAmount; i++)
 		{
-			this.elementScripts[i] = array[i].GetComponent<Panel_ui_18_bossInfoElement>();
+			this.elementScripts[i] = rows[i].GetComponent<Panel_ui_18_bossInfoElement>();
 			this.elementScripts[i].SetInfo (i);
 		}
 	}
