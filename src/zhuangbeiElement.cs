@@ -15,10 +15,10 @@ public class Panel_ui_3_packageElement : MonoBehaviour
 		EventDelegate item = new EventDelegate(this, "ClickBtn_item");
 		this.btn_item.onClick.Add(item);
 	}
-	public void SetInfo(int id, int index)
+	public void SetInfo(int i, int table)
 	{
-		this.mIndex = id;
-		this.tableIndex = index;
+		this.mIndex = i;
+		this.tableIndex = table;
 		// Flattens the page-local slot into a global bag index, e.g. slot 3 on page 2 with 12
 		// slots per page gives 3 + 12 * 2 = 27.
 		this.itemIndex = this.mIndex + Panel_ui_3_package.totalElmentAmount_beibao * this.tableIndex;
