@@ -423,9 +423,9 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 		this.lable_jinengDesEffect.ResetToBeginning ();
 		this.lable_jinengDesEffect.gameObject.SetActive (false);
 	}
-	private void ShowText(string temp)
+	private void ShowText(string text)
 	{
-		Buluo_News_Label.AddText (temp);
+		Buluo_News_Label.AddText (text);
 	}
 	private void ShowRewardText()
 	{
