@@ -1474,13 +1474,13 @@ public class Panel_ui_3_package : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by a gem cell. The request carries the equipment id, the gem index and the socket
+    /// Called by a gem cell. The request carries the equipment id, the gem id and the socket
     /// picked earlier.
     /// </summary>
-    public void ClickBtn_packageElementDetailUI_Zhuangbei_gem_xiangQian(int gemIndex)
+    public void ClickBtn_packageElementDetailUI_Zhuangbei_gem_xiangQian(int gemId)
     {
         isScrollViewStay = true;
-        GameWWWManager.Order_xiangqian(GameDataManager.GetUserId(), packageElementDetailUI_Zhuangbei_zbbagid,gemIndex, obj_packageElementDetailUI_Zhuangbei_gemCellId);        
+        GameWWWManager.Order_xiangqian(GameDataManager.GetUserId(), packageElementDetailUI_Zhuangbei_zbbagid,gemId, obj_packageElementDetailUI_Zhuangbei_gemCellId);        
     }
 
     //刷新镶嵌后的ui

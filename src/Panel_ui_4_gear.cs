@@ -1411,9 +1411,9 @@ public class Panel_ui_4_gear : MonoBehaviour
     /// Uses the item id and socket number saved when the detail and the socket were opened, not the
     /// current list contents.
     /// </summary>
-    public void ClickBtn_packageElementDetailUI_Zhuangbei_gem_xiangQian(int gemIndex)
+    public void ClickBtn_packageElementDetailUI_Zhuangbei_gem_xiangQian(int gemId)
     {
-        GameWWWManager.Order_xiangqianwear (GameDataManager.GetUserId (), packageElementDetailUI_Zhuangbei_zbbagid, gemIndex, obj_packageElementDetailUI_Zhuangbei_gemCellId);
+        GameWWWManager.Order_xiangqianwear (GameDataManager.GetUserId (), packageElementDetailUI_Zhuangbei_zbbagid, gemId, obj_packageElementDetailUI_Zhuangbei_gemCellId);
     }
     /// <summary>
     /// Closes the picker first. It then shows the new gem in the given socket (1..3); other kong
