@@ -151,7 +151,7 @@ public class Panel_ui_3_package : MonoBehaviour
     /// <summary>
     /// Socket number 1 to 3 picked by the kong buttons, sent with the gem request.
     /// </summary>
-    private int obj_packageElementDetailUI_Zhuangbei_gemCellId;
+    private int packageElementDetailUI_Zhuangbei_gemCellId;
     public UILabel label_packageElementDetailUI_Zhuangbei_infoHasGem;
     public UILabel label_packageElementDetailUI_Zhuangbei_infoHasNoGem;
     public GameObject obj_packageElementDetailUI_Zhuangbei_gem_scroll_prefab;
@@ -1363,21 +1363,21 @@ public class Panel_ui_3_package : MonoBehaviour
     {
         RefreshGemHaveUI();
 
-        obj_packageElementDetailUI_Zhuangbei_gemCellId = 1;
+        packageElementDetailUI_Zhuangbei_gemCellId = 1;
         obj_packageElementDetailUI_Zhuangbei_gem.gameObject.SetActive(true);
     }
     private void ClickBtn_packageElementDetailUI_Zhuangbei_kong2()
     {
         RefreshGemHaveUI();
 
-        obj_packageElementDetailUI_Zhuangbei_gemCellId = 2;
+        packageElementDetailUI_Zhuangbei_gemCellId = 2;
         obj_packageElementDetailUI_Zhuangbei_gem.gameObject.SetActive(true);
     }
     private void ClickBtn_packageElementDetailUI_Zhuangbei_kong3()
     {
         RefreshGemHaveUI();
 
-        obj_packageElementDetailUI_Zhuangbei_gemCellId = 3;
+        packageElementDetailUI_Zhuangbei_gemCellId = 3;
         obj_packageElementDetailUI_Zhuangbei_gem.gameObject.SetActive(true);
     }
 
@@ -1480,7 +1480,7 @@ public class Panel_ui_3_package : MonoBehaviour
     public void ClickBtn_packageElementDetailUI_Zhuangbei_gem_xiangQian(int gemId)
     {
         isScrollViewStay = true;
-        GameWWWManager.Order_xiangqian(GameDataManager.GetUserId(), packageElementDetailUI_Zhuangbei_zbbagid,gemId, obj_packageElementDetailUI_Zhuangbei_gemCellId);        
+        GameWWWManager.Order_xiangqian(GameDataManager.GetUserId(), packageElementDetailUI_Zhuangbei_zbbagid,gemId, packageElementDetailUI_Zhuangbei_gemCellId);        
     }
 
     //刷新镶嵌后的ui

@@ -75,7 +75,7 @@ public class Panel_ui_4_gear : MonoBehaviour
     public GameObject obj_packageElementDetailUI_Zhuangbei_gem;
     public UIButton btn_packageElementDetailUI_Zhuangbei_gem_close;
     public UIButton btn_packageElementDetailUI_Zhuangbei_gem_no;
-    private int obj_packageElementDetailUI_Zhuangbei_gemCellId;
+    private int packageElementDetailUI_Zhuangbei_gemCellId;
     public UILabel label_packageElementDetailUI_Zhuangbei_infoHasGem;
     public UILabel label_packageElementDetailUI_Zhuangbei_infoHasNoGem;
     public GameObject obj_packageElementDetailUI_Zhuangbei_gem_scroll_prefab;
@@ -1310,21 +1310,21 @@ public class Panel_ui_4_gear : MonoBehaviour
     {
         GameSoundManager.playTab ();
         RefreshGemHaveUI ();
-        obj_packageElementDetailUI_Zhuangbei_gemCellId = 1;
+        packageElementDetailUI_Zhuangbei_gemCellId = 1;
         obj_packageElementDetailUI_Zhuangbei_gem.gameObject.SetActive (true);
     }
     private void ClickBtn_packageElementDetailUI_Zhuangbei_kong2()
     {
         GameSoundManager.playTab ();
         RefreshGemHaveUI ();
-        obj_packageElementDetailUI_Zhuangbei_gemCellId = 2;
+        packageElementDetailUI_Zhuangbei_gemCellId = 2;
         obj_packageElementDetailUI_Zhuangbei_gem.gameObject.SetActive (true);
     }
     private void ClickBtn_packageElementDetailUI_Zhuangbei_kong3()
     {
         GameSoundManager.playTab ();
         RefreshGemHaveUI ();
-        obj_packageElementDetailUI_Zhuangbei_gemCellId = 3;
+        packageElementDetailUI_Zhuangbei_gemCellId = 3;
         obj_packageElementDetailUI_Zhuangbei_gem.gameObject.SetActive (true);
     }
     /// <summary>
@@ -1413,7 +1413,7 @@ public class Panel_ui_4_gear : MonoBehaviour
     /// </summary>
     public void ClickBtn_packageElementDetailUI_Zhuangbei_gem_xiangQian(int gemId)
     {
-        GameWWWManager.Order_xiangqianwear (GameDataManager.GetUserId (), packageElementDetailUI_Zhuangbei_zbbagid, gemId, obj_packageElementDetailUI_Zhuangbei_gemCellId);
+        GameWWWManager.Order_xiangqianwear (GameDataManager.GetUserId (), packageElementDetailUI_Zhuangbei_zbbagid, gemId, packageElementDetailUI_Zhuangbei_gemCellId);
     }
     /// <summary>
     /// Closes the picker first. It then shows the new gem in the given socket (1..3); other kong
