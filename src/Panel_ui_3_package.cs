@@ -1205,8 +1205,8 @@ public class Panel_ui_3_package : MonoBehaviour
             {
                 if (theZbbag.kong2 > 0 && theZbbag.kongname2 != null && theZbbag.kongname2 != "")
                 {
-                    string color1 = GameDataManager.GetGemColor(theZbbag.kong2);
-                    label_packageElementDetailUI_Zhuangbei_kongName2.text = color1 + theZbbag.kongname2.Substring(0, 1);
+                    string color2 = GameDataManager.GetGemColor(theZbbag.kong2);
+                    label_packageElementDetailUI_Zhuangbei_kongName2.text = color2 + theZbbag.kongname2.Substring(0, 1);
                     label_packageElementDetailUI_Zhuangbei_kongName2.gameObject.SetActive(true);
                 }
                 btn_packageElementDetailUI_Zhuangbei_empty_kong2.gameObject.SetActive(true);
@@ -1223,8 +1223,8 @@ public class Panel_ui_3_package : MonoBehaviour
             {
                 if (theZbbag.kong3 > 0 && theZbbag.kongname3 != null && theZbbag.kongname3 != "")
                 {
-                    string color1 = GameDataManager.GetGemColor(theZbbag.kong3);
-                    label_packageElementDetailUI_Zhuangbei_kongName3.text = color1 + theZbbag.kongname3.Substring(0, 1);
+                    string color3 = GameDataManager.GetGemColor(theZbbag.kong3);
+                    label_packageElementDetailUI_Zhuangbei_kongName3.text = color3 + theZbbag.kongname3.Substring(0, 1);
                     label_packageElementDetailUI_Zhuangbei_kongName3.gameObject.SetActive(true);
                 }
 
@@ -1506,8 +1506,8 @@ public class Panel_ui_3_package : MonoBehaviour
             chosenZbbag.kongname2 = baoshiName;
             if (chosenZbbag.kong2 > 0 && chosenZbbag.kongname2 != null && chosenZbbag.kongname2 != "")
             {
-                string color1 = GameDataManager.GetGemColor(chosenZbbag.kong2);
-                label_packageElementDetailUI_Zhuangbei_kongName2.text = color1 + chosenZbbag.kongname2.Substring(0, 1);
+                string color2 = GameDataManager.GetGemColor(chosenZbbag.kong2);
+                label_packageElementDetailUI_Zhuangbei_kongName2.text = color2 + chosenZbbag.kongname2.Substring(0, 1);
                 label_packageElementDetailUI_Zhuangbei_kongName2.gameObject.SetActive(true);
             }
             btn_packageElementDetailUI_Zhuangbei_empty_kong2.gameObject.SetActive(true);
@@ -1518,8 +1518,8 @@ public class Panel_ui_3_package : MonoBehaviour
             chosenZbbag.kongname3 = baoshiName;
             if (chosenZbbag.kong3 > 0 && chosenZbbag.kongname3 != null && chosenZbbag.kongname3 != "")
             {
-                string color1 = GameDataManager.GetGemColor(chosenZbbag.kong3);
-                label_packageElementDetailUI_Zhuangbei_kongName3.text = color1 + chosenZbbag.kongname3.Substring(0, 1);
+                string color3 = GameDataManager.GetGemColor(chosenZbbag.kong3);
+                label_packageElementDetailUI_Zhuangbei_kongName3.text = color3 + chosenZbbag.kongname3.Substring(0, 1);
                 label_packageElementDetailUI_Zhuangbei_kongName3.gameObject.SetActive(true);
             }
             btn_packageElementDetailUI_Zhuangbei_empty_kong3.gameObject.SetActive(true);
