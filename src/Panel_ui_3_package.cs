@@ -2094,7 +2094,7 @@ public class Panel_ui_3_package : MonoBehaviour
         {
             label_packageElementDetailUI_Zhuangbei_skill[i].text = "";
         }
-        int index_temp = 0;
+        int index = 0;
         for (int i = 0; i < data.zhuangbei.skillStr.Length; i++)
         {
             if (data.zhuangbei.skillStr[i] != "")
@@ -2116,8 +2116,8 @@ public class Panel_ui_3_package : MonoBehaviour
                 {
                     color = GameTextManager.orange;
                 }
-                label_packageElementDetailUI_Zhuangbei_skill[index_temp].text = color + data.zhuangbei.skillStr[i];
-                index_temp = index_temp + 1;
+                label_packageElementDetailUI_Zhuangbei_skill[index].text = color + data.zhuangbei.skillStr[i];
+                index = index + 1;
             }
         }
 
