@@ -561,9 +561,9 @@ public class Panel_ui_4_gear : MonoBehaviour
 
         int gearRateIndex = GameDataManager.GetZhuangbeiRate (GameDataManager.gameData_getzb [chosenGearIndex].skillStr);
         string gearRateColor = GameDataManager.GetZhuangbeiColor (gearRateIndex);
-        string skillLvShow1 = GameTextManager.blue + "+" + GameDataManager.gameData_getzb [chosenGearIndex].lv.ToString ();
-        string skillLvShow2 = gearRateColor + GameTextManager.gearRateName [gearRateIndex];
-        label_chosenGear_detail_name.text = skillLvShow2 + " " + gearRateColor + GameDataManager.gameData_getzb [chosenGearIndex].name + " " + skillLvShow1;
+        string levelText = GameTextManager.blue + "+" + GameDataManager.gameData_getzb [chosenGearIndex].lv.ToString ();
+        string rateText = gearRateColor + GameTextManager.gearRateName [gearRateIndex];
+        label_chosenGear_detail_name.text = rateText + " " + gearRateColor + GameDataManager.gameData_getzb [chosenGearIndex].name + " " + levelText;
 
         // Only rarity 3 shows the three sockets. For other rarities all socket markers are hidden.
         if (gearRateIndex == 3)
