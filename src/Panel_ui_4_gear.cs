@@ -640,7 +640,7 @@ public class Panel_ui_4_gear : MonoBehaviour
         {
             label_chosenGear_detail_skill [j].text = "";
         }
-        int tempIndex = 0;
+        int labelIndex = 0;
         // Non-empty skills are packed into consecutive labels, while the colour follows the
         // original position. Positions 0-1 are white, 2-6 yellow, 7-11 red and 12 orange;
         // positions past 12 get no colour tag.
@@ -665,8 +665,8 @@ public class Panel_ui_4_gear : MonoBehaviour
                 {
                     rateColor = GameTextManager.orange;
                 }
-                label_chosenGear_detail_skill [tempIndex].text = rateColor + GameDataManager.gameData_getzb [chosenGearIndex].skillStr [j];
-                tempIndex++;
+                label_chosenGear_detail_skill [labelIndex].text = rateColor + GameDataManager.gameData_getzb [chosenGearIndex].skillStr [j];
+                labelIndex++;
             }
         }
         packageElementDetailUI.SetActive (true);
