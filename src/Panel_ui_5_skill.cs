@@ -15,7 +15,7 @@ public class Panel_ui_5_skill : MonoBehaviour {
 	public UIButton btn_close;
 	public UILabel[] label_chosenSkill;
 	public UIButton[] btn_removeSkill;
-	private int mIndex;
+	private int mType;
 
 	public UIButton btn_close_packageElementDetail;
 	public GameObject scrollViewUI;
@@ -58,12 +58,12 @@ public class Panel_ui_5_skill : MonoBehaviour {
 	void OnEnable(){
 		if (elementScripts != null) {
 			for(int k=0;k<elementScripts.Length;k++){
-				elementScripts[k].SetInfo(k,mIndex);
+				elementScripts[k].SetInfo(k,mType);
 			}
 		}
 	}
-	public void SetInfo(int index){
-		mIndex = index;
+	public void SetInfo(int type){
+		mType = type;
 
 		SetScrollViewElements ();
 
@@ -105,7 +105,7 @@ public class Panel_ui_5_skill : MonoBehaviour {
 		elementScripts = new Panel_ui_5_skillElement[totalElmentAmount];
 		for (int i = 0; i < totalElmentAmount; i++) {
 			elementScripts[i] = _elementInstances[i].GetComponent<Panel_ui_5_skillElement>();
-			elementScripts[i].SetInfo(i,mIndex);
+			elementScripts[i].SetInfo(i,mType);
 		}
 		// Restores the scroll offset saved by the row that was clicked, so the list does not jump
 		// back to the top after the refresh.
