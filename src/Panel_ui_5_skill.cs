@@ -211,7 +211,7 @@ public class Panel_ui_5_skill : MonoBehaviour {
 		}
 		GameWWWManager.Order_useskill(GameDataManager.GetUserId(), skillArr);
 	}
-	public void ClickBtn_chosenSkill(int mIndex){
+	public void ClickBtn_chosenSkill(int skillIndex){
 		GameSoundManager.playBtn ();
 		if (IsSkillCellFull ()) {
 			GamePlay_Panel.ShowPopInfo("技能装配栏已满，请先移除技能");
@@ -220,8 +220,8 @@ public class Panel_ui_5_skill : MonoBehaviour {
 		for (int i = 0; i < chosenID.Length; i++) {
 			// Stops at the first empty slot or at the slot already holding this skill, so the same
 			// skill never fills two slots.
-			if((chosenID[i]<0 && System.Array.IndexOf(chosenID, mIndex) < 0) || mIndex == chosenID[i]){
-				chosenID[i] = mIndex;
+			if((chosenID[i]<0 && System.Array.IndexOf(chosenID, skillIndex) < 0) || skillIndex == chosenID[i]){
+				chosenID[i] = skillIndex;
 				break;
 			}
 		}
