@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Skill panel with four equip slots; chosenID holds indexes into gameData_getSkills, and -1 marks
+/// Skill panel with four equip slots; chosenIndex holds indexes into gameData_getSkills, and -1 marks
 /// an empty slot.
 /// </summary>
 public class Panel_ui_5_skill : MonoBehaviour {
@@ -26,7 +26,7 @@ public class Panel_ui_5_skill : MonoBehaviour {
 	/// Static, so the slot choice outlives a destroyed panel; every write through
 	/// RefreshSkillBtnInfo replaces it with a fresh array.
 	/// </summary>
-	private static int[] chosenID;
+	private static int[] chosenIndex;
 	public GameObject obj_chosenSkill_detail_warning;
 
 	void Start () {
@@ -72,22 +72,22 @@ public class Panel_ui_5_skill : MonoBehaviour {
 	private void RefreshSkillBtnInfo(){
 		// Slots are rebuilt from the use flags, not kept from earlier clicks, so server data
 		// always wins over local edits.
-		chosenID = new int[4];
-		for (int i = 0; i < chosenID.Length; i++) {
-			chosenID [i] = -1;
+		chosenIndex = new int[4];
+		for (int i = 0; i < chosenIndex.Length; i++) {
+			chosenIndex [i] = -1;
 		}
 		int index = 0;
 		for (int i = 0; i < GameDataManager.gameData_getSkills.Count; i++) {
 			// Used skills past the fourth are ignored; e.g. with five flagged, the fifth gets no
 			// slot.
 			if(index<4 && GameDataManager.gameData_getSkills[i].use){
-				chosenID[index] = i;
+				chosenIndex[index] = i;
 				index++;
 			}
 		}
-		for (int i = 0; i < chosenID.Length; i++) {
-			if(chosenID[i]>=0){
-				label_chosenSkill [i].text = GameDataManager.gameData_getSkills [chosenID [i]].name;
+		for (int i = 0; i < chosenIndex.Length; i++) {
+			if(chosenIndex[i]>=0){
+				label_chosenSkill [i].text = GameDataManager.gameData_getSkills [chosenIndex [i]].name;
 				btn_removeSkill[i].gameObject.SetActive (true);
 			}else{
 				// Empty slot shows the "none" text and hides its remove button.
@@ -158,7 +158,7 @@ public class Panel_ui_5_skill : MonoBehaviour {
 	private bool IsSkillCellFull(){
 		bool isFull = false;
 		// Full only when all four slots hold an index; one -1 is enough to leave room.
-		if (chosenID [0] < 0 || chosenID [1] < 0 || chosenID [2] < 0 || chosenID [3] < 0) {
+		if (chosenIndex [0] < 0 || chosenIndex [1] < 0 || chosenIndex [2] < 0 || chosenIndex [3] < 0) {
 			isFull = false;
 		}else{
 			isFull = true;
@@ -170,42 +170,42 @@ public class Panel_ui_5_skill : MonoBehaviour {
 		GameSoundManager.playBtn ();
 		// The slot is only cleared locally; the remaining ids are sent, and the labels change
 		// after the panel is refreshed.
-		chosenID [0] = -1;
+		chosenIndex [0] = -1;
 		SendSkillOrder ();
 	}
 	void ClickBtn_removeSkill_2(){
 		GameSoundManager.playBtn ();
-		chosenID [1] = -1;
+		chosenIndex [1] = -1;
 		SendSkillOrder ();
 	}
 	void ClickBtn_removeSkill_3(){
 		GameSoundManager.playBtn ();
-		chosenID [2] = -1;
+		chosenIndex [2] = -1;
 		SendSkillOrder ();
 	}
 	void ClickBtn_removeSkill_4(){
 		GameSoundManager.playBtn ();
-		chosenID [3] = -1;
+		chosenIndex [3] = -1;
 		SendSkillOrder ();
 	}
 	/// <summary>
-	/// Packs the filled slots into an array with no gaps; e.g. chosenID {3,-1,7,-1} becomes the
+	/// Packs the filled slots into an array with no gaps; e.g. chosenIndex {3,-1,7,-1} becomes the
 	/// skill ids of entries 3 and 7, length 2.
 	/// </summary>
 	private void SendSkillOrder(){
 		int realLen = 0;
-		for (int i = 0; i < chosenID.Length; i++) {
-			if(chosenID[i]>=0){
+		for (int i = 0; i < chosenIndex.Length; i++) {
+			if(chosenIndex[i]>=0){
 				realLen ++;
 			}
 		}
 		int[] skillArr = new int[realLen];
 		int index = 0;
-		for(int i = 0;i<chosenID.Length;i++){
+		for(int i = 0;i<chosenIndex.Length;i++){
 			// An index past the skill list is skipped, which can leave trailing zeros because
 			// skillArr was sized by the first loop.
-			if(chosenID[i]>=0 && chosenID[i] < GameDataManager.gameData_getSkills.Count){
-				skillArr[index] = GameDataManager.gameData_getSkills[chosenID[i]].id;
+			if(chosenIndex[i]>=0 && chosenIndex[i] < GameDataManager.gameData_getSkills.Count){
+				skillArr[index] = GameDataManager.gameData_getSkills[chosenIndex[i]].id;
 				index++;
 			}
 		}
@@ -217,11 +217,11 @@ public class Panel_ui_5_skill : MonoBehaviour {
 			GamePlay_Panel.ShowPopInfo("技能装配栏已满，请先移除技能");
 			return;
 		}
-		for (int i = 0; i < chosenID.Length; i++) {
+		for (int i = 0; i < chosenIndex.Length; i++) {
 			// Stops at the first empty slot or at the slot already holding this skill, so the same
 			// skill never fills two slots.
-			if((chosenID[i]<0 && System.Array.IndexOf(chosenID, skillIndex) < 0) || skillIndex == chosenID[i]){
-				chosenID[i] = skillIndex;
+			if((chosenIndex[i]<0 && System.Array.IndexOf(chosenIndex, skillIndex) < 0) || skillIndex == chosenIndex[i]){
+				chosenIndex[i] = skillIndex;
 				break;
 			}
 		}
