@@ -204,10 +204,10 @@ public class Panel_ui_4_gear : MonoBehaviour
         btn_obj_chosenGear_detail_kong2.onClick.Add (ed_btn_packageElementDetailUI_Zhuangbei_kong2);
         EventDelegate ed_btn_packageElementDetailUI_Zhuangbei_kong3 = new EventDelegate (this, "ClickBtn_packageElementDetailUI_Zhuangbei_kong3");
         btn_obj_chosenGear_detail_kong3.onClick.Add (ed_btn_packageElementDetailUI_Zhuangbei_kong3);
-        EventDelegate ed_chosenGear_detail_package_buttonGem_close = new EventDelegate (this, "ClickBtn_packageElementDetailUI_Zhuangbei_gem_close");
-        btn_packageElementDetailUI_Zhuangbei_gem_close.onClick.Add (ed_chosenGear_detail_package_buttonGem_close);
-        EventDelegate ed_chosenGear_detail_package_buttonGem_no = new EventDelegate (this, "ClickBtn_packageElementDetailUI_Zhuangbei_gem_no");
-        btn_packageElementDetailUI_Zhuangbei_gem_no.onClick.Add (ed_chosenGear_detail_package_buttonGem_no);
+        EventDelegate ed_btn_packageElementDetailUI_Zhuangbei_gem_close = new EventDelegate (this, "ClickBtn_packageElementDetailUI_Zhuangbei_gem_close");
+        btn_packageElementDetailUI_Zhuangbei_gem_close.onClick.Add (ed_btn_packageElementDetailUI_Zhuangbei_gem_close);
+        EventDelegate ed_btn_packageElementDetailUI_Zhuangbei_gem_no = new EventDelegate (this, "ClickBtn_packageElementDetailUI_Zhuangbei_gem_no");
+        btn_packageElementDetailUI_Zhuangbei_gem_no.onClick.Add (ed_btn_packageElementDetailUI_Zhuangbei_gem_no);
 
         EventDelegate ed_chosenGear_detail_duanzao = new EventDelegate (this, "ClickBtn_chosenGear_detail_duanzao");
         btn_chosenGear_detail_duanzao.onClick.Add (ed_chosenGear_detail_duanzao);
