@@ -94,7 +94,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 		// Update only run while it still holds 13.
 		GamePlay_Panel.currentIndex = 13;//当前界面为战斗界面
 
-		SetPotionNum();     //初始化飘血数字显示的位置
+		SetHitEffectPositions();     //初始化飘血数字显示的位置
 
 		EventDelegate ed = new EventDelegate(this, "ClickBtn_choose");
 		btn_choose.onClick.Add(ed);
@@ -123,7 +123,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 		PrepareBattle();
 	}
     
-	private void SetPotionNum()
+	private void SetHitEffectPositions()
 	{
 		// Slot 0 is where damage floats when attacker is "g", slot 1 when it is "u".
 		hitEffectPosition = new Vector3[2];
@@ -425,7 +425,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 	{
 		if (index == 1)
 		{
-			SetPotionNum();
+			SetHitEffectPositions();
 			// A skip can move round_current to Count in between, so the index is checked again
 			// before reading the entry.
 			if (GameDataManager.gameData_kuangBattle.zhandou!=null&&round_current<GameDataManager.gameData_kuangBattle.zhandou.Count&&GamePlay_Panel.currentIndex==13)
@@ -439,7 +439,7 @@ public class Panel_ui_14_kuangBattle : MonoBehaviour
 		}
 		else if (index == 0)
 		{
-			SetPotionNum();
+			SetHitEffectPositions();
 			if (GameDataManager.gameData_kuangBattle.zhandou!=null&&round_current<GameDataManager.gameData_kuangBattle.zhandou.Count&&GamePlay_Panel.currentIndex==13)
 			{
 				int shanghai = GameDataManager.gameData_kuangBattle.zhandou[round_current].shanghai;

@@ -82,7 +82,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 		this.time_previous = this.time_current;
 		this.isBossApiSent = false;
 		GamePlay_Panel.currentIndex = 18;
-		this.SetPotionNum();
+		this.SetHitEffectPositions();
 		EventDelegate item = new EventDelegate (this, "ClickBtn_choose");
 		this.btn_choose.onClick.Add (item);
 		item = new EventDelegate (this, "ClickBtn_skip");
@@ -104,7 +104,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 		this.battlePrepareIndex = 0;
 		this.PrepareBattle ();
 	}
-	private void SetPotionNum()
+	private void SetHitEffectPositions()
 	{
 		// Screen positions for the damage popups. Slot 0 is used when the boss hits the player and
 		// slot 1 when the player hits the boss.
@@ -361,7 +361,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 	{
 		if (index == 1)
 		{
-			this.SetPotionNum ();
+			this.SetHitEffectPositions ();
 			if (GameDataManager.gameData_bossBattle.zhandou != null && this.round_current < GameDataManager.gameData_bossBattle.zhandou.Count && GamePlay_Panel.currentIndex == 18)
 			{
 				int shanghai = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanghai;
@@ -375,7 +375,7 @@ public class Panel_ui_18_bossBattle : MonoBehaviour
 		{
 			if (index == 0)
 			{
-				this.SetPotionNum ();
+				this.SetHitEffectPositions ();
 				if (GameDataManager.gameData_bossBattle.zhandou != null && this.round_current < GameDataManager.gameData_bossBattle.zhandou.Count && GamePlay_Panel.currentIndex == 18)
 				{
 					int shanghai = GameDataManager.gameData_bossBattle.zhandou[this.round_current].shanghai;

@@ -83,7 +83,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
         // check for it.
         GamePlay_Panel.currentIndex = 17;
 
-        SetPotionNum();
+        SetHitEffectPositions();
 
         EventDelegate ed = new EventDelegate(this, "ClickBtn_choose");
         btn_choose.onClick.Add(ed);
@@ -146,7 +146,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
         }
     }
 
-    void SetPotionNum()
+    void SetHitEffectPositions()
     {
         // Popup positions are in local UI units. Entry 0 is the upper spot and entry 1 the lower
         // one.
@@ -506,7 +506,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
     {
         if (index == 1)
         {
-            SetPotionNum();
+            SetHitEffectPositions();
             if (GameDataManager.gameData_kuaquBattle.zhandou != null && round_current < GameDataManager.gameData_kuaquBattle.zhandou.Count)
             {
                 int shanghai = GameDataManager.gameData_kuaquBattle.zhandou[round_current].shanghai;
@@ -521,7 +521,7 @@ public class Panel_ui_19_kuaquBattle : MonoBehaviour
         }
         else if (index == 0)
         {
-            SetPotionNum();
+            SetHitEffectPositions();
             if (GameDataManager.gameData_kuaquBattle.zhandou != null && round_current < GameDataManager.gameData_kuaquBattle.zhandou.Count)
             {
                 int shanghai = GameDataManager.gameData_kuaquBattle.zhandou[round_current].shanghai;

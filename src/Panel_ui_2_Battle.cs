@@ -162,7 +162,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 		gameMusicManager = GameObject.Find ("GameMusicManager").GetComponent<GameMusicManager> ();
 
 		//战斗药剂数目初始化
-		SetPotionNum ();
+		SetHitEffectPositions ();
 
 		//添加按钮单击事件
 		EventDelegate ed_btn_0 = new EventDelegate (this, "ClickBtn_choose");
@@ -254,7 +254,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 	}
 
 	//战斗药剂数目位置设置
-	private void SetPotionNum ()
+	private void SetHitEffectPositions ()
 	{
 		// Index 0 is the upper popup spot, used when the player attacks; index 1 is the lower
 		// spot, used when the monster attacks. Rebuilding the array on every hit puts both
@@ -509,7 +509,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 	{
 		if (index == 1) {
 			//药剂数位置更新
-			SetPotionNum ();
+			SetHitEffectPositions ();
 			//Popup the damage number using the scroll effect
 			if (GameDataManager.gameData_daguai.zhandou != null && round_current < GameDataManager.gameData_daguai.zhandou.Count && GamePlay_Panel.currentIndex == GamePlay_Panel.null_panel_index) {
 				int shanghai = GameDataManager.gameData_daguai.zhandou [round_current].shanghai;
@@ -519,7 +519,7 @@ public class Panel_ui_2_Battle : MonoBehaviour
 			}	
 		} else if (index == 0) {
 			//药剂数位置更新
-			SetPotionNum ();
+			SetHitEffectPositions ();
 			//Popup the damage number using the scroll effect
 			if (GameDataManager.gameData_daguai.zhandou != null && round_current < GameDataManager.gameData_daguai.zhandou.Count && GamePlay_Panel.currentIndex == GamePlay_Panel.null_panel_index) {
 				int shanghai = GameDataManager.gameData_daguai.zhandou [round_current].shanghai;
