@@ -19,7 +19,6 @@ public abstract class UITweener : MonoBehaviour
         Sample(0f);
     }
 
-    // protected (not private) so that reflection on the concrete tween type finds it.
     protected void Update()
     {
         factor = System.Math.Min(1f, factor + Time.deltaTime);
