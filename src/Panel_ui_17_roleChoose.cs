@@ -90,12 +90,12 @@ public class Panel_ui_17_roleChoose : MonoBehaviour {
 
         // One row per role name except entry 0, so a list of 5 names gives 4 rows.
         totalElmentAmount = GameTextManager.roleName.Count-1;
-        int originalHeight = 85;
+        int elementHeight = 85;
 
 
 
         newObjs = new GameObject[totalElmentAmount];
-        newObjs = UIRootManager.GetInstance().SetScrollViewElements(scroll_prefab, scroll_prefab_parent, this.gameObject, totalElmentAmount, originalHeight);
+        newObjs = UIRootManager.GetInstance().SetScrollViewElements(scroll_prefab, scroll_prefab_parent, this.gameObject, totalElmentAmount, elementHeight);
 
         elementScripts = new Panel_ui_17_roleChooseElement[totalElmentAmount];
         for (int i = 0; i < totalElmentAmount; i++)
